@@ -422,6 +422,11 @@ public partial class LoopHandler : MonoBehaviour
     public Transform energyBarForegroundTransform;
     public MeshFilter energyBarBackgroundMeshFilter;
     public MeshFilter energyBarForegroundMeshFilter;
+    public static float BestDT(float dt)
+    {
+        if (dt > 0.0625f) dt = 0.0625f;
+        return dt;
+    }
     public System.Collections.IEnumerator Start()
     {
         if (Application.internetReachability != NetworkReachability.NotReachable && devicePlatform == PLATFORM_ANDROID && isSamsungAndroidMarket)
