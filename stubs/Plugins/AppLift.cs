@@ -5,7 +5,7 @@ namespace AppLift
 {
 	public class AppBrain
 	{
-		static readonly AppBrain ads = new AppBrain();
+		static AppBrain ads = new AppBrain();
 		public static AppBrain GetAds() => ads;
 		public void ShowInterstitial(bool isExit) => Console.WriteLine("[AppLift] ShowInterstitial " + isExit);
 	}

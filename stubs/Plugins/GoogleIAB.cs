@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public static class GoogleIAB
 {
 	public static bool paid; // set by a test only: purchases succeed
-	static readonly List<string> owned = new List<string>();
+	static List<string> owned = new List<string>();
 
 	public static void init(string publicKey)
 	{

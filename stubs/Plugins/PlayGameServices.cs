@@ -9,8 +9,8 @@ public enum GPGToastPlacement { Top_Screen }
 public static class PlayGameServices
 {
 	public static string player;
-	public static readonly Dictionary<string, int> scores = new Dictionary<string, int>();
-	public static readonly HashSet<string> achievements = new HashSet<string>();
+	public static Dictionary<string, int> scores = new Dictionary<string, int>();
+	public static HashSet<string> achievements = new HashSet<string>();
 
 	public static void init(string clientId, bool requestAppStateScope, bool fetchMetadata, bool pauseUnity) => Console.WriteLine("[PlayGames] init");
 	public static void setToastSettings(GPGToastPlacement placement) => Console.WriteLine("[PlayGames] setToastSettings " + placement);

@@ -64,6 +64,7 @@ namespace UnityEngine
 			if (Host.quit) return;
 			Host.quit = true;
 			Host.Broadcast("OnApplicationQuit");
+			PlayerPrefs.Save();
 		}
 	}
 
@@ -143,7 +144,7 @@ namespace UnityEngine
 	// The Unity player's part: scenes, the frame loop, script callbacks, coroutines, triggers, visibility, destroy
 	public static class Host
 	{
-		public static readonly List<Action> scenes = new List<Action>();
+		public static List<Action> scenes = new List<Action>();
 		public static float frameTime = 1f / 30;
 		public static string prefsPath;
 		public static int seed { set => Random.rnd = new System.Random(value); }
@@ -153,8 +154,8 @@ namespace UnityEngine
 		internal static bool loading, assetMode, quit;
 		public static bool quitRequested => quit;
 		public static int loadedLevel { get; private set; } = -1;
-		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static List<Coroutine> coroutines = new List<Coroutine>();
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		// Objects made inside this call are assets (prefabs): outside the scene, only copied by Instantiate
 		public static T Asset<T>(Func<T> make)
@@ -215,14 +216,14 @@ namespace UnityEngine
 					foreach (var c in go.components) if (c is Collider col && col.Live) yield return col;
 		}
 
-		// Awake and OnEnable for the scripts of an object tree that is now active
-		internal static void Wake(GameObject root)
+		// Awake and OnEnable for the new scripts of an object tree that is active, or for all of them when it was just activated
+		internal static void Wake(GameObject root, bool activated = false)
 		{
 			var list = new List<MonoBehaviour>();
 			root.CollectBehaviours(list);
 			foreach (var b in list)
 			{
-				if (!b.gameObject.activeInHierarchy || b.destroyed) continue;
+				if (!b.gameObject.activeInHierarchy || b.destroyed || (b.awoken && !activated)) continue;
 				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
 				if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "OnEnable");
 			}

@@ -78,7 +78,7 @@ namespace UnityEngine
 			if (was) CollectBehaviours(affected);
 			activeSelfFlag = value;
 			if (!InScene) return;
-			if (value && activeInHierarchy) Host.Wake(this);
+			if (value && activeInHierarchy) Host.Wake(this, true);
 			else if (!value)
 				foreach (var b in affected)
 				{

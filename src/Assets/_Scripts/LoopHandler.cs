@@ -422,11 +422,164 @@ public partial class LoopHandler : MonoBehaviour
     public Transform energyBarForegroundTransform;
     public MeshFilter energyBarBackgroundMeshFilter;
     public MeshFilter energyBarForegroundMeshFilter;
-    public static float BestDT(float dt)
-    {
-        if (dt > 0.0625f) dt = 0.0625f;
-        return dt;
-    }
+	public static float BestDT(float dt)
+	{
+		if (dt > 0.0625f) dt = 0.0625f;
+		return dt;
+	}
+	public void Awake()
+	{
+		if (Application.platform == RuntimePlatform.Android) devicePlatform = PLATFORM_ANDROID;
+		else if (Application.platform == RuntimePlatform.IPhonePlayer) devicePlatform = PLATFORM_IOS;
+		else devicePlatform = PLATFORM_DESKTOP;
+		mainCamera = Camera.main;
+		xWidth = Screen.width;
+		yHeight = Screen.height;
+		deviceScreenAR = SCREEN_AR_3_2;
+		foreach (float ar in new float[] { SCREEN_AR_4_3, SCREEN_AR_5_3, SCREEN_AR_5_3_B, SCREEN_AR_16_9, SCREEN_AR_16_10, SCREEN_AR_9_5 })
+			if (Mathf.Abs(xWidth / yHeight - ar) < Mathf.Abs(xWidth / yHeight - deviceScreenAR)) deviceScreenAR = ar;
+		isTablet = Mathf.Sqrt(xWidth * xWidth + yHeight * yHeight) / Screen.dpi >= 6.5f;
+		buttonStartCollider = buttonStartRenderer.collider;
+		buttonMoreGamesCollider = buttonMoreGamesRenderer.collider;
+		buttonSocialGamingCollider = buttonSocialGamingRenderer.collider;
+		buttonCreditsCollider = buttonCreditsRenderer.collider;
+		buttonQuitCollider = buttonQuitRenderer.collider;
+		buttonClearDataCollider = buttonClearDataRenderer.collider;
+		buttonHowToOnCollider = buttonHowToOnRenderer.collider;
+		buttonMusicOnCollider = buttonMusicOnRenderer.collider;
+		buttonSoundOnCollider = buttonSoundOnRenderer.collider;
+		buttonBack01Collider = buttonBack01Renderer.collider;
+		buttonBack02Collider = buttonBack02Renderer.collider;
+		buttonBack03Collider = buttonBack03Renderer.collider;
+		buttonBack04Collider = buttonBack04Renderer.collider;
+		buttonMenu01Collider = buttonMenu01Renderer.collider;
+		buttonMenu02Collider = buttonMenu02Renderer.collider;
+		buttonResume01Collider = buttonResume01Renderer.collider;
+		buttonResume02Collider = buttonResume02Renderer.collider;
+		buttonResume03Collider = buttonResume03Renderer.collider;
+		buttonRetryCollider = buttonRetryRenderer.collider;
+		buttonPauseCollider = buttonPauseRenderer.collider;
+		buttonRunBeginnerCollider = buttonRunBeginnerRenderer.collider;
+		buttonRunAdvancedCollider = buttonRunAdvancedRenderer.collider;
+		buttonShopCollider = buttonShopRenderer.collider;
+		buttonShop02Collider = buttonShop02Renderer.collider;
+		buttonFreeCoinsCollider = buttonFreeCoinsRenderer.collider;
+		buttonRemoveAdsCollider = buttonRemoveAdsRenderer.collider;
+		buttonBuyCoinsCollider = buttonBuyCoinsRenderer.collider;
+		buttonShopExtenderCollider = buttonShopExtenderRenderer.collider;
+		buttonItemPurchase01Collider = buttonItemPurchase01Renderer.collider;
+		buttonItemPurchase02Collider = buttonItemPurchase02Renderer.collider;
+		buttonItemPurchase03Collider = buttonItemPurchase03Renderer.collider;
+		buttonItemPurchase04Collider = buttonItemPurchase04Renderer.collider;
+		buttonItemPurchase05Collider = buttonItemPurchase05Renderer.collider;
+		buttonItemPurchase06Collider = buttonItemPurchase06Renderer.collider;
+		buttonItemPurchase07Collider = buttonItemPurchase07Renderer.collider;
+		buttonItemPurchase08Collider = buttonItemPurchase08Renderer.collider;
+		buttonItemPurchase09Collider = buttonItemPurchase09Renderer.collider;
+		buttonItemPurchase10Collider = buttonItemPurchase10Renderer.collider;
+		buttonItemPurchase11Collider = buttonItemPurchase11Renderer.collider;
+		buttonCoinsPurchase01Collider = buttonCoinsPurchase01Renderer.collider;
+		buttonCoinsPurchase02Collider = buttonCoinsPurchase02Renderer.collider;
+		buttonCoinsPurchase03Collider = buttonCoinsPurchase03Renderer.collider;
+		buttonCoinsPurchase04Collider = buttonCoinsPurchase04Renderer.collider;
+		buttonCoinsPurchase05Collider = buttonCoinsPurchase05Renderer.collider;
+		buttonLifeUpInGameCollider = buttonLifeUpInGameRenderer.collider;
+		buttonInvincibilityInGameCollider = buttonInvincibilityInGameRenderer.collider;
+		buttonMegabombInGameCollider = buttonMegabombInGameRenderer.collider;
+		buttonActionJumpCollider = buttonActionJumpRenderer.collider;
+		buttonActionShootCollider = buttonActionShootRenderer.collider;
+		buttonStartScript = buttonStartRenderer.GetComponent<ButtonStandardHandler>();
+		buttonMoreGamesScript = buttonMoreGamesRenderer.GetComponent<ButtonStandardHandler>();
+		buttonSocialGamingScript = buttonSocialGamingRenderer.GetComponent<ButtonStandardHandler>();
+		buttonCreditsScript = buttonCreditsRenderer.GetComponent<ButtonStandardHandler>();
+		buttonQuitScript = buttonQuitRenderer.GetComponent<ButtonStandardHandler>();
+		buttonClearDataScript = buttonClearDataRenderer.GetComponent<ButtonStandardHandler>();
+		buttonHowToOnScript = buttonHowToOnRenderer.GetComponent<ButtonStandardHandler>();
+		buttonMusicOnScript = buttonMusicOnRenderer.GetComponent<ButtonStandardHandler>();
+		buttonSoundOnScript = buttonSoundOnRenderer.GetComponent<ButtonStandardHandler>();
+		buttonBack01Script = buttonBack01Renderer.GetComponent<ButtonStandardHandler>();
+		buttonBack02Script = buttonBack02Renderer.GetComponent<ButtonStandardHandler>();
+		buttonBack03Script = buttonBack03Renderer.GetComponent<ButtonStandardHandler>();
+		buttonBack04Script = buttonBack04Renderer.GetComponent<ButtonStandardHandler>();
+		buttonMenu01Script = buttonMenu01Renderer.GetComponent<ButtonStandardHandler>();
+		buttonMenu02Script = buttonMenu02Renderer.GetComponent<ButtonStandardHandler>();
+		buttonResume01Script = buttonResume01Renderer.GetComponent<ButtonStandardHandler>();
+		buttonResume02Script = buttonResume02Renderer.GetComponent<ButtonStandardHandler>();
+		buttonResume03Script = buttonResume03Renderer.GetComponent<ButtonStandardHandler>();
+		buttonRetryScript = buttonRetryRenderer.GetComponent<ButtonStandardHandler>();
+		buttonPauseScript = buttonPauseRenderer.GetComponent<ButtonStandardHandler>();
+		buttonRunBeginnerScript = buttonRunBeginnerRenderer.GetComponent<ButtonStandardHandler>();
+		buttonRunAdvancedScript = buttonRunAdvancedRenderer.GetComponent<ButtonStandardHandler>();
+		buttonShopScript = buttonShopRenderer.GetComponent<ButtonStandardHandler>();
+		buttonShop02Script = buttonShop02Renderer.GetComponent<ButtonStandardHandler>();
+		buttonFreeCoinsScript = buttonFreeCoinsRenderer.GetComponent<ButtonStandardHandler>();
+		buttonRemoveAdsScript = buttonRemoveAdsRenderer.GetComponent<ButtonStandardHandler>();
+		buttonBuyCoinsScript = buttonBuyCoinsRenderer.GetComponent<ButtonStandardHandler>();
+		buttonShopExtenderScript = buttonShopExtenderRenderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase01Script = buttonItemPurchase01Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase02Script = buttonItemPurchase02Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase03Script = buttonItemPurchase03Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase04Script = buttonItemPurchase04Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase05Script = buttonItemPurchase05Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase06Script = buttonItemPurchase06Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase07Script = buttonItemPurchase07Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase08Script = buttonItemPurchase08Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase09Script = buttonItemPurchase09Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase10Script = buttonItemPurchase10Renderer.GetComponent<ButtonStandardHandler>();
+		buttonItemPurchase11Script = buttonItemPurchase11Renderer.GetComponent<ButtonStandardHandler>();
+		buttonCoinsPurchase01Script = buttonCoinsPurchase01Renderer.GetComponent<ButtonStandardHandler>();
+		buttonCoinsPurchase02Script = buttonCoinsPurchase02Renderer.GetComponent<ButtonStandardHandler>();
+		buttonCoinsPurchase03Script = buttonCoinsPurchase03Renderer.GetComponent<ButtonStandardHandler>();
+		buttonCoinsPurchase04Script = buttonCoinsPurchase04Renderer.GetComponent<ButtonStandardHandler>();
+		buttonCoinsPurchase05Script = buttonCoinsPurchase05Renderer.GetComponent<ButtonStandardHandler>();
+		buttonActionJumpScript = buttonActionJumpRenderer.GetComponent<ButtonStandardHandler>();
+		buttonActionShootScript = buttonActionShootRenderer.GetComponent<ButtonStandardHandler>();
+		buttonLifeUpScript = buttonLifeUpInGameRenderer.GetComponent<BounceEffect>();
+		buttonInvincibilityScript = buttonInvincibilityInGameRenderer.GetComponent<BounceEffect>();
+		buttonMegabombScript = buttonMegabombInGameRenderer.GetComponent<BounceEffect>();
+		textPauseScript = textPause.GetComponent<SimpleTextHandler>();
+		textGameOverScript = textGameOver.GetComponent<SimpleTextHandler>();
+		textMissionsScript = textMissions.GetComponent<SimpleTextHandler>();
+		textGirlsCountScript = textGirlsCount.GetComponent<SimpleTextHandler>();
+		textEnemyCountScript = textEnemyCount.GetComponent<SimpleTextHandler>();
+		textShootLeftScript = textShootLeft.GetComponent<SimpleTextHandler>();
+		textPlaytimeMsgScript = textPlaytimeMsg.GetComponent<SimpleTextHandler>();
+		textPlaytimeScoreScript = textPlaytimeScore.GetComponent<SimpleTextHandler>();
+		textBossMsgScript = textBossMsg.GetComponent<SimpleTextHandler>();
+		textBossScoreScript = textBossScore.GetComponent<SimpleTextHandler>();
+		textEnemyScoreScript = textEnemyScore.GetComponent<ScoreOnScreenHandler>();
+		textGirlScoreScript = textGirlScore.GetComponent<ScoreOnScreenHandler>();
+		logoEffect1Script = eLANBEVIALogoRenderer.GetComponent<LogoEffectHandler>();
+		logoEffect2Script = eLANBEVIANameRenderer.GetComponent<LogoEffectHandler>();
+		eGameTitleTransform = eGameTitleRenderer.transform;
+		buttonRemoveAdsTransform = buttonRemoveAdsRenderer.transform;
+		buttonBuyCoinsTransform = buttonBuyCoinsRenderer.transform;
+		AdjustToCurrentScreen();
+		InitUserData();
+		ActivateUI();
+		if (devicePlatform == PLATFORM_ANDROID)
+		{
+			GoogleIABManager.billingSupportedEvent += BillingSupportedEvent;
+			GoogleIABManager.queryInventorySucceededEvent += QueryInventorySucceededEvent;
+			GoogleIABManager.purchaseSucceededEvent += PurchaseSucceededEvent;
+			GoogleIABManager.purchaseFailedEvent += PurchaseFailedEvent;
+			GoogleIABManager.consumePurchaseSucceededEvent += ConsumePurchaseSucceededEvent;
+			GoogleIABManager.consumePurchaseFailedEvent += ConsumePurchaseFailedEvent;
+			ChartBoostAndroidManager.didCacheInterstitialEvent += DidCacheInterstitialEvent;
+			ChartBoostAndroidManager.didFailToLoadInterstitialEvent += DidFailToLoadInterstitialEvent;
+			ChartBoostAndroidManager.didCacheMoreAppsEvent += DidCacheMoreAppsEvent;
+			ChartBoostAndroidManager.didFailToLoadMoreAppsEvent += DidFailToLoadMoreAppsEvent;
+			EtceteraAndroidManager.alertButtonClickedEvent += AlertButtonClickedEvent;
+			GoogleIAB.init("YOUR_GOOGLE_PLAY_PUBLIC_KEY");
+			SocialGaming.InitGameSession(SocialGaming.PLAY_GAMES);
+		}
+		else if (devicePlatform == PLATFORM_IOS) SocialGaming.InitGameSession(SocialGaming.GAME_CENTER);
+		AdColony.OnV4VCResult = OnV4VCResult;
+		AdColony.OnVideoStarted = OnVideoStarted;
+		AdColony.OnVideoFinished = OnVideoFinished;
+		TapjoyPlugin.SetCallbackHandler(gameObject.name);
+		TapjoyPlugin.RequestTapjoyConnect("YOUR_TAPJOY_APP_ID", "YOUR_TAPJOY_SECRET_KEY");
+	}
     public System.Collections.IEnumerator Start()
     {
         if (Application.internetReachability != NetworkReachability.NotReachable && devicePlatform == PLATFORM_ANDROID && isSamsungAndroidMarket)
