@@ -14,9 +14,12 @@ public static class Scenes
 		Host.scenes.Add(Game);
 	}
 
+	static readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
+
 	static GameObject Make(string name, Transform parent, float x = 0, float y = 0, float z = 0)
 	{
 		var go = new GameObject(name);
+		made[name] = go;
 		go.transform.parent = parent;
 		go.transform.localPosition = new Vector3(x, y, z);
 		return go;
@@ -61,10 +64,12 @@ public static class Scenes
 		["buttonRunBeginner"] = new Vector3(0, 0.16f, 0), ["buttonRunAdvanced"] = new Vector3(0, 0.1f, 0),
 		["buttonShop"] = new Vector3(0, 0.04f, 0), ["buttonFreeCoins"] = new Vector3(0, -0.02f, 0),
 		["buttonShopExtender"] = new Vector3(0.2f, -0.12f, 0),
-		["buttonCoinsPurchase01"] = new Vector3(0, 0.18f, 0), ["buttonCoinsPurchase02"] = new Vector3(0, 0.12f, 0),
-		["buttonCoinsPurchase03"] = new Vector3(0, 0.06f, 0), ["buttonCoinsPurchase04"] = new Vector3(0, 0, 0),
-		["buttonCoinsPurchase05"] = new Vector3(0, -0.06f, 0),
 	};
+	static Scenes()
+	{
+		for (int i = 1; i <= 11; i++) places["buttonItemPurchase" + i.ToString("00")] = new Vector3(-0.2f + 0.2f * ((i - 1) % 3), 0.18f - 0.07f * ((i - 1) / 3), 0);
+		for (int i = 1; i <= 5; i++) places["buttonCoinsPurchase" + i.ToString("00")] = new Vector3(0, 0.24f - 0.06f * i, 0);
+	}
 	static readonly string wideButtons = "buttonRunBeginner buttonRunAdvanced buttonShop buttonFreeCoins";
 
 	// The scene's fixed labels (the game writes the other texts itself)
@@ -80,6 +85,7 @@ public static class Scenes
 
 	static void Game()
 	{
+		made.Clear();
 		Camera cam = Make("Camera", null, 0, 4, -12).AddComponent<Camera>();
 		cam.tag = "MainCamera";
 		cam.orthographicSize = 0.3f;
@@ -138,8 +144,14 @@ public static class Scenes
 			}
 			else if (field.FieldType == typeof(GameObject)) { field.SetValue(loop, Make(name, parent)); ((GameObject)field.GetValue(loop)).SetActive(false); }
 		}
-		loop.gameTitleParticleFX.transform.parent = loop.eGameTitleRenderer.transform;
+		foreach (GameObject go in new List<GameObject>(made.Values))
+			if (Holder(go.name) is string holder)
+			{
+				go.transform.parent = made[holder].transform;
+				go.SetActive(true);
+			}
 		loop.frameCurrentMissionScript = loop.eMissionFrameInGameRenderer.gameObject.AddComponent<BounceEffect>();
+		loop.frameCurrentMissionScript.type = BounceEffect.AUTO_POPUP_TYPE;
 		loop.energyBarForegroundTransform = loop.energyBarForegroundRenderer.transform;
 		loop.energyBarBackgroundMeshFilter = loop.energyBarBackgroundRenderer.gameObject.AddComponent<MeshFilter>();
 		loop.energyBarForegroundMeshFilter = loop.energyBarForegroundRenderer.gameObject.AddComponent<MeshFilter>();
@@ -187,6 +199,25 @@ public static class Scenes
 			typeof(HowToPlayManager).GetField("element" + i.ToString("00") + "Renderer").SetValue(howTo, Element("howToElement" + i, howTo.transform, false));
 		loop.howToManagerScript = howTo;
 	}
+
+	// The element an element sits on and shows with (the others are switched on and off by the game itself):
+	// a shop item's icon, cost and level marks sit on its button, the coin packs' coins on theirs
+	static string Holder(string name)
+	{
+		int k = name.StartsWith("eItem") && name.Contains("Levels") ? int.Parse(name.Substring(5, 2))
+			: name.StartsWith("textItem") ? int.Parse(name.Substring(8, 2)) : 0;
+		if (k > 0) return "buttonItemPurchase" + (k <= 4 ? k : k + 2).ToString("00");
+		if (name.StartsWith("eItems")) return "buttonItemPurchase" + (int.Parse(name.Substring(6)) + 1).ToString("00");
+		if (name.StartsWith("eCoins")) return "buttonCoinsPurchase" + (int.Parse(name.Substring(6)) / 4 + 1).ToString("00");
+		return holders.TryGetValue(name, out string holder) ? holder : null;
+	}
+	static readonly Dictionary<string, string> holders = new Dictionary<string, string>
+	{
+		["textShopLifeUpCost"] = "buttonItemPurchase05", ["textShopLifeUpCount"] = "buttonItemPurchase05",
+		["textShopMegabombCost"] = "buttonItemPurchase06", ["textShopMegabombCount"] = "buttonItemPurchase06",
+		["eGameOverCoin"] = "eGameOverFrame01", ["eGameOverStar"] = "eGameOverFrame01", ["gameTitleParticleFX"] = "eGameTitle",
+		["eCoinInGame"] = "eCurrentWpn", ["textCoinsCount"] = "eCurrentWpn", ["textCurrentMission"] = "eMissionFrameInGame",
+	};
 
 	// A UI image; a button ("button..." but the "...Off" marks) also gets a collider and its handler script
 	static MeshRenderer Element(string name, Transform parent, bool active)

@@ -49,7 +49,6 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		internal override void CopyFieldsFrom(Component source, Dictionary<object, object> map) => text = ((TextMesh)source).text;
 	}
 
 	public class Mesh : Object { public Vector3[] vertices = new Vector3[0]; }
@@ -93,13 +92,6 @@ namespace UnityEngine
 		{
 			Box(out Vector3 a, out Vector3 ha); other.Box(out Vector3 b, out Vector3 hb);
 			return Math.Abs(a.x - b.x) <= ha.x + hb.x && Math.Abs(a.y - b.y) <= ha.y + hb.y && Math.Abs(a.z - b.z) <= ha.z + hb.z;
-		}
-
-		internal override void CopyFieldsFrom(Component source, Dictionary<object, object> map)
-		{
-			var s = (Collider)source;
-			enabledFlag = s.enabledFlag; isTrigger = s.isTrigger;
-			base.CopyFieldsFrom(source, map);
 		}
 	}
 

@@ -274,7 +274,7 @@ namespace UnityEngine
 			{
 				if (co.done) continue;
 				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
-				if (co.waitingFor is float until && Time.time + frameTime < until - 1e-4f) continue;
+				if (co.waitingFor is float until && Time.time < until - 1e-4f) continue;
 				if (co.waitingFor is Coroutine inner && !inner.done) continue;
 				Advance(co);
 			}

@@ -27,6 +27,7 @@ namespace UnityEngine
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>();
 			GameObject copy = source.CloneTree(null, map);
+			copy.name += "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (var pair in map)
@@ -193,11 +194,8 @@ namespace UnityEngine
 			bool script = this is MonoBehaviour;
 			for (Type t = GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (script && (!f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) && t.Assembly != typeof(Component).Assembly) continue;
-					if (script && t.Assembly == typeof(Component).Assembly) continue;
-					f.SetValue(this, CopyValue(f.GetValue(source), map));
-				}
+					if (!f.IsInitOnly && !(script && (t.Assembly == typeof(Component).Assembly || !f.IsPublic || f.IsDefined(typeof(NonSerializedAttribute)))))
+						f.SetValue(this, CopyValue(f.GetValue(source), map));
 		}
 
 		internal static object CopyValue(object value, Dictionary<object, object> map)
