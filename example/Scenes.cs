@@ -21,7 +21,7 @@ public static class Scenes
 		var go = new GameObject(name);
 		made[name] = go;
 		go.transform.parent = parent;
-		go.transform.localPosition = new Vector3(x, y, z);
+		go.transform.localPosition = places.TryGetValue(name, out Vector3 place) ? place : new Vector3(x, y, z);
 		return go;
 	}
 
@@ -57,13 +57,14 @@ public static class Scenes
 		["missionsScreenTransitionScript"] = "eCoin04 eMissionFrame02InGame eMissionFrame03InGame eMissionFrame04InGame buttonResume03 textMissions textCurrentMission02 textMissionInfoMsg textMissionRewardMsg textMissionCoinsCount",
 	};
 
-	// Places of the buttons that AdjustToCurrentScreen does not place, and the scale of the wide ones
+	// Places of the buttons that AdjustToCurrentScreen does not place, and the wide ones
 	static readonly Dictionary<string, Vector3> places = new Dictionary<string, Vector3>
 	{
 		["buttonStart"] = new Vector3(0, -0.06f, 0),
 		["buttonRunBeginner"] = new Vector3(0, 0.16f, 0), ["buttonRunAdvanced"] = new Vector3(0, 0.1f, 0),
 		["buttonShop"] = new Vector3(0, 0.04f, 0), ["buttonFreeCoins"] = new Vector3(0, -0.02f, 0),
 		["buttonShopExtender"] = new Vector3(0.2f, -0.12f, 0),
+		["buttonGPlusClose"] = new Vector3(0.15f, 0.15f, 0), ["buttonGPlusSignIn"] = new Vector3(0, -0.05f, 0),
 	};
 	static Scenes()
 	{
@@ -132,7 +133,7 @@ public static class Scenes
 			}
 			else if (field.FieldType == typeof(Collider))
 			{
-				BoxCollider box = Make(name, parent, name.EndsWith("Close") ? 0.15f : 0, name.EndsWith("Close") ? 0.15f : -0.05f).AddComponent<BoxCollider>();
+				BoxCollider box = Make(name, parent).AddComponent<BoxCollider>();
 				box.size = new Vector3(0.01f, 0.01f, 0.01f);
 				field.SetValue(loop, box);
 			}
@@ -142,7 +143,12 @@ public static class Scenes
 				go.AddComponent<MeshRenderer>();
 				field.SetValue(loop, go.AddComponent<ParticleSystem>());
 			}
-			else if (field.FieldType == typeof(GameObject)) { field.SetValue(loop, Make(name, parent)); ((GameObject)field.GetValue(loop)).SetActive(false); }
+			else if (field.FieldType == typeof(GameObject))
+			{
+				GameObject go = Text(name, parent, "More upgrades").gameObject;
+				go.SetActive(false);
+				field.SetValue(loop, go);
+			}
 		}
 		foreach (GameObject go in new List<GameObject>(made.Values))
 			if (Holder(go.name) is string holder)
@@ -222,8 +228,7 @@ public static class Scenes
 	// A UI image; a button ("button..." but the "...Off" marks) also gets a collider and its handler script
 	static MeshRenderer Element(string name, Transform parent, bool active)
 	{
-		Vector3 place = places.TryGetValue(name, out Vector3 v) ? v : Vector3.zero;
-		GameObject go = Make(name, parent, place.x, place.y, place.z);
+		GameObject go = Make(name, parent);
 		MeshRenderer renderer = go.AddComponent<MeshRenderer>();
 		if (name.StartsWith("button") && !name.EndsWith("Off"))
 		{

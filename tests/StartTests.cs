@@ -47,4 +47,16 @@ public class StartTests
 		Assert.DoesNotContain("buttonMusicOff", options);
 		Assert.Contains("-- MAIN", game.Run("key escape", "wait 1", "look"));
 	}
+
+	[Fact]
+	public void CoinBalanceIsLoadedFromTheSavedDataAndKeptInStepWithTapjoy()
+	{
+		string prefs = System.IO.Path.GetTempFileName();
+		System.IO.File.WriteAllLines(prefs, new[] { "first_launch=1", "need_coins=2", "availableCoins=1234" });
+		Player game = Fresh.Start("desktop", prefs);
+		game.Run("wait 4.5");
+		Assert.Equal(1234, LoopHandler.availableCoins);
+		Assert.Equal(1234, TapjoyPlugin.points);
+		Assert.Contains("textCoinsAvailable01=\"1234\"", game.Run("press buttonStart", "wait 1", "look"));
+	}
 }
