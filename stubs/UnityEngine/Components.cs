@@ -180,7 +180,6 @@ namespace UnityEngine
 		public void Pause() => playing = false;
 		public void Stop() => playing = false;
 		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
 	}
 
 	// Legacy animation: states are one-second clips made on first use; a playing state's time advances each frame
@@ -194,8 +193,6 @@ namespace UnityEngine
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationState this[string name] => states.TryGetValue(name, out var s) ? s : states[name] = new AnimationState();
 		public bool IsPlaying(string name) => this[name].playing;
-		public void Play(string name) => CrossFade(name, 0);
-		public void CrossFade(string name) => CrossFade(name, 0.3f);
 		public void CrossFade(string name, float fadeLength)
 		{
 			foreach (var s in states.Values) s.playing = false;
@@ -221,7 +218,6 @@ namespace UnityEngine
 		public int layerCount = 1;
 		public static int StringToHash(string name) => name.GetHashCode();
 		public void SetBool(int id, bool value) => bools[id] = value;
-		public bool GetBool(int id) => bools.TryGetValue(id, out bool b) && b;
 		public void SetLayerWeight(int layer, float weight) { }
 	}
 

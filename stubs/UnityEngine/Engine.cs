@@ -21,7 +21,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 	public enum KeyCode { None = 0, Escape = 27, UpArrow = 273 }
 
@@ -89,7 +88,6 @@ namespace UnityEngine
 		}
 		internal static void Reload() => values = null;
 		public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out int v) ? v : defaultValue;
-		public static int GetInt(string key) => GetInt(key, 0);
 		public static void SetInt(string key, int value) => Values[key] = value;
 		public static void DeleteAll() => Values.Clear();
 		public static void Save()
@@ -134,7 +132,7 @@ namespace UnityEngine
 	}
 	public class LightmapData
 	{
-		public Texture2D lightmapFar, lightmapNear;
+		public Texture2D lightmapFar;
 	}
 	public static class LightmapSettings
 	{

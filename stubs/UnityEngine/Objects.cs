@@ -57,7 +57,6 @@ namespace UnityEngine
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -66,7 +65,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public GameObject gameObject => this;
 		public bool activeSelf => activeSelfFlag;
 		public bool activeInHierarchy => activeSelfFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		internal bool InScene => !isAsset && !destroyed;
@@ -139,7 +137,6 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag) => Host.objects.Find(g => g.InScene && g.activeInHierarchy && g.tag == tag);
 
 		// Delivers a message by method name to every script on this object (plugins call back this way)
-		public void SendMessage(string methodName) => SendMessage(methodName, null);
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (var c in components.ToArray())
@@ -180,7 +177,6 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type) => gameObjectRef.GetComponentInChildren(type);
 		public Component[] GetComponentsInChildren(Type type) => gameObjectRef.GetComponentsInChildren(type);
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) => gameObjectRef.GetComponentsInChildren(type, includeInactive);
-		public void SendMessage(string methodName, object value) => gameObjectRef.SendMessage(methodName, value);
 		public Renderer renderer => GetComponent<Renderer>();
 		public Collider collider => GetComponent<Collider>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
@@ -212,7 +208,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentRef;
@@ -232,9 +228,6 @@ namespace UnityEngine
 			value?.children.Add(this);
 		}
 		public Transform root => parentRef == null ? this : parentRef.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int i) => children[i];
-		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
 		public Vector3 position
 		{
@@ -326,9 +319,7 @@ namespace UnityEngine
 	// Web requests never leave this machine: the answer is empty at once
 	public class WWW
 	{
-		public WWW(string url) { this.url = url; }
-		public string url;
+		public WWW(string url) { }
 		public string text => "";
-		public bool isDone => true;
 	}
 }
