@@ -7,7 +7,14 @@ namespace Boo.Lang.Runtime
 	{
 		public static string op_Addition(string a, int b) => a + b;
 		public static bool EqualityOperator(object a, object b) => a == null ? b == null : a.Equals(b);
-		public static bool op_Equality(System.Array a, System.Array b) => ReferenceEquals(a, b);
+		// Boo compares arrays by their elements
+		public static bool op_Equality(System.Array a, System.Array b)
+		{
+			if (ReferenceEquals(a, b)) return true;
+			if (a == null || b == null || a.Length != b.Length) return false;
+			for (int i = 0; i < a.Length; i++) if (!EqualityOperator(a.GetValue(i), b.GetValue(i))) return false;
+			return true;
+		}
 	}
 }
 
