@@ -248,7 +248,7 @@ namespace UnityEngine
 			if (m == null) return;
 			object result;
 			try { result = m.Invoke(b, m.GetParameters().Length == 0 ? null : args); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e) { Report(e); return; }
 			if (result is IEnumerator routine) StartCoroutine(b, routine);
 		}
 
@@ -286,7 +286,10 @@ namespace UnityEngine
 			while (co.stack.Count > 0)
 			{
 				IEnumerator top = co.stack.Peek();
-				if (!top.MoveNext()) { co.stack.Pop(); continue; }
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { Report(e); break; }
+				if (!more) { co.stack.Pop(); continue; }
 				object y = top.Current;
 				if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
 				if (y is WaitForSeconds w) co.waitingFor = Time.time + w.seconds;
@@ -295,6 +298,13 @@ namespace UnityEngine
 				return;
 			}
 			co.done = true;
+		}
+
+		// As in Unity, a script's exception ends only that call (or coroutine); it is logged and the frame goes on
+		static void Report(Exception e)
+		{
+			if (e is TargetInvocationException t) e = t.InnerException;
+			Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
 		static void Triggers()
