@@ -149,18 +149,11 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<(Object target, float when)> destroyQueue = new List<(Object, float)>();
 		internal static int? pendingLevel;
-		internal static bool loading, assetMode, quit;
+		internal static bool loading, quit;
 		public static bool quitRequested => quit;
 		public static int loadedLevel { get; private set; } = -1;
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-
-		// Objects made inside this call are assets (prefabs): outside the scene, only copied by Instantiate
-		public static T Asset<T>(Func<T> make)
-		{
-			assetMode = true;
-			try { return make(); } finally { assetMode = false; }
-		}
 
 		public static IEnumerable<GameObject> SceneObjects => objects.Where(g => g.InScene).ToArray();
 
@@ -203,7 +196,7 @@ namespace UnityEngine
 			var list = new List<MonoBehaviour>();
 			foreach (var go in objects.ToArray())
 				if (go.InScene && go.activeInHierarchy)
-					foreach (var c in go.components) if (c is MonoBehaviour b && b.awoken && !b.destroyed) list.Add(b);
+					foreach (var c in go.components) if (c is MonoBehaviour b && b.awoken) list.Add(b);
 			return list.Where(b => !b.destroyed && b.gameObject.activeInHierarchy);
 		}
 
