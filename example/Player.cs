@@ -97,6 +97,34 @@ public class Player
 		Input.mouseButtons[0] = false;
 	}
 
+	static readonly string[] envNames = { "jungle", "cave", "canyon" }, timeNames = { "day", "sunset", "night" };
+
+	// The run: the runner's lane and height, the environment, the road blocks and what stands on the road ahead
+	static string Run()
+	{
+		Vector3 at = PlayerHandler.objectTransform.position;
+		string Lane(float x) => x > 1.6f ? "left" : x < -1.6f ? "right" : "middle";
+		var road = new List<(float, string)>();
+		var ahead = new List<(float, string)>();
+		foreach (GameObject go in Host.SceneObjects)
+		{
+			if (!go.activeInHierarchy) continue;
+			float d = at.z - go.transform.position.z;
+			Transform actor = go.transform;
+			while (actor.parent != null && !actor.name.EndsWith("(Clone)")) actor = actor.parent;
+			string name = actor.name.Replace("(Clone)", "");
+			if (go.GetComponent<BlockHandler>() != null) road.Add((d, name + " " + d.ToString("0") + "m"));
+			else if (d < -5 || d > 80) continue;
+			else if (go.GetComponent<EnemyHandler>() is EnemyHandler e && e.state != EnemyHandler.DEAD || go.GetComponent<ElementHandler>() is ElementHandler o && o.state != ElementHandler.DEAD
+				|| go.GetComponent<BonusHandler>() != null || go.layer == StageHandler.ENEMY_03 && go.GetComponent<Collider>().enabled && go.name == "PitEdge" && go.transform.localPosition.z < 0)
+				ahead.Add((d, (go.layer == StageHandler.ENEMY_03 ? "pit" : name) + " " + d.ToString("0") + "m " + Lane(go.transform.position.x)));
+		}
+		road.Sort(); ahead.Sort();
+		return string.Format(CultureInfo.InvariantCulture, "runner: {0} lane, height {1:0.0}, {2} {3}, level {4}\n", Lane(at.x), at.y - PlayerHandler.PLAYER_BASE_Y,
+				StageHandler.actualEnv >= 0 ? envNames[StageHandler.actualEnv] : "-", StageHandler.envTime >= 0 ? timeNames[StageHandler.envTime] : "-", StageHandler.currentLevel)
+			+ "road: " + string.Join(", ", road.Select(b => b.Item2)) + "\n" + "ahead: " + string.Join(", ", ahead.Select(a => a.Item2)) + "\n";
+	}
+
 	static readonly string[] stateNames = { "SPLASH", "MAIN", "CREDITS", "STAGE", "SHOP_ITEMS", "SHOP_COINS", "PLAY", "PAUSE", "GAMEOVER", "MISSIONS" };
 
 	// The screen: the loop state, what is shown, the texts, the buttons, the music and an open alert
@@ -114,12 +142,13 @@ public class Player
 			if (r != null && (!r.enabled || r.material.color.a <= 0)) continue;
 			if (go.GetComponent<Collider>() != null && go.name.StartsWith("button")) buttons.Add(go.name);
 			else if (go.GetComponent<TextMesh>() is TextMesh t) { if (t.text != "") texts.Add(go.name + "=\"" + t.text.Replace("\n", " ") + "\""); }
-			else if (r != null && go.transform.parent != null) shown.Add(go.name);
+			else if (r != null && go.transform.parent != null && go.transform.root == Camera.main.transform) shown.Add(go.name);
 		}
 		string state = Host.loadedLevel == 0 ? "LOADER" : stateNames[LoopHandler.loopMainState];
 		string screen = string.Format(CultureInfo.InvariantCulture, "-- {0} at {1:0.0}s\n", state, Time.time)
 			+ "shown: " + string.Join(" ", shown) + "\n" + "texts: " + string.Join(" ", texts) + "\n"
 			+ "buttons: " + string.Join(" ", buttons) + "\n" + "music: " + (playing.Count > 0 ? string.Join(" ", playing) : "none") + "\n";
+		if (PlayerHandler.objectTransform) screen += Run();
 		if (EtceteraAndroid.openAlert is string[] alert)
 			screen += "alert: " + alert[0] + ": " + alert[1].Replace("\n", " ") + " [" + string.Join("] [", alert.Skip(2)) + "]\n";
 		return screen;

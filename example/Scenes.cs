@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public static void Register()
 	{
@@ -182,14 +182,16 @@ public static class Scenes
 		startText.textMsg01.gameObject.SetActive(false);
 		startText.textMsg02.gameObject.SetActive(false);
 		stageHandler.startGameTextScript = startText;
-		stageHandler.dayLight = Make("DayLight", stage.transform);
-		stageHandler.sunsetLight = Make("SunsetLight", stage.transform);
-		stageHandler.nightLight = Make("NightLight", stage.transform);
-		stageHandler.skyDayTransform = Make("SkyDay", stage.transform).transform;
-		stageHandler.skySunsetTransform = Make("SkySunset", stage.transform).transform;
-		stageHandler.skyNightTransform = Make("SkyNight", stage.transform).transform;
+		stageHandler.dayLight = Make("DayLight", null);
+		stageHandler.sunsetLight = Make("SunsetLight", null);
+		stageHandler.nightLight = Make("NightLight", null);
+		stageHandler.skyDayTransform = Make("SkyDay", null).transform;
+		stageHandler.skySunsetTransform = Make("SkySunset", null).transform;
+		stageHandler.skyNightTransform = Make("SkyNight", null).transform;
+		Stage(stageHandler);
 		ElementsGenerator generator = Make("ElementsGenerator", null).AddComponent<ElementsGenerator>();
 		generator.enabled = false;
+		Generator(generator);
 		stageHandler.generatorScript = generator;
 		loop.stageScript = stageHandler;
 

@@ -149,11 +149,19 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<(Object target, float when)> destroyQueue = new List<(Object, float)>();
 		internal static int? pendingLevel;
-		internal static bool loading, quit;
+		internal static bool loading, assetMode, quit;
 		public static bool quitRequested => quit;
 		public static int loadedLevel { get; private set; } = -1;
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		// Objects made inside this call are assets (prefabs): outside the scene, only copied by Instantiate
+		public static T Asset<T>(Func<T> make)
+		{
+			bool outer = assetMode;
+			assetMode = true;
+			try { return make(); } finally { assetMode = outer; }
+		}
 
 		public static IEnumerable<GameObject> SceneObjects => objects.Where(g => g.InScene).ToArray();
 
@@ -311,18 +319,27 @@ namespace UnityEngine
 					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject || !a.Overlaps(b)) continue;
 					now.Add((a, b));
 					string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
-					Send(a.gameObject, message, b); Send(b.gameObject, message, a);
+					Contact(a, message, b); Contact(b, message, a);
 				}
 			foreach (var pair in touching)
 				if (!now.Contains(pair) && pair.Item1 && pair.Item2)
-				{ Send(pair.Item1.gameObject, "OnTriggerExit", pair.Item2); Send(pair.Item2.gameObject, "OnTriggerExit", pair.Item1); }
+				{ Contact(pair.Item1, "OnTriggerExit", pair.Item2); Contact(pair.Item2, "OnTriggerExit", pair.Item1); }
 			touching.Clear();
 			touching.UnionWith(now);
 		}
 
-		static void Send(GameObject go, string method, object arg)
+		// A contact reaches the collider's object and, as in Unity, the object of the rigidbody it is attached to
+		static void Contact(Collider c, string method, Collider other)
 		{
-			if (go.destroyed || !go.activeInHierarchy) return;
+			Send(c.gameObject, method, other);
+			Transform body = c.transform;
+			while (body != null && body.GetComponent<Rigidbody>() == null) body = body.parent;
+			if (body != null && body != c.transform) Send(body.gameObject, method, other);
+		}
+
+		static void Send(GameObject go, string method, object arg, bool evenInactive = false)
+		{
+			if (go.destroyed || !(go.activeInHierarchy || evenInactive)) return;
 			foreach (var c in go.components.ToArray()) if (c is MonoBehaviour b && b.enabled && b.awoken && !b.destroyed) Call(b, method, arg);
 		}
 
@@ -336,12 +353,18 @@ namespace UnityEngine
 						bool seen = false;
 						if (cam != null && r.enabled && go.activeInHierarchy)
 						{
-							float depth = Vector3.Dot(go.transform.position - cam.transform.position, cam.transform.forward);
-							seen = depth >= 0 && depth <= cam.farClipPlane;
+							// any point of its mesh (or its place when it has none) in front of the camera, within its far distance
+							Vector3[] points = go.GetComponent<MeshFilter>() is MeshFilter f && f.mesh.vertices.Length > 0 ? f.mesh.vertices : new[] { Vector3.zero };
+							foreach (Vector3 p in points)
+							{
+								float depth = Vector3.Dot(go.transform.TransformPoint(p) - cam.transform.position, cam.transform.forward);
+								seen |= depth >= 0 && depth <= cam.farClipPlane;
+							}
 						}
 						if (seen == r.visible) continue;
 						r.visible = seen;
-						Send(go, seen ? "OnBecameVisible" : "OnBecameInvisible", null);
+						// as in Unity, a renderer switched off or taken out with its object is no longer seen, and its scripts hear it
+						Send(go, seen ? "OnBecameVisible" : "OnBecameInvisible", null, !seen);
 					}
 		}
 

@@ -53,7 +53,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelfFlag = true, keptOnLoad;
+		internal bool activeSelfFlag = true, keptOnLoad, isAsset;
 		public int layer;
 		public string tag = "Untagged";
 
@@ -61,13 +61,13 @@ namespace UnityEngine
 		{
 			this.name = name;
 			components.Add(new Transform { gameObjectRef = this });
-			Host.objects.Add(this);
+			if (Host.assetMode) isAsset = true; else Host.objects.Add(this);
 		}
 
 		public Transform transform => (Transform)components[0];
 		public bool activeSelf => activeSelfFlag;
 		public bool activeInHierarchy => activeSelfFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		internal bool InScene => !destroyed;
+		internal bool InScene => !isAsset && !destroyed;
 
 		public void SetActive(bool value)
 		{
