@@ -41,6 +41,7 @@ public class Player
 				return "";
 			case "answer":
 				if (EtceteraAndroid.openAlert == null) return "answer: no alert is open\n";
+				if (!EtceteraAndroid.openAlert.Skip(2).Contains(string.Join(" ", words.Skip(1)))) return "answer: the alert has no button " + string.Join(" ", words.Skip(1)) + "\n";
 				EtceteraAndroidManager.alertButtonClicked(string.Join(" ", words.Skip(1)));
 				Frames(1);
 				return "";
@@ -112,6 +113,7 @@ public class Player
 			if (go.GetComponent<AudioSource>() is AudioSource a && a.isPlaying && !a.mute) playing.Add(a.clip.name);
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && (!r.enabled || r.material.color.a <= 0)) continue;
+			if (r != null && Camera.main.WorldToScreenPoint(go.transform.position).x > Screen.width) continue; // on a screen slid out
 			if (go.GetComponent<Collider>() != null && go.name.StartsWith("button")) buttons.Add(go.name);
 			else if (go.GetComponent<TextMesh>() is TextMesh t) { if (t.text != "") texts.Add(go.name + "=\"" + t.text.Replace("\n", " ") + "\""); }
 			else if (r != null && go.transform.parent != null) shown.Add(go.name);
