@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The menus that change saved data, each driven through the example's player as a user would
+public class MenuTests
+{
+	// A saved-data file of a player who has started the game before, with some more saved values
+	static string Saved(params string[] values)
+	{
+		string path = Path.GetTempFileName();
+		File.WriteAllLines(path, new[] { "first_launch=1", "need_coins=2" }.Concat(values));
+		return path;
+	}
+
+	// Starts the game on the saved data and goes on to the title screen (closing the Google+ offer on android)
+	static Player Title(string platform, string prefs)
+	{
+		Player game = Fresh.Start(platform, prefs);
+		game.Run("wait 9", platform == "android" ? "press buttonGPlusClose" : "#", "wait 2");
+		return game;
+	}
+
+	static LoopHandler Loop => GameObject.Find("LoopHandler").GetComponent<LoopHandler>();
+	static void AssertSaved(string prefs, params string[] values) => Assert.Subset(File.ReadAllLines(prefs).ToHashSet(), values.ToHashSet());
+
+	[Fact]
+	public void OptionsSwitchMusicSoundAndTipsAndAreKeptAfterARestart()
+	{
+		string prefs = Saved();
+		Player game = Title("android", prefs);
+		Assert.Contains("music: Audio/swing_the_bongos_60_loop", game.Run("press buttonCredits", "wait 1", "look"));
+		string off = game.Run("press buttonMusicOn", "press buttonSoundOn", "press buttonHowToOn", "wait 1", "look");
+		Assert.Contains("shown: bgStatic buttonHowToOff buttonMusicOff buttonSoundOff", off);
+		Assert.Contains("music: none", off);
+		Assert.Equal(new[] { 0, 0, 0 }, new[] { LoopHandler.enableMusic, LoopHandler.enableSound, LoopHandler.enableHowToPlay });
+		game.Run("quit");
+		AssertSaved(prefs, "musicOn=0", "soundOn=0", "howToOn=0", "howTo0-show=2", "howTo11-show=2");
+
+		game = Title("android", prefs);
+		string again = game.Run("press buttonCredits", "wait 1", "look");
+		Assert.Contains("shown: bgStatic buttonHowToOff buttonMusicOff buttonSoundOff", again);
+		Assert.Contains("music: none", again);
+		Assert.Contains("music: Audio/swing_the_bongos_60_loop", game.Run("press buttonMusicOn", "wait 1", "look"));
+	}
+}
