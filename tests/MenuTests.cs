@@ -45,4 +45,23 @@ public class MenuTests
 		Assert.Contains("music: none", again);
 		Assert.Contains("music: Audio/swing_the_bongos_60_loop", game.Run("press buttonMusicOn", "wait 1", "look"));
 	}
+
+	[Fact]
+	public void ClearDataResetsSettingsTipsAndAchievementFlagsAndKeepsCoinsLevelsCountsAndMissions()
+	{
+		string prefs = Saved("availableCoins=5000", "musicOn=0", "soundOn=0", "howToOn=0", "howTo0-show=2", "coinsLevel=3", "lifeCount=7",
+			"megabombCount=8", "missionsGlobalStatus-0=1", "local-player-cavedinorush_save_girls_01=1");
+		Player game = Fresh.Start("android", prefs);
+		game.Run("wait 9", "press buttonGPlusSignIn", "wait 2", "press buttonCredits", "wait 1", "press buttonClearData");
+		Assert.Equal(1, SocialGaming.SAVE_GIRLS_01);
+		Assert.Contains("alert: Clear Data: Do you really want to clear all the game's data? [Clear] [No]", game.Look());
+		Assert.Contains("shown: bgStatic buttonHowToOff buttonMusicOff buttonSoundOff", game.Run("answer No", "wait 1", "look"));
+
+		string cleared = game.Run("press buttonClearData", "answer Clear", "wait 1", "look");
+		Assert.Contains("shown: bgStatic\n", cleared);
+		Assert.Contains("music: Audio/swing_the_bongos_60_loop", cleared);
+		Assert.Equal(new[] { 1, 1, 1, 0 }, new[] { LoopHandler.enableMusic, LoopHandler.enableSound, LoopHandler.enableHowToPlay, SocialGaming.SAVE_GIRLS_01 });
+		Assert.DoesNotContain(File.ReadAllLines(prefs), line => line.StartsWith("musicOn") || line.StartsWith("soundOn") || line.StartsWith("howTo") || line.StartsWith("local-player"));
+		AssertSaved(prefs, "availableCoins=5000", "coinsLevel=3", "lifeCount=7", "megabombCount=8", "missionsGlobalStatus-0=1");
+	}
 }
