@@ -64,4 +64,23 @@ public class MenuTests
 		Assert.DoesNotContain(File.ReadAllLines(prefs), line => line.StartsWith("musicOn") || line.StartsWith("soundOn") || line.StartsWith("howTo") || line.StartsWith("local-player"));
 		AssertSaved(prefs, "availableCoins=5000", "coinsLevel=3", "lifeCount=7", "megabombCount=8", "missionsGlobalStatus-0=1");
 	}
+
+	[Fact]
+	public void QuitGoesThroughAppLiftsExitOfferOrTheGamesAlertOnAndroidAndAtOnceOnDesktop()
+	{
+		Title("android", Saved()).Run("press buttonQuit");
+		Assert.True(Host.quitRequested);
+		Assert.Null(EtceteraAndroid.openAlert);
+
+		Player game = Title("android", Saved("cavedinorush_content_1_no.ads=1"));
+		game.Run("press buttonQuit");
+		Assert.Contains("alert: Quit Game: Do you really want to quit? [Quit] [Cancel]", game.Look());
+		Assert.Contains("-- MAIN", game.Run("answer Cancel", "wait 1", "look"));
+		Assert.False(Host.quitRequested);
+		game.Run("key escape", "answer Quit");
+		Assert.True(Host.quitRequested);
+
+		Title("desktop", Saved()).Run("press buttonQuit");
+		Assert.True(Host.quitRequested);
+	}
 }
