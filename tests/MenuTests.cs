@@ -83,4 +83,31 @@ public class MenuTests
 		Title("desktop", Saved()).Run("press buttonQuit");
 		Assert.True(Host.quitRequested);
 	}
+
+	[Fact]
+	public void BeginnerLeavesForARunWhereAdvancedIsRefusedToANewPlayer()
+	{
+		Player game = Title("android", Saved());
+		game.Run("press buttonStart", "wait 1", "press buttonRunAdvanced");
+		Assert.Contains("alert: Advanced Mode: Complete at least 5 missions in Beginner Mode to unlock! [Ok]", game.Look());
+		Assert.Contains("-- STAGE", game.Run("answer Ok", "wait 2", "look"));
+		Assert.Contains("-- PLAY", game.Run("press buttonRunBeginner", "wait 2", "look"));
+		Assert.Equal(StageHandler.BEGINNER_MODE, StageHandler.stageMode);
+	}
+
+	[Fact]
+	public void AdvancedIsLockedUntilMissionsOneToFiveAreDoneInTheSavedData()
+	{
+		string[] missions = Enumerable.Range(0, 5).Select(i => "missionsGlobalStatus-" + i + "=1").ToArray();
+		Player game = Title("desktop", Saved(missions.Take(4).ToArray()));
+		game.Run("press buttonStart", "wait 1");
+		Assert.Equal("Textures/UserInterface/UIWideButton_Run_02_Off", Loop.buttonRunAdvancedRenderer.material.mainTexture.name);
+		Assert.Contains("-- STAGE", game.Run("press buttonRunAdvanced", "wait 2", "look"));
+
+		game = Title("desktop", Saved(missions));
+		game.Run("press buttonStart", "wait 1");
+		Assert.Equal("Textures/UserInterface/UIWideButton_Run_02", Loop.buttonRunAdvancedRenderer.material.mainTexture.name);
+		Assert.Contains("-- PLAY", game.Run("press buttonRunAdvanced", "wait 2", "look"));
+		Assert.Equal(StageHandler.ADVANCED_MODE, StageHandler.stageMode);
+	}
 }
