@@ -110,4 +110,27 @@ public class MenuTests
 		Assert.Contains("-- PLAY", game.Run("press buttonRunAdvanced", "wait 2", "look"));
 		Assert.Equal(StageHandler.ADVANCED_MODE, StageHandler.stageMode);
 	}
+
+	[Fact]
+	public void ShopBuysEachOfTheElevenItemsOnItsTwoPagesAndKeepsWhatWasBought()
+	{
+		string prefs = Saved("availableCoins=20000");
+		Player game = Title("android", prefs);
+		game.Run("press buttonStart", "wait 1", "press buttonShop", "wait 1");
+		Assert.InRange(Loop.buttonRemoveAdsRenderer.transform.localScale.x, 6, 7); // keeps its stage scale, not the Buy-Coins one
+		string first = game.Run("press buttonItemPurchase01", "press buttonItemPurchase02", "press buttonItemPurchase03", "press buttonItemPurchase04",
+			"press buttonItemPurchase05", "press buttonItemPurchase06", "wait 1", "look");
+		Assert.Contains("eItem01Levels0 eItem02Levels0 eItem03Levels0 eItem04Levels0 bgStatic", first);
+		Assert.Contains("textCoinsAvailable02=\"16900\" textItem01Cost=\"500\" textItem02Cost=\"1500\" textItem03Cost=\"1000\" textItem04Cost=\"2000\" "
+			+ "textShopMegabombCost=\"200\" textShopLifeUpCost=\"400\" textShopMegabombCount=\"[7]\" textShopLifeUpCount=\"[6]\"", first);
+
+		string second = game.Run("press buttonShopExtender", "wait 1", "press buttonItemPurchase07", "press buttonItemPurchase08", "press buttonItemPurchase09",
+			"press buttonItemPurchase10", "press buttonItemPurchase11", "wait 1", "look");
+		Assert.Contains("buttons: buttonBack03 buttonBuyCoins buttonShopExtender buttonItemPurchase07 buttonItemPurchase08 buttonItemPurchase09 buttonItemPurchase10 buttonItemPurchase11\n", second);
+		Assert.Contains("textCoinsAvailable02=\"14900\" textItem05Cost=\"400\" textItem06Cost=\"600\" textItem07Cost=\"800\" textItem08Cost=\"1000\" textItem09Cost=\"1200\"", second);
+		Assert.Contains("buttonItemPurchase01", game.Run("press buttonShopExtender", "wait 1", "look"));
+		Assert.Contains("-- STAGE", game.Run("press buttonBack03", "wait 1", "look"));
+		AssertSaved(prefs, "availableCoins=14900", "coinsLevel=2", "starsFrequencyLevel=2", "magnetDurationLevel=2", "invincibilityDurationLevel=2", "lifeCount=6",
+			"megabombCount=7", "wpnAxeLevel=2", "wpnBoomerangLevel=2", "wpnSpearLevel=2", "wpnTorchLevel=2", "wpnStoneLevel=2");
+	}
 }

@@ -643,7 +643,7 @@ public partial class LoopHandler : MonoBehaviour {
 				angleRot1 = 0;
 				
 				//Rem Ads button initial scale
-				buttonRemoveAdsTransform.localScale = defaultBuyCoinsButtonScale;
+				buttonBuyCoinsTransform.localScale = defaultBuyCoinsButtonScale;
 				
 				loopSubState = UPDATE_STATE;
 			} else if(loopSubState == UPDATE_STATE){
