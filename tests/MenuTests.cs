@@ -128,6 +128,7 @@ public class MenuTests
 			"press buttonItemPurchase10", "press buttonItemPurchase11", "wait 1", "look");
 		Assert.Contains("buttons: buttonBack03 buttonBuyCoins buttonShopExtender buttonItemPurchase07 buttonItemPurchase08 buttonItemPurchase09 buttonItemPurchase10 buttonItemPurchase11\n", second);
 		Assert.Contains("textCoinsAvailable02=\"14900\" textItem05Cost=\"400\" textItem06Cost=\"600\" textItem07Cost=\"800\" textItem08Cost=\"1000\" textItem09Cost=\"1200\"", second);
+		Assert.Equal(14900, TapjoyPlugin.points);
 		Assert.Contains("buttonItemPurchase01", game.Run("press buttonShopExtender", "wait 1", "look"));
 		Assert.Contains("-- STAGE", game.Run("press buttonBack03", "wait 1", "look"));
 		AssertSaved(prefs, "availableCoins=14900", "coinsLevel=2", "starsFrequencyLevel=2", "magnetDurationLevel=2", "invincibilityDurationLevel=2", "lifeCount=6",

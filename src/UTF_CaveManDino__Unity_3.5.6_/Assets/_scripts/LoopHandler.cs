@@ -676,8 +676,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= COINS_LVL_UP_COST*coinsLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(COINS_LVL_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(COINS_LVL_UP_COST*coinsLevel);
+								UnlockItem(COINS_LVL_UP_REQUEST,true);
 							}
 							else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(COINS_LVL_UP_REQUEST,true);					
 						} else {
@@ -696,8 +696,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= STARS_FREQ_UP_COST*starsFrequencyLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(STARS_FREQ_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(STARS_FREQ_UP_COST*starsFrequencyLevel);
+								UnlockItem(STARS_FREQ_UP_REQUEST,true);
 							}
 							else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(STARS_FREQ_UP_REQUEST,true);
 						} else {
@@ -716,8 +716,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= MAGNET_DURATION_UP_COST*magnetDurationLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(MAGNET_DURATION_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(MAGNET_DURATION_UP_COST*magnetDurationLevel);
+								UnlockItem(MAGNET_DURATION_UP_REQUEST,true);
 							}
 							else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(MAGNET_DURATION_UP_REQUEST,true);
 						} else {
@@ -736,8 +736,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= INVINCIBILITY_DURATION_UP_COST*invincibilityDurationLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(INVINCIBILITY_DURATION_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(INVINCIBILITY_DURATION_UP_COST*invincibilityDurationLevel);
+								UnlockItem(INVINCIBILITY_DURATION_UP_REQUEST,true);
 							}
 							else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(INVINCIBILITY_DURATION_UP_REQUEST,true);
 						} else {
@@ -794,8 +794,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= WPN_AXE_UP_COST*wpnAxeLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(WPN_AXE_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(WPN_AXE_UP_COST*wpnAxeLevel);
+								UnlockItem(WPN_AXE_UP_REQUEST,true);
 							} else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(WPN_AXE_UP_REQUEST,true);
 						} else {
 							if(devicePlatform == PLATFORM_ANDROID) {
@@ -813,8 +813,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= WPN_BOOMERANG_UP_COST*wpnBoomerangLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(WPN_BOOMERANG_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(WPN_BOOMERANG_UP_COST*wpnBoomerangLevel);
+								UnlockItem(WPN_BOOMERANG_UP_REQUEST,true);
 							} else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(WPN_BOOMERANG_UP_REQUEST,true);
 						} else {
 							if(devicePlatform == PLATFORM_ANDROID) {
@@ -832,8 +832,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= WPN_SPEAR_UP_COST*wpnSpearLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(WPN_SPEAR_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(WPN_SPEAR_UP_COST*wpnSpearLevel);
+								UnlockItem(WPN_SPEAR_UP_REQUEST,true);
 							} else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(WPN_SPEAR_UP_REQUEST,true);
 						} else {
 							if(devicePlatform == PLATFORM_ANDROID) {
@@ -851,8 +851,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= WPN_TORCH_UP_COST*wpnTorchLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(WPN_TORCH_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(WPN_TORCH_UP_COST*wpnTorchLevel);
+								UnlockItem(WPN_TORCH_UP_REQUEST,true);
 							} else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(WPN_TORCH_UP_REQUEST,true);
 						} else {
 							if(devicePlatform == PLATFORM_ANDROID) {
@@ -870,8 +870,8 @@ public partial class LoopHandler : MonoBehaviour {
 						if(availableCoins >= WPN_STONE_UP_COST*wpnStoneLevel){
 							if(devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_IOS)
 							{
-								UnlockItem(WPN_STONE_UP_REQUEST,true);
 								TapjoyPlugin.SpendTapPoints(WPN_STONE_UP_COST*wpnStoneLevel);
+								UnlockItem(WPN_STONE_UP_REQUEST,true);
 							} else if(devicePlatform == PLATFORM_DESKTOP) UnlockItem(WPN_STONE_UP_REQUEST,true);
 						} else {
 							if(devicePlatform == PLATFORM_ANDROID) {
