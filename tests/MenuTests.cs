@@ -134,4 +134,38 @@ public class MenuTests
 		AssertSaved(prefs, "availableCoins=14900", "coinsLevel=2", "starsFrequencyLevel=2", "magnetDurationLevel=2", "invincibilityDurationLevel=2", "lifeCount=6",
 			"megabombCount=7", "wpnAxeLevel=2", "wpnBoomerangLevel=2", "wpnSpearLevel=2", "wpnTorchLevel=2", "wpnStoneLevel=2");
 	}
+
+	[Fact]
+	public void UpgradesCostPriceTimesLevelUpToLevelSixAndLifeUpsAndMegabombsStopAtNine()
+	{
+		Player game = Title("desktop", Saved("availableCoins=6000", "lifeCount=8", "megabombCount=8"));
+		game.Run("press buttonStart", "wait 1", "press buttonShop", "wait 1");
+		var paid = new List<int>();
+		for (int i = 0; i < 6; i++)
+		{
+			int before = LoopHandler.availableCoins;
+			game.Run("press buttonItemPurchase01");
+			paid.Add(before - LoopHandler.availableCoins);
+		}
+		Assert.Equal(new[] { 250, 500, 750, 1000, 1250, 0 }, paid);
+		Assert.Equal(6, LoopHandler.coinsLevel);
+
+		string shop = game.Run("press buttonItemPurchase05", "press buttonItemPurchase05", "press buttonItemPurchase06", "press buttonItemPurchase06", "wait 1", "look");
+		Assert.Equal(new[] { 9, 9, 6000 - 3750 - 400 - 200 }, new[] { LoopHandler.lifeCount, LoopHandler.megabombCount, LoopHandler.availableCoins });
+		Assert.Contains("eItem01Levels0 eItem01Levels1 eItem01Levels2 eItem01Levels3 eItem01Levels4 bgStatic", shop);
+		Assert.Contains("textItem01Cost=\"max\"", shop);
+		Assert.Contains("textShopMegabombCost=\"max\" textShopLifeUpCost=\"max\" textShopMegabombCount=\"[9]\" textShopLifeUpCount=\"[9]\"", shop);
+	}
+
+	[Fact]
+	public void TooFewCoinsAsksForMoreAndGetCoinsOpensTheCoinPacks()
+	{
+		Player game = Title("android", Saved("availableCoins=100"));
+		game.Run("press buttonStart", "wait 1", "press buttonShop", "wait 1", "press buttonItemPurchase01");
+		Assert.Contains("alert: Need more Coins?: Earn 250 coins to upgrade. [Ok] [Get Coins!]", game.Look());
+		Assert.Equal(new[] { 100, 1 }, new[] { LoopHandler.availableCoins, LoopHandler.coinsLevel });
+		string packs = game.Run("answer Get Coins!", "wait 2", "look");
+		Assert.Contains("-- SHOP_COINS", packs);
+		Assert.Contains("texts: textCoinsAvailable03=\"100\"", packs);
+	}
 }
