@@ -168,4 +168,22 @@ public class MenuTests
 		Assert.Contains("-- SHOP_COINS", packs);
 		Assert.Contains("texts: textCoinsAvailable03=\"100\"", packs);
 	}
+
+	[Fact]
+	public void RemoveAdsTakes40000CoinsTurnsAdsOffAndHidesItsButtonForGood()
+	{
+		string prefs = Saved("availableCoins=45000");
+		Player game = Title("android", prefs);
+		game.Run("press buttonStart", "wait 1", "press buttonRemoveAds");
+		Assert.Contains("alert: Remove All Ads!: You can now remove all Ads from the game! [Remove Now!] [Cancel]", game.Look());
+		string after = game.Run("answer Remove Now!", "wait 1", "look");
+		Assert.Contains("texts: textCoinsAvailable01=\"5000\"", after);
+		Assert.DoesNotContain("buttonRemoveAds", after);
+		Assert.True(LoopHandler.adsRemoved);
+		Assert.Equal(5000, TapjoyPlugin.points);
+		AssertSaved(prefs, "availableCoins=5000", "cavedinorush_content_1_no.ads=1");
+
+		game = Title("android", prefs);
+		Assert.DoesNotContain("buttonRemoveAds", game.Run("press buttonStart", "wait 1", "look"));
+	}
 }
