@@ -9,7 +9,11 @@ public static class ChartBoostAndroid
 		Console.WriteLine("[ChartBoost] cacheInterstitial");
 		ChartBoostAndroidManager.didFailToLoadInterstitialEvent?.Invoke(location);
 	}
-	public static bool hasCachedInterstitial(string location) => false;
+	public static bool hasCachedInterstitial(string location)
+	{
+		Console.WriteLine("[ChartBoost] hasCachedInterstitial: none cached");
+		return false;
+	}
 	public static void showInterstitial(string location) => Console.WriteLine("[ChartBoost] showInterstitial");
 
 	public static void cacheMoreApps()
@@ -17,7 +21,11 @@ public static class ChartBoostAndroid
 		Console.WriteLine("[ChartBoost] cacheMoreApps");
 		ChartBoostAndroidManager.didFailToLoadMoreAppsEvent?.Invoke();
 	}
-	public static bool hasCachedMoreApps() => false;
+	public static bool hasCachedMoreApps()
+	{
+		Console.WriteLine("[ChartBoost] hasCachedMoreApps: none cached");
+		return false;
+	}
 	public static void showMoreApps() => Console.WriteLine("[ChartBoost] showMoreApps");
 }
 

@@ -9,7 +9,11 @@ public static class TapjoyPlugin
 	static string handlerName;
 	public static int points;
 
-	public static void SetCallbackHandler(string objectName) => handlerName = objectName;
+	public static void SetCallbackHandler(string objectName)
+	{
+		handlerName = objectName;
+		Console.WriteLine("[Tapjoy] SetCallbackHandler " + objectName);
+	}
 
 	public static void RequestTapjoyConnect(string appId, string secretKey)
 	{
