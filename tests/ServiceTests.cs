@@ -22,14 +22,15 @@ public class ServiceTests
 	}
 
 	static readonly string[] ToTitle = { "wait 9", "press buttonGPlusClose", "wait 2" };
+	static readonly string[] ToShop = { "wait 9", "press buttonGPlusClose", "wait 2", "press buttonStart", "wait 1", "press buttonShop", "wait 1" };
 
 	[Fact]
 	public void CoinPacksGoThroughBillingOnAndroidAndAnUnpaidPurchaseAddsNoCoins()
 	{
 		string prefs = Path.GetTempFileName();
 		Player game = Fresh.Start("android", prefs);
-		game.Run(ToTitle);
-		game.Run("press buttonStart", "wait 1", "press buttonShop", "wait 1", "press buttonItemPurchase01", "wait 0.5");
+		game.Run(ToShop);
+		game.Run("press buttonItemPurchase01", "wait 0.5");
 		Assert.Contains("alert: Need more Coins?: Earn 250 coins to upgrade. [Ok] [Get Coins!]", game.Look());
 
 		string coins = game.Run("answer Get Coins!", "wait 3", "look");
@@ -53,8 +54,8 @@ public class ServiceTests
 	{
 		string prefs = Path.GetTempFileName();
 		Player game = Fresh.Start("android", prefs);
-		game.Run(ToTitle);
-		game.Run("press buttonStart", "wait 1", "press buttonShop", "wait 1", "press buttonBuyCoins", "wait 2");
+		game.Run(ToShop);
+		game.Run("press buttonBuyCoins", "wait 2");
 		GoogleIAB.paid = true;
 		string bought = Printed(game, "press buttonCoinsPurchase04", "wait 0.5", "look");
 		Assert.Contains("[GoogleIAB] consumeProduct cavedinorush_buy.coins.04", bought);
