@@ -121,8 +121,9 @@ public class Player
 				ahead.Add((d, (go.layer == StageHandler.ENEMY_03 ? "pit" : name) + " " + d.ToString("0") + "m " + Lane(go.transform.position.x)));
 		}
 		road.Sort(); ahead.Sort();
-		return string.Format(CultureInfo.InvariantCulture, "runner: {0} lane, height {1:0.0}, {2} {3}, level {4}\n", Lane(at.x), at.y - PlayerHandler.PLAYER_BASE_Y,
-				StageHandler.actualEnv >= 0 ? envNames[StageHandler.actualEnv] : "-", StageHandler.envTime >= 0 ? timeNames[StageHandler.envTime] : "-", StageHandler.currentLevel)
+		bool generating = ElementsGenerator.generationEnabled && GameObject.Find("ElementsGenerator").GetComponent<ElementsGenerator>().enabled;
+		return string.Format(CultureInfo.InvariantCulture, "runner: {0} lane, height {1:0.0}, {2} {3}, level {4}, generator {5}\n", Lane(at.x), at.y - PlayerHandler.PLAYER_BASE_Y,
+				StageHandler.actualEnv >= 0 ? envNames[StageHandler.actualEnv] : "-", StageHandler.envTime >= 0 ? timeNames[StageHandler.envTime] : "-", StageHandler.currentLevel, generating ? "on" : "off")
 			+ "road: " + string.Join(", ", road.Select(b => b.Item2)) + "\n" + "ahead: " + string.Join(", ", ahead.Select(a => a.Item2)) + "\n";
 	}
 

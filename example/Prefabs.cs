@@ -166,29 +166,29 @@ public static partial class Scenes
 		return doors;
 	}
 
-	// Into the cave: placed facing back (its -z ahead), so its marks run from +z to -z
+	// Into the cave: laid on from the end of the last road, the way the road goes (its +z)
 	static Transform PassageEnter(string name)
 	{
-		GameObject block = Block(name, StageHandler.CAVE_PASSAGE_ENTER, -25, 25);
-		Mark(block, "StopGen", StageHandler.STOP_GEN, 24);
-		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, 22, StageHandler.DOOR_ENTER);
-		Doors(block, ObjectHandler.DOOR_ENTER, 10);
-		Mark(block, "CaveFootstep", StageHandler.CHANGE_FOOTSTEP, 0, StageHandler.CAVE_FOOTSTEP);
-		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, -20);
-		Mark(block, "StartGen", StageHandler.START_GEN, -24);
+		GameObject block = Block(name, StageHandler.CAVE_PASSAGE_ENTER, 0, 25);
+		Mark(block, "StopGen", StageHandler.STOP_GEN, 1);
+		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, 3, StageHandler.DOOR_ENTER);
+		Doors(block, ObjectHandler.DOOR_ENTER, 8);
+		Mark(block, "CaveFootstep", StageHandler.CHANGE_FOOTSTEP, 12, StageHandler.CAVE_FOOTSTEP);
+		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, 20);
+		Mark(block, "StartGen", StageHandler.START_GEN, 24);
 		return block.transform;
 	}
 
-	// Out of the cave: over the end of the last cave block
+	// Out of the cave: laid facing back, so the runner passes its marks from +z to 0
 	static Transform PassageExit(string name)
 	{
-		GameObject block = Block(name, StageHandler.CAVE_PASSAGE_EXIT, -50, 0);
-		Mark(block, "StopGen", StageHandler.STOP_GEN, -49);
-		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, -45, StageHandler.DOOR_EXIT);
-		Doors(block, ObjectHandler.DOOR_EXIT, -30);
-		Mark(block, "JungleFootstep", StageHandler.CHANGE_FOOTSTEP, -10, StageHandler.JUNGLE_FOOTSTEP);
-		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, -5);
-		Mark(block, "StartGen", StageHandler.START_GEN, -1);
+		GameObject block = Block(name, StageHandler.CAVE_PASSAGE_EXIT, 0, 25);
+		Mark(block, "StopGen", StageHandler.STOP_GEN, 24);
+		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, 22, StageHandler.DOOR_EXIT);
+		Doors(block, ObjectHandler.DOOR_EXIT, 17);
+		Mark(block, "JungleFootstep", StageHandler.CHANGE_FOOTSTEP, 12, StageHandler.JUNGLE_FOOTSTEP);
+		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, 5);
+		Mark(block, "StartGen", StageHandler.START_GEN, 1);
 		return block.transform;
 	}
 
@@ -337,9 +337,9 @@ public static partial class Scenes
 		generator.caveman01Prefab = Host.Asset(() => Enemy("Caveman01", EnemyHandler.CAVEMAN_01, new Vector3(1, 2, 1), cavemanRagdoll));
 		generator.caveman02Prefab = Host.Asset(() => Enemy("Caveman02", EnemyHandler.CAVEMAN_02, new Vector3(1, 2, 1), cavemanRagdoll));
 		generator.caveman03Prefab = Host.Asset(() => Enemy("Caveman03", EnemyHandler.CAVEMAN_03, new Vector3(1.2f, 2.2f, 1.2f), cavemanRagdoll));
-		generator.ptero01Prefab = Host.Asset(() => Enemy("Ptero01", EnemyHandler.PTERO_01, new Vector3(6, 6, 6), dinoRagdoll));
-		generator.ptero02Prefab = Host.Asset(() => Enemy("Ptero02", EnemyHandler.PTERO_02, new Vector3(6, 6, 6), dinoRagdoll));
-		generator.ptero03Prefab = Host.Asset(() => Enemy("Ptero03", EnemyHandler.PTERO_03, new Vector3(6, 6, 6), dinoRagdoll));
+		generator.ptero01Prefab = Host.Asset(() => Enemy("Ptero01", EnemyHandler.PTERO_01, new Vector3(5, 5, 5), dinoRagdoll));
+		generator.ptero02Prefab = Host.Asset(() => Enemy("Ptero02", EnemyHandler.PTERO_02, new Vector3(5, 5, 5), dinoRagdoll));
+		generator.ptero03Prefab = Host.Asset(() => Enemy("Ptero03", EnemyHandler.PTERO_03, new Vector3(5, 5, 5), dinoRagdoll));
 		generator.trice01Prefab = Host.Asset(() => Enemy("Trice01", EnemyHandler.TRICE_01_BIG, new Vector3(2.5f, 3, 5), bigDinoRagdoll));
 		generator.trice02Prefab = Host.Asset(() => Enemy("Trice02", EnemyHandler.TRICE_02_BABY, new Vector3(1.2f, 1.2f, 2), dinoRagdoll));
 		generator.trex01Prefab = Host.Asset(() => Enemy("TRex01", EnemyHandler.TREX_01_BIG, new Vector3(3, 4, 6), bigDinoRagdoll));

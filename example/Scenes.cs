@@ -126,7 +126,8 @@ public static partial class Scenes
 			else if (field.FieldType == typeof(TextMesh))
 			{
 				TextMesh text = Text(name, parent, labels.TryGetValue(name, out string label) ? label : "");
-				if (simpleTexts.Contains(name)) text.gameObject.AddComponent<SimpleTextHandler>().textTransform = text.transform;
+				// a text that comes and goes is hidden until its handler brings it in
+				if (simpleTexts.Contains(name)) { text.gameObject.AddComponent<SimpleTextHandler>().textTransform = text.transform; text.renderer.enabled = false; }
 				if (name == "textEnemyScore" || name == "textGirlScore") text.gameObject.AddComponent<ScoreOnScreenHandler>().textTransform = text.transform;
 				text.gameObject.SetActive(false);
 				field.SetValue(loop, text);

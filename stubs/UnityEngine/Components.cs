@@ -87,12 +87,6 @@ namespace UnityEngine
 			hitInfo = new RaycastHit { point = ray.GetPoint(tMin), distance = tMin, collider = this };
 			return true;
 		}
-
-		internal bool Overlaps(Collider other)
-		{
-			Box(out Vector3 a, out Vector3 ha); other.Box(out Vector3 b, out Vector3 hb);
-			return Math.Abs(a.x - b.x) <= ha.x + hb.x && Math.Abs(a.y - b.y) <= ha.y + hb.y && Math.Abs(a.z - b.z) <= ha.z + hb.z;
-		}
 	}
 
 	public class BoxCollider : Collider

@@ -233,14 +233,13 @@ namespace UnityEngine
 			foreach (var b in Behaviours()) Call(b, method, args);
 		}
 
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
+			if (methods.TryGetValue((type, name), out MethodInfo found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (m != null) return m;
-			}
-			return null;
+				if ((found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) != null) break;
+			return methods[(type, name)] = found;
 		}
 
 		internal static void Call(MonoBehaviour b, string method, params object[] args)
@@ -310,13 +309,14 @@ namespace UnityEngine
 
 		static void Triggers()
 		{
-			var live = Colliders().ToList();
+			var live = Colliders().Select(c => { c.Box(out Vector3 center, out Vector3 half); return (c, lo: center - half, hi: center + half); }).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
 				{
-					Collider a = live[i], b = live[j];
-					if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject || !a.Overlaps(b)) continue;
+					var (a, p, q) = live[i];
+					var (b, r, s) = live[j];
+					if (!(a.isTrigger || b.isTrigger) || p.x > s.x || r.x > q.x || p.y > s.y || r.y > q.y || p.z > s.z || r.z > q.z || a.gameObject == b.gameObject) continue;
 					now.Add((a, b));
 					string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
 					Contact(a, message, b); Contact(b, message, a);
@@ -346,18 +346,21 @@ namespace UnityEngine
 		static void Visibility()
 		{
 			Camera cam = Camera.main;
+			Vector3 eye = cam == null ? Vector3.zero : cam.transform.position, ahead = cam == null ? Vector3.zero : cam.transform.forward;
 			foreach (var go in objects.ToArray())
+			{
+				bool active = go.InScene && go.activeInHierarchy;
 				foreach (var c in go.components.ToArray())
-					if (c is Renderer r && go.InScene)
+					if (c is Renderer r && go.InScene && (active || r.visible))
 					{
 						bool seen = false;
-						if (cam != null && r.enabled && go.activeInHierarchy)
+						if (cam != null && r.enabled && active)
 						{
 							// any point of its mesh (or its place when it has none) in front of the camera, within its far distance
 							Vector3[] points = go.GetComponent<MeshFilter>() is MeshFilter f && f.mesh.vertices.Length > 0 ? f.mesh.vertices : new[] { Vector3.zero };
 							foreach (Vector3 p in points)
 							{
-								float depth = Vector3.Dot(go.transform.TransformPoint(p) - cam.transform.position, cam.transform.forward);
+								float depth = Vector3.Dot(go.transform.TransformPoint(p) - eye, ahead);
 								seen |= depth >= 0 && depth <= cam.farClipPlane;
 							}
 						}
@@ -366,6 +369,7 @@ namespace UnityEngine
 						// as in Unity, a renderer switched off or taken out with its object is no longer seen, and its scripts hear it
 						Send(go, seen ? "OnBecameVisible" : "OnBecameInvisible", null, !seen);
 					}
+			}
 		}
 
 		internal static void DestroyNow(Object target)

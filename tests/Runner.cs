@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+// Plays a run as a user would: looks at what stands on the road ahead of the runner and answers with the example's
+// steer and jump lines, a tenth of a second at a time
+static class Runner
+{
+	static readonly float[] lanes = { 3.5f, 0, -3.5f };
+
+	// Plays until the time is up or the runner is down; the lines it gave are added to the script
+	public static void Play(this Player game, float seconds, StringBuilder script = null)
+	{
+		for (float t = 0; t < seconds && PlayerHandler.state != PlayerHandler.DEAD; t += 0.1f)
+		{
+			string line = Next();
+			game.Run(line);
+			script?.AppendLine(line);
+		}
+	}
+
+	static string Next()
+	{
+		Vector3 at = PlayerHandler.objectTransform.position;
+		var threats = Threats(at).ToList();
+		(float d, bool low) Nearest(float x) =>
+			threats.Where(t => Math.Abs(t.x - x) < t.half + 0.7f).Select(t => (t.d, t.low)).DefaultIfEmpty((99f, false)).Min();
+		var ahead = lanes.Select(Nearest).ToArray();
+		int lane = Array.IndexOf(lanes, lanes.OrderBy(x => Math.Abs(x - at.x)).First()), best = lane;
+		if (ahead[lane].d < 16)
+			for (int i = 0; i < 3; i++)
+				if (ahead[i].d > ahead[best].d + 1 && (Math.Abs(i - lane) == 1 || ahead[1].d > 8)) best = i;
+		if (best == lane && ahead[lane].low && ahead[lane].d < 3 && at.y <= PlayerHandler.PLAYER_BASE_Y + 0.01f)
+			return LoopHandler.devicePlatform == LoopHandler.PLATFORM_DESKTOP ? "key up" : "tap";
+		float dx = at.x - lanes[best];
+		return Math.Abs(dx) < 0.05f ? "wait 0.1" : "steer " + Mathf.Clamp(dx / 1.5f, -1, 1).ToString("0.00", CultureInfo.InvariantCulture) + " 0.1";
+	}
+
+	// What can stop the runner: live colliders of enemies, obstacles, enemy shots and pits, as far ahead as their near side
+	// and as wide as their box; those lower than a jump are marked low, those above the runner's head are left out
+	static IEnumerable<(float x, float half, float d, bool low)> Threats(Vector3 at)
+	{
+		foreach (GameObject go in Host.SceneObjects)
+		{
+			if (!go.activeInHierarchy || go.layer < StageHandler.ENEMY_01 || go.layer > StageHandler.ENEMY_03) continue;
+			Collider c = go.GetComponent<Collider>();
+			if (c == null || !c.enabled) continue;
+			Vector3 s = go.transform.lossyScale, center, half;
+			if (c is BoxCollider box) { center = go.transform.TransformPoint(box.center); half = Vector3.Scale(box.size, s) * 0.5f; }
+			else { var sphere = (SphereCollider)c; center = go.transform.TransformPoint(sphere.center); half = Vector3.one * sphere.radius * Mathf.Abs(s.x); }
+			half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
+			float d = at.z - center.z - half.z;
+			if (d < -1 || d > 40 || center.y - half.y > 2) continue;
+			yield return (center.x, half.x, d, center.y + half.y <= 1.01f);
+		}
+	}
+}
