@@ -117,7 +117,7 @@ public class Player
 			if (go.GetComponent<BlockHandler>() != null) road.Add((d, name + " " + d.ToString("0") + "m"));
 			else if (d < -5 || d > 80) continue;
 			else if (go.GetComponent<EnemyHandler>() is EnemyHandler e && e.state != EnemyHandler.DEAD || go.GetComponent<ElementHandler>() is ElementHandler o && o.state != ElementHandler.DEAD
-				|| go.GetComponent<BonusHandler>() != null || go.layer == StageHandler.ENEMY_03 && go.GetComponent<Collider>().enabled && go.name == "PitEdge" && go.transform.localPosition.z < 0)
+				|| go.GetComponent<BonusHandler>() != null || go.GetComponent<EnemyShootHandler>() is EnemyShootHandler h && h.state != EnemyHandler.DEAD || go.GetComponent<RagdollHandler>() != null || go.layer == StageHandler.ENEMY_03 && go.GetComponent<Collider>().enabled && go.name == "PitEdge" && go.transform.localPosition.z < 0)
 				ahead.Add((d, (go.layer == StageHandler.ENEMY_03 ? "pit" : name) + " " + d.ToString("0") + "m " + Lane(go.transform.position.x)));
 		}
 		road.Sort(); ahead.Sort();
@@ -145,7 +145,8 @@ public class Player
 			if (r != null && Camera.main.WorldToScreenPoint(go.transform.position).x > Screen.width) continue; // on a screen slid out
 			if (go.GetComponent<Collider>() != null && go.name.StartsWith("button")) buttons.Add(go.name);
 			else if (go.GetComponent<TextMesh>() is TextMesh t) { if (t.text != "") texts.Add(go.name + "=\"" + t.text.Replace("\n", " ") + "\""); }
-			else if (r != null && go.transform.parent != null && go.transform.root == Camera.main.transform) shown.Add(go.name);
+			else if (r != null && go.transform.parent != null && go.transform.root == Camera.main.transform)
+				shown.Add(go.name + (r.material.mainTexture is Texture icon && icon.name.Contains("UIIcons_") ? "(" + icon.name.Substring(icon.name.IndexOf("UIIcons_") + 8) + ")" : ""));
 		}
 		string state = Host.loadedLevel == 0 ? "LOADER" : stateNames[LoopHandler.loopMainState];
 		string screen = string.Format(CultureInfo.InvariantCulture, "-- {0} at {1:0.0}s\n", state, Time.time)

@@ -275,7 +275,7 @@ public static partial class Scenes
 		ragdoll.type = type;
 		root.AddComponent<MeshRenderer>();
 		root.AddComponent<VisibilityHandler>().ragdollScript = ragdoll;
-		ragdoll.ragdollRootRigidbody = Body(Part("Hips", root.transform, new Vector3(0, 1, 0), StageHandler.RAGDOLL), false, 40);
+		ragdoll.ragdollRootRigidbody = Body(Part("Hips", root.transform, new Vector3(0, 1, 0), StageHandler.RAGDOLL), false, 20);
 		return root.transform;
 	}
 

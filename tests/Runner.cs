@@ -11,25 +11,27 @@ static class Runner
 {
 	static readonly float[] lanes = { 3.5f, 0, -3.5f };
 
-	// Plays until the time is up or the runner is down; the lines it gave are added to the script
-	public static void Play(this Player game, float seconds, StringBuilder script = null)
+	// Plays until the time is up or the runner is down, shooting at what can be shot in its lane if asked;
+	// the lines it gave are added to the script
+	public static void Play(this Player game, float seconds, bool shoot = false, StringBuilder script = null)
 	{
 		for (float t = 0; t < seconds && PlayerHandler.state != PlayerHandler.DEAD; t += 0.1f)
 		{
-			string line = Next();
+			string line = Next(shoot);
 			game.Run(line);
 			script?.AppendLine(line);
 		}
 	}
 
-	static string Next()
+	static string Next(bool shoot)
 	{
 		Vector3 at = PlayerHandler.objectTransform.position;
 		var threats = Threats(at).ToList();
-		(float d, bool low) Nearest(float x) =>
-			threats.Where(t => Math.Abs(t.x - x) < t.half + 0.7f).Select(t => (t.d, t.low)).DefaultIfEmpty((99f, false)).Min();
+		(float d, bool low, bool target) Nearest(float x) =>
+			threats.Where(t => Math.Abs(t.x - x) < t.half + 0.7f).Select(t => (t.d, t.low, t.target)).DefaultIfEmpty((99f, false, false)).Min();
 		var ahead = lanes.Select(Nearest).ToArray();
 		int lane = Array.IndexOf(lanes, lanes.OrderBy(x => Math.Abs(x - at.x)).First()), best = lane;
+		if (shoot && ahead[lane].target && ahead[lane].d > 7 && ahead[lane].d < 25) return "hold buttonActionShoot 0.1";
 		if (ahead[lane].d < 16)
 			for (int i = 0; i < 3; i++)
 				if (ahead[i].d > ahead[best].d + 1 && (Math.Abs(i - lane) == 1 || ahead[1].d > 8)) best = i;
@@ -40,8 +42,9 @@ static class Runner
 	}
 
 	// What can stop the runner: live colliders of enemies, obstacles, enemy shots and pits, as far ahead as their near side
-	// and as wide as their box; those lower than a jump are marked low, those above the runner's head are left out
-	static IEnumerable<(float x, float half, float d, bool low)> Threats(Vector3 at)
+	// and as wide as their box; those lower than a jump are marked low, those above the runner's head are left out, and
+	// enemies and the obstacles that break are targets
+	static IEnumerable<(float x, float half, float d, bool low, bool target)> Threats(Vector3 at)
 	{
 		foreach (GameObject go in Host.SceneObjects)
 		{
@@ -54,7 +57,9 @@ static class Runner
 			half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
 			float d = at.z - center.z - half.z;
 			if (d < -1 || d > 40 || center.y - half.y > 2) continue;
-			yield return (center.x, half.x, d, center.y + half.y <= 1.01f);
+			int type = go.GetComponent<ElementHandler>() is ElementHandler o ? o.type : -1;
+			bool target = go.GetComponent<EnemyHandler>() != null || type == ElementHandler.TYPE_HUT || type >= ElementHandler.TYPE_PLANT;
+			yield return (center.x, half.x, d, center.y + half.y <= 1.01f, target);
 		}
 	}
 }

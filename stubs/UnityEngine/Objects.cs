@@ -28,10 +28,10 @@ namespace UnityEngine
 			var map = new Dictionary<object, object>();
 			GameObject copy = source.CloneTree(null, map);
 			copy.name += "(Clone)";
-			copy.transform.position = position;
-			copy.transform.rotation = rotation;
 			foreach (var pair in map)
 				if (pair.Value is Component c) c.CopyFieldsFrom((Component)pair.Key, map);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			Host.Wake(copy);
 			return (Object)map[original];
 		}
