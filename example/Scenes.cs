@@ -126,8 +126,16 @@ public static partial class Scenes
 			else if (field.FieldType == typeof(TextMesh))
 			{
 				TextMesh text = Text(name, parent, labels.TryGetValue(name, out string label) ? label : "");
-				// a text that comes and goes is hidden until its handler brings it in
-				if (simpleTexts.Contains(name)) { text.gameObject.AddComponent<SimpleTextHandler>().textTransform = text.transform; text.renderer.enabled = false; }
+				// a text that comes and goes is hidden until its handler brings it in: a screen's title is done once in,
+				// the ammo stays until a dinosaur takes over, the notes go after a second
+				if (simpleTexts.Contains(name))
+				{
+					SimpleTextHandler handler = text.gameObject.AddComponent<SimpleTextHandler>();
+					handler.textTransform = text.transform;
+					handler.type = "textPause textGameOver textMissions".Contains(name) ? 0 : name == "textShootLeft" ? 2 : 1;
+					handler.waitTTL = 1;
+					text.renderer.enabled = false;
+				}
 				if (name == "textEnemyScore" || name == "textGirlScore") text.gameObject.AddComponent<ScoreOnScreenHandler>().textTransform = text.transform;
 				text.gameObject.SetActive(false);
 				field.SetValue(loop, text);

@@ -33,7 +33,7 @@ public class ActorTests
 		Player game = RunTests.Run("android");
 		game.Run("wait 10");
 		for (int step = 0; step < 600 && ScoreHandler.enemiesKilledCount == 0; step++) game.Play(0.1f, true);
-		string killed = game.Run("look");
+		string killed = game.Run("wait 0.1", "look");
 		Assert.Equal("Kills x1", Text(killed, "textEnemyCount"));
 		Assert.Equal("+" + EnemyHandler.LATEST_ENEMY_SCORE + "pts", Text(killed, "textEnemyScore"));
 		Assert.True(int.Parse(Text(killed, "textShootLeft").Substring(1)) < 30);

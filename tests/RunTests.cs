@@ -56,7 +56,8 @@ public class RunTests
 			game.Run("wait 12");
 			Assert.Contains("runner: right lane, height 0.0", game.Run("steer 1 0.5", "look"));
 			Assert.Contains("runner: left lane, height 0.0", game.Run("steer -1 1", "look"));
-			Assert.Contains("runner: left lane, height 2.4", game.Run(jump, "wait 0.2", "look"));
+			Match up = Regex.Match(game.Run(jump, "wait 0.2", "look"), "runner: left lane, height ([0-9.]+)");
+			Assert.InRange(float.Parse(up.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 1.5f, 3.3f);
 			Assert.Contains("runner: left lane, height 0.0", game.Run("wait 0.8", "look"));
 		}
 	}

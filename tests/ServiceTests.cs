@@ -136,26 +136,24 @@ public class ServiceTests
 		Assert.Contains("[PlayGames] showAchievements", social);
 	}
 
-	// Game over itself needs the stage; what it calls is checked here: StageHandler.SaveData and the social updater of a run
 	[Fact]
-	public void GameOverPostsTheScoreToTheModesLeaderboardAndCompletedMissionsUnlockTheirAchievementsOnce()
+	public void AtGameOverTheScoreGoesToTheModesLeaderboardTheInterstitialFallsBackAndDoneMissionsUnlockTheirAchievements()
 	{
 		string prefs = Path.GetTempFileName();
+		File.WriteAllLines(prefs, new[] { "first_launch=1", "need_coins=2", "howToOn=0", "missionsGlobalStatus-0=1", "missionsGlobalStatus-1=1" });
 		Player game = Fresh.Start("android", prefs);
-		game.Run("wait 9", "press buttonGPlusSignIn", "wait 2");
-		StageHandler.stageMode = StageHandler.ADVANCED_MODE;
-		ScoreHandler.currentScore = 1234;
-		ScoreHandler.coinsCollectedCount = 300;
-		LoopHandler.missionsGlobalStatus[0] = LoopHandler.missionsGlobalStatus[1] = 1;
-		GameObject.Find("Stage").GetComponent<StageHandler>().SaveData();
-		Assert.Equal(1234, PlayGameServices.scores["CgkIktXo16IaEAIQAQ"]);
-		Assert.Single(PlayGameServices.scores);
-		Assert.Equal(300, TapjoyPlugin.points);
-		Assert.Contains("availableCoins=300", File.ReadAllLines(prefs));
-		Assert.Contains("missionsGlobalStatus-1=1", File.ReadAllLines(prefs));
-
-		string unlocked = Printed(() => { SocialGaming.UpdateSocialGaming(); SocialGaming.UpdateSocialGaming(); });
+		game.Run("wait 9", "press buttonGPlusSignIn", "wait 2", "press buttonStart", "wait 1");
+		string run = Printed(game, "press buttonRunBeginner", "wait 3");
+		Assert.Equal(2, run.Split("unlockAchievement").Length - 1);
 		Assert.Equal(new[] { "CgkIktXo16IaEAIQAg", "CgkIktXo16IaEAIQDQ" }, PlayGameServices.achievements);
-		Assert.Equal(2, unlocked.Split("unlockAchievement").Length - 1);
+
+		string over = Printed(game, "wait 40", "look");
+		Assert.Contains("-- GAMEOVER", over);
+		Assert.Equal((int)ScoreHandler.currentScore, PlayGameServices.scores["CgkIktXo16IaEAIQAA"]);
+		Assert.Single(PlayGameServices.scores);
+		Assert.Contains("[AdMob] hideBanner False", over); // the banner comes back at game over
+		Assert.Contains("[ChartBoost] hasCachedInterstitial: none cached", over);
+		Assert.Contains("[AppFlood] Preload", over.Substring(over.IndexOf("hasCachedInterstitial")));
+		Assert.Equal(2, PlayGameServices.achievements.Count);
 	}
 }

@@ -188,7 +188,8 @@ namespace UnityEngine
 			foreach (var go in objects.ToArray())
 				if (go.InScene && go.activeInHierarchy) { go.GetComponent<Rigidbody>()?.Step(dt); go.GetComponent<Animation>()?.Step(dt); }
 			Triggers();
-			foreach (var b in Behaviours()) if (b.enabled && b.started) Call(b, "Update");
+			// as in the Unity player, the scripts made last are updated first
+			foreach (var b in Behaviours().Reverse()) if (b.enabled && b.started) Call(b, "Update");
 			RunCoroutines();
 			Visibility();
 			foreach (var d in destroyQueue.ToArray())
