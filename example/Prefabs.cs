@@ -47,10 +47,10 @@ public static partial class Scenes
 		stage.blockJungleRoad02Prefab = Host.Asset(() => Road("JungleRoad02", StageHandler.JUNGLE_ROAD_02));
 		stage.blockJungleCrossPrefab = Host.Asset(() => Block("JungleCross", StageHandler.JUNGLE_CROSS, 0, 50).transform);
 		stage.blockCaveUndergroundPrefab = Host.Asset(() => Road("CaveUnderground", StageHandler.CAVE_UNDERGROUND));
-		stage.blockCavePassageEnter01Prefab = Host.Asset(() => PassageEnter("CavePassageEnter01"));
-		stage.blockCavePassageEnter02Prefab = Host.Asset(() => PassageEnter("CavePassageEnter02"));
-		stage.blockCavePassageExit01Prefab = Host.Asset(() => PassageExit("CavePassageExit01"));
-		stage.blockCavePassageExit02Prefab = Host.Asset(() => PassageExit("CavePassageExit02"));
+		stage.blockCavePassageEnter01Prefab = Host.Asset(() => Passage("CavePassageEnter01", true));
+		stage.blockCavePassageEnter02Prefab = Host.Asset(() => Passage("CavePassageEnter02", true));
+		stage.blockCavePassageExit01Prefab = Host.Asset(() => Passage("CavePassageExit01", false));
+		stage.blockCavePassageExit02Prefab = Host.Asset(() => Passage("CavePassageExit02", false));
 		stage.blockCanyonRoadPrefab = Host.Asset(() => Road("CanyonRoad", StageHandler.CANYON_ROAD));
 		stage.blockCanyonCrossPrefab = Host.Asset(() => Block("CanyonCross", StageHandler.CANYON_CROSS, 0, 50).transform);
 		stage.dayTimeLightmap = new Texture2D { name = "Lightmaps/day" };
@@ -166,29 +166,18 @@ public static partial class Scenes
 		return doors;
 	}
 
-	// Into the cave: laid on from the end of the last road, the way the road goes (its +z)
-	static Transform PassageEnter(string name)
+	// A cave passage, laid on from the end of the last road: into the cave the way the road goes (its +z), out of it
+	// facing back; either way the runner meets its marks in this order
+	static Transform Passage(string name, bool enter)
 	{
-		GameObject block = Block(name, StageHandler.CAVE_PASSAGE_ENTER, 0, 25);
-		Mark(block, "StopGen", StageHandler.STOP_GEN, 1);
-		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, 3, StageHandler.DOOR_ENTER);
-		Doors(block, ObjectHandler.DOOR_ENTER, 8);
-		Mark(block, "CaveFootstep", StageHandler.CHANGE_FOOTSTEP, 12, StageHandler.CAVE_FOOTSTEP);
-		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, 20);
-		Mark(block, "StartGen", StageHandler.START_GEN, 24);
-		return block.transform;
-	}
-
-	// Out of the cave: laid facing back, so the runner passes its marks from +z to 0
-	static Transform PassageExit(string name)
-	{
-		GameObject block = Block(name, StageHandler.CAVE_PASSAGE_EXIT, 0, 25);
-		Mark(block, "StopGen", StageHandler.STOP_GEN, 24);
-		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, 22, StageHandler.DOOR_EXIT);
-		Doors(block, ObjectHandler.DOOR_EXIT, 17);
-		Mark(block, "JungleFootstep", StageHandler.CHANGE_FOOTSTEP, 12, StageHandler.JUNGLE_FOOTSTEP);
-		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, 5);
-		Mark(block, "StartGen", StageHandler.START_GEN, 1);
+		GameObject block = Block(name, enter ? StageHandler.CAVE_PASSAGE_ENTER : StageHandler.CAVE_PASSAGE_EXIT, 0, 25);
+		float Z(float along) => enter ? along : 25 - along;
+		Mark(block, "StopGen", StageHandler.STOP_GEN, Z(1));
+		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, Z(3), enter ? StageHandler.DOOR_ENTER : StageHandler.DOOR_EXIT);
+		Doors(block, enter ? ObjectHandler.DOOR_ENTER : ObjectHandler.DOOR_EXIT, Z(8));
+		Mark(block, "Footstep", StageHandler.CHANGE_FOOTSTEP, Z(12), enter ? StageHandler.CAVE_FOOTSTEP : StageHandler.JUNGLE_FOOTSTEP);
+		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, Z(20));
+		Mark(block, "StartGen", StageHandler.START_GEN, Z(24));
 		return block.transform;
 	}
 
