@@ -142,7 +142,7 @@ public class Player
 			if (go.GetComponent<AudioSource>() is AudioSource a && a.isPlaying && !a.mute) playing.Add(a.clip.name);
 			Renderer r = go.GetComponent<Renderer>();
 			if (r != null && (!r.enabled || r.material.color.a <= 0)) continue;
-			if (r != null && Camera.main.WorldToScreenPoint(go.transform.position).x > Screen.width) continue; // on a screen slid out
+			if (r != null && Mathf.Abs(Camera.main.WorldToScreenPoint(go.transform.position).x - Screen.width / 2f) > Screen.width / 2f) continue; // on a screen slid out (either side)
 			if (go.GetComponent<Collider>() != null && go.name.StartsWith("button")) buttons.Add(go.name);
 			else if (go.GetComponent<TextMesh>() is TextMesh t) { if (t.text != "") texts.Add(go.name + "=\"" + t.text.Replace("\n", " ") + "\""); }
 			else if (r != null && go.transform.parent != null && go.transform.root == Camera.main.transform)

@@ -128,6 +128,8 @@ public static partial class Scenes
 				TextMesh text = Text(name, parent, labels.TryGetValue(name, out string label) ? label : "");
 				// a text that comes and goes is hidden until its handler brings it in
 				if (simpleTexts.Contains(name)) { text.gameObject.AddComponent<SimpleTextHandler>().textTransform = text.transform; text.renderer.enabled = false; }
+				// the titles of the pause, game-over and missions screens come in and are done (the "title screen" type)
+				if (name == "textPause" || name == "textGameOver" || name == "textMissions") text.GetComponent<SimpleTextHandler>().type = 0;
 				if (name == "textEnemyScore" || name == "textGirlScore") text.gameObject.AddComponent<ScoreOnScreenHandler>().textTransform = text.transform;
 				text.gameObject.SetActive(false);
 				field.SetValue(loop, text);
