@@ -115,15 +115,18 @@ public class Player
 			while (actor.parent != null && !actor.name.EndsWith("(Clone)")) actor = actor.parent;
 			string name = actor.name.Replace("(Clone)", "");
 			if (go.GetComponent<BlockHandler>() != null) road.Add((d, name + " " + d.ToString("0") + "m"));
-			else if (d < -5 || d > 80) continue;
-			else if (go.GetComponent<EnemyHandler>() is EnemyHandler e && e.state != EnemyHandler.DEAD || go.GetComponent<ElementHandler>() is ElementHandler o && o.state != ElementHandler.DEAD
+			else if ((d < -5 || d > 80) && go.GetComponent<MeteorHandler>() == null) continue; // a megabomb's meteors fall far ahead
+			else if (go.GetComponent<MeteorHandler>() != null || go.GetComponent<EnemyHandler>() is EnemyHandler e && e.state != EnemyHandler.DEAD || go.GetComponent<ElementHandler>() is ElementHandler o && o.state != ElementHandler.DEAD
 				|| go.GetComponent<BonusHandler>() != null || go.GetComponent<EnemyShootHandler>() is EnemyShootHandler h && h.state != EnemyHandler.DEAD || go.GetComponent<RagdollHandler>() != null || go.layer == StageHandler.ENEMY_03 && go.GetComponent<Collider>().enabled && go.name == "PitEdge" && go.transform.localPosition.z < 0)
 				ahead.Add((d, (go.layer == StageHandler.ENEMY_03 ? "pit" : name) + " " + d.ToString("0") + "m " + Lane(go.transform.position.x)));
 		}
 		road.Sort(); ahead.Sort();
 		bool generating = ElementsGenerator.generationEnabled && GameObject.Find("ElementsGenerator").GetComponent<ElementsGenerator>().enabled;
-		return string.Format(CultureInfo.InvariantCulture, "runner: {0} lane, height {1:0.0}, {2} {3}, level {4}, generator {5}\n", Lane(at.x), at.y - PlayerHandler.PLAYER_BASE_Y,
-				StageHandler.actualEnv >= 0 ? envNames[StageHandler.actualEnv] : "-", StageHandler.envTime >= 0 ? timeNames[StageHandler.envTime] : "-", StageHandler.currentLevel, generating ? "on" : "off")
+		// the form it runs in (a dinosaur of Dino mode), the armor of a life-up and the invincibility field, as far as they show
+		string shows = string.Concat(new[] { "TRex", "Triceratops", "Ptero", "Armor", "InvincibilityField" }.Where(part => GameObject.Find(part) != null).Select(part => ", " + part))
+			+ (ScoreHandler.enemiesEatenCount > 0 ? ", eaten " + ScoreHandler.enemiesEatenCount : "") + (ScoreHandler.enemiesBlastedCount > 0 ? ", blasted " + ScoreHandler.enemiesBlastedCount : "");
+		return string.Format(CultureInfo.InvariantCulture, "runner: {0} lane, height {1:0.0}, {2} {3}, level {4}, generator {5}{6}\n", Lane(at.x), at.y - PlayerHandler.PLAYER_BASE_Y,
+				StageHandler.actualEnv >= 0 ? envNames[StageHandler.actualEnv] : "-", StageHandler.envTime >= 0 ? timeNames[StageHandler.envTime] : "-", StageHandler.currentLevel, generating ? "on" : "off", shows)
 			+ "road: " + string.Join(", ", road.Select(b => b.Item2)) + "\n" + "ahead: " + string.Join(", ", ahead.Select(a => a.Item2)) + "\n";
 	}
 
@@ -146,7 +149,8 @@ public class Player
 			if (go.GetComponent<Collider>() != null && go.name.StartsWith("button")) buttons.Add(go.name);
 			else if (go.GetComponent<TextMesh>() is TextMesh t) { if (t.text != "") texts.Add(go.name + "=\"" + t.text.Replace("\n", " ") + "\""); }
 			else if (r != null && go.transform.parent != null && go.transform.root == Camera.main.transform)
-				shown.Add(go.name + (r.material.mainTexture is Texture icon && icon.name.Contains("UIIcons_") ? "(" + icon.name.Substring(icon.name.IndexOf("UIIcons_") + 8) + ")" : ""));
+				shown.Add(go.name + (r.material.mainTexture is Texture icon && icon.name.Contains("UIIcons_") ? "(" + icon.name.Substring(icon.name.IndexOf("UIIcons_") + 8) + ")" : "")
+					+ (go.name == "energyBarForeground" ? "(" + Math.Round(go.transform.localScale.y * 100) + "%)" : "")); // how full the energy bar of Dino mode is
 		}
 		string state = Host.loadedLevel == 0 ? "LOADER" : stateNames[LoopHandler.loopMainState];
 		string screen = string.Format(CultureInfo.InvariantCulture, "-- {0} at {1:0.0}s\n", state, Time.time)

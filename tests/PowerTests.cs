@@ -44,8 +44,103 @@ public class PowerTests
 	static void Kill() => Pooled<EnemyHandler>("Caveman01").InitElement(Ahead(30, PlayerHandler.objectTransform.position.x));
 
 	static string Text(string screen, string name) => Regex.Match(screen, name + "=\"([^\"]*)\"").Groups[1].Value;
+	static string Runner(string screen) => Regex.Match(screen, "runner: (.*)\n").Groups[1].Value;
 	static int Metres(string screen) => int.Parse(Regex.Match(screen, "textPlayScore=\"(\\d+)m\"").Groups[1].Value);
+	static int Energy(string screen) => int.Parse(Regex.Match(screen, "energyBarForeground\\((\\d+)%\\)").Groups[1].Value);
 	static void AssertSaved(string prefs, params string[] values) => Assert.Subset(File.ReadAllLines(prefs).ToHashSet(), values.ToHashSet());
+
+	[Fact]
+	public void AGirlOffersDinoModeWhichTurnsTheRunnerIntoADinosaurThatCrushesWhatItMeetsUntilItsEnergyIsSpent()
+	{
+		Player game = Quiet(Prefs("howToOn=0"));
+		LevelsConfigurator.SPECIAL_MODE_PROB = 100;
+		Pooled<BonusHandler>("Girl01").InitElement(Ahead(20), Vector3.zero);
+		string offer = game.Run("wait 1.5", "look");
+		Assert.Contains("buttonInvincibilityInGame", offer);
+		Assert.Equal("Lv.0", Text(offer, "textInvincibilityCount"));
+
+		string dino = game.Run("press buttonInvincibilityInGame", "wait 0.5", "look");
+		string form = Regex.Match(Runner(dino), "TRex|Triceratops|Ptero").Value;
+		Assert.NotEqual("", form);
+		Assert.Contains("buttonActionJump", dino);
+		Assert.DoesNotContain("buttonActionShoot", dino);
+		ElementHandler rock = Pooled<ElementHandler>("SmallRock");
+		rock.InitElement(Ahead(20));
+		EnemyHandler caveman = Pooled<EnemyHandler>("Caveman01");
+		caveman.InitElement(Ahead(40));
+		string later = game.Run("wait 2", "look");
+		Assert.Equal(ElementHandler.DEAD, rock.state);
+		Assert.Equal(EnemyHandler.DEAD, caveman.state);
+		Assert.Contains(form, Runner(later));
+		Assert.InRange(Energy(later), 1, Energy(dino) - 30);
+
+		string back = game.Run("wait 4", "look");
+		Assert.Equal("middle lane, height 0.0, jungle day, level 1, generator off, InvincibilityField, eaten 1", Runner(back));
+		Assert.Contains("buttonActionShoot", back);
+		Assert.DoesNotContain("buttonActionJump", back);
+		Assert.DoesNotContain("energyBar", back);
+		Assert.DoesNotContain("InvincibilityField", game.Run("wait 3", "look"));
+	}
+
+	[Fact]
+	public void AMegabombLaunchesFiveMeteorsOneASecondWhoseExplosionsBlastEnemiesAndOneMegabombIsUsedAndSaved()
+	{
+		string prefs = Prefs("howToOn=0", "megabombCount=2");
+		Player game = Quiet(prefs);
+		LevelsConfigurator.SPECIAL_MODE_PROB = 100;
+		Pooled<BonusHandler>("Girl01").InitElement(Ahead(20), Vector3.zero);
+		string offer = game.Run("wait 1.5", "look");
+		Assert.Contains("buttonMegabombInGame", offer);
+		Assert.Equal("x2", Text(offer, "textMegabombCount"));
+
+		foreach (float x in new[] { 3.5f, 0, -3.5f }) Pooled<EnemyHandler>("Caveman01").InitElement(Ahead(150, x));
+		MeteorHandler[] meteors = Host.SceneObjects.Select(g => g.GetComponent<MeteorHandler>()).Where(m => m != null).ToArray();
+		var launched = new List<float>();
+		for (int frame = 0; frame < 180; frame++)
+		{
+			bool[] free = meteors.Select(m => m.isFree).ToArray();
+			game.Run(frame == 0 ? "press buttonMegabombInGame" : "wait 0.0333");
+			launched.AddRange(meteors.Where((m, i) => free[i] && !m.isFree).Select(m => Time.time));
+		}
+		Assert.Equal(5, launched.Count);
+		Assert.All(launched.Zip(launched.Skip(1), (a, b) => b - a), gap => Assert.InRange(gap, 0.95f, 1.1f));
+		Assert.Equal(new[] { 3, 0 }, new[] { ScoreHandler.enemiesBlastedCount, ScoreHandler.enemiesKilledCount });
+		Assert.Contains("blasted 3", Runner(game.Run("look")));
+		Assert.Equal(1, LoopHandler.megabombCount);
+
+		Kill();
+		Assert.Contains("-- GAMEOVER", game.Run("wait 5", "look"));
+		AssertSaved(prefs, "megabombCount=1");
+	}
+
+	[Fact]
+	public void ALifeUpUsedAtTheStartShowsTheArmorAndRevivesTheRunnerOnceWithAShortInvincibility()
+	{
+		string prefs = Prefs("howToOn=0", "lifeCount=2");
+		Player game = Run(prefs);
+		string offer = game.Run("wait 3", "look");
+		Assert.Equal("x2", Text(offer, "textLifeUpCount"));
+		string armored = game.Run("press buttonLifeUpInGame", "wait 0.5", "look");
+		Assert.DoesNotContain("buttonLifeUpInGame", armored);
+		Assert.EndsWith(", Armor", Runner(armored));
+		Assert.Equal(1, LoopHandler.lifeCount);
+
+		game.Run("wait 5");
+		ElementsGenerator.generationEnabled = false;
+		game.Run("wait 3");
+		Transform fallen = PlayerHandler.objectTransform;
+		Kill();
+		string revived = game.Run("wait 2", "look");
+		Assert.True(fallen == null && PlayerHandler.state == PlayerHandler.LIVE, "the runner that fell is gone and a new one runs");
+		Assert.Contains("-- PLAY", revived);
+		Assert.EndsWith(", InvincibilityField", Runner(revived));
+		Assert.DoesNotContain("Armor", revived);
+		Assert.DoesNotContain("InvincibilityField", game.Run("wait 3", "look"));
+
+		Kill();
+		Assert.Contains("-- GAMEOVER", game.Run("wait 5", "look"));
+		AssertSaved(prefs, "lifeCount=1");
+	}
 
 	[Fact]
 	public void ThePauseButtonBackAndTheAppGoingToTheBackgroundPauseTheRunResumeGoesOnAndMenuAbandonsIt()
@@ -100,5 +195,26 @@ public class PowerTests
 		Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
 		Assert.Equal(0, ScoreHandler.coinsCollectedCount);
 		Assert.Contains("generator on", game.Run("wait 9", "look"));
+	}
+
+	// The rules the jobs rest on
+
+	[Fact]
+	public void DinoModeLastsLongerByTheShopLevelAndTheOffersNeedLifeUpsOrMegabombsLeft()
+	{
+		Player game = Run(Prefs("howToOn=0", "invincibilityDurationLevel=6", "megabombCount=0", "lifeCount=0"));
+		Assert.DoesNotContain("buttonLifeUpInGame", game.Run("wait 3", "look"));
+		game.Run("wait 5");
+		ElementsGenerator.generationEnabled = false;
+		game.Run("wait 3");
+		LevelsConfigurator.SPECIAL_MODE_PROB = 100;
+		Pooled<BonusHandler>("Girl01").InitElement(Ahead(20), Vector3.zero);
+		string offer = game.Run("wait 1.5", "look");
+		Assert.Equal("Lv.5", Text(offer, "textInvincibilityCount"));
+		Assert.DoesNotContain("buttonMegabombInGame", offer);
+		string dino = game.Run("press buttonInvincibilityInGame", "wait 10", "look");
+		Assert.Matches("TRex|Triceratops|Ptero", Runner(dino));
+		Assert.InRange(Energy(dino), 15, 35);
+		Assert.Contains("InvincibilityField", Runner(game.Run("wait 4", "look")));
 	}
 }
