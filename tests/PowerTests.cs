@@ -197,6 +197,38 @@ public class PowerTests
 		Assert.Contains("generator on", game.Run("wait 9", "look"));
 	}
 
+	[Fact]
+	public void TheHudShowsTheFirstOpenMissionAndOnceItIsDoneGameOverShowsItsRewardBanksAndSavesItAndTheNextRunShowsTheNext()
+	{
+		string prefs = Prefs("howToOn=0");
+		Player game = Run(prefs);
+		Assert.Equal("01: Save 5 Girls!", Text(game.Run("wait 3", "look"), "textCurrentMission"));
+		game.Run("wait 5");
+		ElementsGenerator.generationEnabled = false;
+		game.Run("wait 3");
+		foreach (int girls in new[] { 3, 2 })
+		{
+			for (int i = 0; i < girls; i++) Pooled<BonusHandler>("Girl0" + (i + 1)).InitElement(Ahead(20 + 15 * i), Vector3.zero);
+			game.Run("wait 4");
+		}
+		Assert.Equal(5, ScoreHandler.savedGirlsCount);
+		Kill();
+		string done = game.Run("wait 5", "look");
+		Assert.Contains("-- MISSIONS", done);
+		Assert.Equal("Mission Complete!", Text(done, "textMissions"));
+		Assert.Equal("01: Save 5 Girls!", Text(done, "textCurrentMission02"));
+		Assert.Equal("Mission 01", Text(done, "textMissionInfoMsg"));
+		Assert.Equal("+50", Text(done, "textMissionCoinsCount"));
+		Assert.Equal(75, LoopHandler.availableCoins);
+		AssertSaved(prefs, "availableCoins=75", "missionsGlobalStatus-0=1", "missionsGlobalStatus-1=0");
+
+		string over = game.Run("press buttonResume03", "wait 3", "look");
+		Assert.Contains("-- GAMEOVER", over);
+		Assert.Equal(": +75 coins", Text(over, "textStatCoinsCollected"));
+		game.Run("press buttonRetry");
+		Assert.Contains("02: Run for 500m!", Enumerable.Range(0, 20).Select(_ => Text(game.Run("wait 0.5", "look"), "textCurrentMission")));
+	}
+
 	// The rules the jobs rest on
 
 	[Fact]
@@ -216,5 +248,29 @@ public class PowerTests
 		Assert.Matches("TRex|Triceratops|Ptero", Runner(dino));
 		Assert.InRange(Energy(dino), 15, 35);
 		Assert.Contains("InvincibilityField", Runner(game.Run("wait 4", "look")));
+	}
+
+	[Fact]
+	public void WithAllFortyMissionsDoneTheHudShowsNoneAndTheFifthDoneInARunUnlocksAdvanced()
+	{
+		Player game = Run(Prefs(new[] { "howToOn=0" }.Concat(Enumerable.Range(0, 40).Select(i => "missionsGlobalStatus-" + i + "=1")).ToArray()));
+		for (int i = 0; i < 20; i++) Assert.DoesNotContain("eMissionFrameInGame", game.Run("wait 0.5", "look"));
+
+		string prefs = Prefs(new[] { "howToOn=0" }.Concat(Enumerable.Range(0, 4).Select(i => "missionsGlobalStatus-" + i + "=1")).ToArray());
+		game = Fresh.Start("android", prefs);
+		Assert.Contains("alert: Advanced Mode", game.Run("wait 9", "press buttonGPlusClose", "wait 2", "press buttonStart", "wait 1", "press buttonRunAdvanced", "look"));
+		game.Run("answer Ok", "press buttonRunBeginner", "wait 10");
+		while (StageHandler.distTraveled < 1000)
+		{
+			ElementsGenerator.generationEnabled = false;
+			game.Run("wait 1");
+		}
+		Kill();
+		string done = game.Run("wait 5", "look");
+		Assert.Equal("05: Run for 1000m!", Text(done, "textCurrentMission02"));
+		Assert.Equal("+90", Text(done, "textMissionCoinsCount"));
+		game.Run("press buttonResume03", "wait 3", "press buttonMenu02", "wait 6", "press buttonStart", "wait 1", "press buttonRunAdvanced", "wait 2");
+		Assert.Equal(StageHandler.ADVANCED_MODE, StageHandler.stageMode);
+		Assert.Contains("-- PLAY", game.Run("look"));
 	}
 }
