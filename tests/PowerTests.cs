@@ -229,6 +229,34 @@ public class PowerTests
 		Assert.Contains("02: Run for 500m!", Enumerable.Range(0, 20).Select(_ => Text(game.Run("wait 0.5", "look"), "textCurrentMission")));
 	}
 
+	[Fact]
+	public void TheFirstRunPausesOnEachOfTheTwelveTipsUntilResumeThenTipsAreSavedAsSeenAndTurnedOff()
+	{
+		string prefs = Prefs();
+		Player game = Run(prefs);
+		string first = game.Run("wait 12", "look");
+		for (int tip = 0; tip < LoopHandler.HOW_TO_COUNT; tip++)
+		{
+			string card = tip == 0 ? first : game.Run("wait 0.5", "look");
+			Assert.Contains("-- PLAY", card);
+			Assert.Contains("shown: bgBlack howTo" + tip + "\n", card);
+			Assert.Contains("buttons: buttonResume02\n", card);
+			int metres = StageHandler.distTraveled;
+			game.Run("wait 1");
+			Assert.Equal(metres, StageHandler.distTraveled);
+			game.Run("press buttonResume02");
+		}
+		string running = game.Run("wait 2", "look");
+		Assert.DoesNotContain("howTo", running);
+		Assert.Contains("buttons: buttonPause buttonActionJump buttonActionShoot", running);
+		Assert.Equal(0, LoopHandler.enableHowToPlay);
+		game.Run("quit");
+		AssertSaved(prefs, Enumerable.Range(0, LoopHandler.HOW_TO_COUNT).Select(i => "howTo" + i + "-show=2").Append("howToOn=0").ToArray());
+
+		game = Run(prefs);
+		Assert.DoesNotContain("howTo", game.Run("wait 12", "look"));
+	}
+
 	// The rules the jobs rest on
 
 	[Fact]
@@ -248,6 +276,20 @@ public class PowerTests
 		Assert.Matches("TRex|Triceratops|Ptero", Runner(dino));
 		Assert.InRange(Energy(dino), 15, 35);
 		Assert.Contains("InvincibilityField", Runner(game.Run("wait 4", "look")));
+	}
+
+	[Fact]
+	public void TipsLeftUnseenWhenTheAppQuitComeBackAtTheNextLaunchAndTheSeenOnesDoNot()
+	{
+		string prefs = Prefs();
+		Player game = Run(prefs);
+		game.Run("wait 12", "press buttonResume02", "wait 0.5", "press buttonResume02", "wait 0.5");
+		Assert.Contains("shown: bgBlack howTo2\n", game.Run("look"));
+		game.Run("quit");
+		AssertSaved(prefs, "howTo1-show=2", "howTo2-show=1", "howTo11-show=1");
+
+		game = Run(prefs);
+		Assert.Contains("shown: bgBlack howTo2\n", game.Run("wait 12", "look"));
 	}
 
 	[Fact]
