@@ -150,7 +150,7 @@ public class Player
 		string state = Host.loadedLevel == 0 ? "LOADER" : stateNames[LoopHandler.loopMainState];
 		string screen = string.Format(CultureInfo.InvariantCulture, "-- {0} at {1:0.0}s\n", state, Time.time)
 			+ "shown: " + string.Join(" ", shown) + "\n" + "texts: " + string.Join(" ", texts) + "\n"
-			+ "buttons: " + string.Join(" ", buttons) + "\n" + "music: " + (playing.Count > 0 ? string.Join(" ", playing) : "none") + "\n";
+			+ "buttons: " + string.Join(" ", buttons) + "\n" + "music: " + (playing.Count > 0 ? string.Join(" ", playing) : "none") + "\n" + Effects.Look();
 		if (PlayerHandler.objectTransform) screen += Run();
 		if (EtceteraAndroid.openAlert is string[] alert)
 			screen += "alert: " + alert[0] + ": " + alert[1].Replace("\n", " ") + " [" + string.Join("] [", alert.Skip(2)) + "]\n";

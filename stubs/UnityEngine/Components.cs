@@ -162,10 +162,10 @@ namespace UnityEngine
 		}
 	}
 
-	// Nothing is heard: an audio source keeps its settings and whether it plays
+	// Nothing is heard: an audio source keeps its settings, whether it plays and the last clip played once (for the host)
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
+		public AudioClip clip, lastOneShot;
 		public float volume = 1, pitch = 1;
 		public bool mute, loop;
 		bool playing;
@@ -173,7 +173,7 @@ namespace UnityEngine
 		public void Play() => playing = clip != null;
 		public void Pause() => playing = false;
 		public void Stop() => playing = false;
-		public void PlayOneShot(AudioClip c) { }
+		public void PlayOneShot(AudioClip c) => lastOneShot = c;
 	}
 
 	// Legacy animation: states are one-second clips made on first use; a playing state's time advances each frame
