@@ -1,15 +1,59 @@
-// What `look` tells of the sound: the last clip played once (the music is the screen's own line).
+// The effects' parts that only the scene holds (no script of the game sets them): the kinds of the texts that come
+// and go; and what `look` tells of sound and effects: the last clip played once, each effect in motion with its figures.
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
+
+public static partial class Scenes
+{
+	// The kinds of the texts that come and go: the loop waits for a title's to be done; the counts show for a second,
+	// as the scores float up for one
+	static void SceneEffects(LoopHandler loop, HowToPlayManager howTo)
+	{
+		foreach (GameObject go in made.Values)
+			if (go.GetComponent<SimpleTextHandler>() is SimpleTextHandler text) { text.type = go.name.EndsWith("Count") ? 1 : 0; text.waitTTL = 1; }
+			else if (go.GetComponent<ScoreOnScreenHandler>() is ScoreOnScreenHandler score) score.waitTTL = 1;
+	}
+}
 
 public static class Effects
 {
-	// "sound:" the last clip each source played once since the last look
+	static string F(float f) => f.ToString("0.00", CultureInfo.InvariantCulture);
+	static string Scale(Transform t) => "scale " + F(t.localScale.x);
+	static string Alpha(Color c) => "alpha " + F(c.a);
+
+	// "sound:" the last clip each source played once since the last look; "effects:" the effects in motion
 	public static string Look()
 	{
 		var sounds = new List<string>();
+		var effects = new List<string>();
 		foreach (GameObject go in Host.SceneObjects)
-			if (go.activeInHierarchy && go.GetComponent<AudioSource>() is AudioSource a && a.lastOneShot != null) { sounds.Add(a.lastOneShot.name); a.lastOneShot = null; }
-		return "sound: " + (sounds.Count > 0 ? string.Join(" ", sounds) : "none") + "\n";
+		{
+			if (!go.activeInHierarchy) continue;
+			if (go.GetComponent<AudioSource>() is AudioSource a && a.lastOneShot != null) { sounds.Add(a.lastOneShot.name); a.lastOneShot = null; }
+			string figure = Figure(go);
+			if (figure != null) effects.Add(go.name.Replace("(Clone)", "") + " " + figure);
+		}
+		return "sound: " + (sounds.Count > 0 ? string.Join(" ", sounds) : "none") + "\n" + "effects: " + string.Join(", ", effects) + "\n";
+	}
+
+	static string Figure(GameObject go)
+	{
+		Renderer r = go.GetComponent<Renderer>();
+		if (go.GetComponent<ButtonStandardHandler>() is ButtonStandardHandler button && button.state != ButtonStandardHandler.RELEASED)
+			return string.Format("colour {0} {1} {2}", F(r.material.color.r), F(r.material.color.g), F(r.material.color.b));
+		if (go.GetComponent<BounceEffect>() is BounceEffect bounce && bounce.enabled || go.GetComponent<LogoEffectHandler>() is LogoEffectHandler logo && logo.enabled)
+			return Scale(go.transform);
+		if (go.GetComponent<SimpleTextHandler>() is SimpleTextHandler text && text.state != SimpleTextHandler.NONE && text.state != SimpleTextHandler.DONE
+			&& (go.transform.localScale.x != 1 || r.material.color.a != 1))
+			return Scale(go.transform) + " " + Alpha(r.material.color);
+		if (go.GetComponent<ScoreOnScreenHandler>() is ScoreOnScreenHandler score && score.state != ScoreOnScreenHandler.NONE)
+			return Scale(go.transform) + " " + Alpha(r.material.color) + " y " + F(go.transform.localPosition.y);
+		if (go.GetComponent<Simple2TextHandler>() is Simple2TextHandler two && two.state != Simple2TextHandler.NONE && two.state != Simple2TextHandler.DONE)
+			return string.Join(" ", new[] { two.textMsg01, two.textMsg02 }.Select(t => t.name + " " + Scale(t.transform) + " " + Alpha(t.renderer.material.color)));
+		if (go.GetComponent<ScreenTransition>() is ScreenTransition screen && screen.state != ScreenTransition.NONE)
+			return "x " + F(screen.screenTransform.position.x - Camera.main.transform.position.x);
+		return null;
 	}
 }

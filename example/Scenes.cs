@@ -207,6 +207,7 @@ public static partial class Scenes
 		for (int i = 1; i <= 14; i++)
 			typeof(HowToPlayManager).GetField("element" + i.ToString("00") + "Renderer").SetValue(howTo, Element("howToElement" + i, howTo.transform, false));
 		loop.howToManagerScript = howTo;
+		SceneEffects(loop, howTo);
 	}
 
 	// The element an element sits on and shows with (the others are switched on and off by the game itself):

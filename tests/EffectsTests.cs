@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Sound (job 26), driven through the example's player and read from what `look` prints
+// Sound and scene effects (jobs 26-27), driven through the example's player and read from what `look` prints
 public class EffectsTests
 {
 	// A player who has seen the tips, with some more saved values, at the title screen
@@ -44,5 +44,70 @@ public class EffectsTests
 		Assert.Contains("-- PLAY", quiet);
 		Assert.Equal("none", Line(quiet, "music"));
 		Assert.Equal("none", Line(quiet, "sound"));
+	}
+
+	[Fact]
+	public void PausingARunFadesTheMusicOutAndPausesItAndResumingFadesItBackIn()
+	{
+		Player game = RunTests.Run("android");
+		AudioSource music = GameObject.Find("Music").GetComponent<AudioSource>();
+		game.Run("wait 10", "press buttonPause", "wait 0.1");
+		Assert.InRange(music.volume, 0.05f, 0.95f);
+		string paused = game.Run("wait 0.3", "look");
+		Assert.Contains("-- PAUSE", paused);
+		Assert.Equal("none", Line(paused, "music"));
+		Assert.Equal(0, music.volume);
+		Assert.Equal("Audio/SFX/ui_show_title", Line(game.Run("wait 1", "look"), "sound"));
+		game.Run("press buttonResume01", "wait 0.7");
+		Assert.True(music.isPlaying);
+		Assert.InRange(music.volume, 0.05f, 0.95f);
+		string back = game.Run("wait 0.5", "look");
+		Assert.Contains("-- PLAY", back);
+		Assert.Equal("Audio/swing_the_bongos_60_loop Audio/footstep_jungle", Line(back, "music"));
+		Assert.Equal(1, music.volume);
+	}
+
+	// A figure of an effect in motion as `look` prints it ("textGo scale 1.20"), or null when that effect is not in motion
+	static float? Figure(string screen, string effect, string figure)
+	{
+		Match m = Regex.Match(Line(screen, "effects"), "\\b" + effect + "\\b[^,]*? " + figure + " (-?[\\d.]+)");
+		return m.Success ? float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) : null;
+	}
+
+	[Fact]
+	public void TheLogoBouncesScreensSlideButtonsFlashCyanAndTheRunsTextsZoomAndFade()
+	{
+		string prefs = Path.GetTempFileName();
+		File.WriteAllLines(prefs, new[] { "first_launch=1", "need_coins=2", "howToOn=0" });
+		Player game = Fresh.Start("desktop", prefs);
+		Assert.InRange(Figure(game.Run("wait 4.7", "look"), "eLANBEVIALogo", "scale").Value, 2, 11.5f);
+		Assert.Null(Figure(game.Run("wait 0.5", "look"), "eLANBEVIALogo", "scale"));
+		Assert.Equal(1, GameObject.Find("eLANBEVIALogo").transform.localScale.x);
+
+		LoopHandler loop = GameObject.Find("LoopHandler").GetComponent<LoopHandler>();
+		string pressed = game.Run("wait 4.8", "press buttonCredits", "wait 0.1", "look");
+		Assert.Contains("buttonCredits colour 0.47 1.00 1.00", pressed);
+		Assert.InRange(Figure(pressed, "mainScreen", "x").Value, 0.1f, 0.9f);
+		Assert.InRange(Figure(game.Run("wait 0.3", "look"), "creditsScreen", "x").Value, 0.1f, 0.9f);
+		string credits = game.Run("wait 0.5", "look");
+		Assert.Null(Figure(credits, "creditsScreen", "x"));
+		Assert.Equal(Camera.main.transform.position.x, loop.creditsScreenTransitionScript.transform.position.x, 4);
+		Assert.Equal(Color.white, loop.buttonCreditsRenderer.material.color);
+
+		game.Run("press buttonBack01", "wait 1", "press buttonStart", "wait 1", "press buttonRunBeginner", "wait 1.4");
+		string ready = game.Run("look");
+		Assert.InRange(Figure(ready, "textGetReady", "scale").Value, 1, 1.9f);
+		Assert.InRange(Figure(ready, "textGetReady", "alpha").Value, 0.01f, 0.5f);
+		string offer = game.Run("wait 0.6", "look");
+		Assert.Equal(1, Figure(offer, "textGetReady", "scale"));
+		Assert.InRange(Figure(offer, "buttonLifeUpInGame", "scale").Value, 1.5f, 4.2f);
+		Assert.InRange(Figure(offer, "textShootLeft", "scale").Value, 1.5f, 5);
+		string go = game.Run("wait 1.4", "look");
+		Assert.Equal(1, Figure(go, "buttonLifeUpInGame", "scale"));
+		Assert.Null(Figure(go, "textShootLeft", "scale"));
+		Assert.Equal(2, Figure(go, "textGetReady", "scale"));
+		Assert.Equal(1, Figure(go, "textGo", "scale"));
+		Assert.Contains("textGo=\"Run!\"", go);
+		Assert.DoesNotContain("Get Ready!", go);
 	}
 }
