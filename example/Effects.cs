@@ -1,5 +1,6 @@
 // The effects' parts that only the scene holds (no script of the game sets them): the kinds of the texts that come
-// and go; and what `look` tells of sound and effects: the last clip played once, each effect in motion with its figures.
+// and go, the cave passages' walls and lamps; and what `look` tells of sound and effects: the last clip played once,
+// each effect in motion with its figures.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -14,6 +15,27 @@ public static partial class Scenes
 		foreach (GameObject go in made.Values)
 			if (go.GetComponent<SimpleTextHandler>() is SimpleTextHandler text) { text.type = go.name.EndsWith("Count") ? 1 : 0; text.waitTTL = 1; }
 			else if (go.GetComponent<ScoreOnScreenHandler>() is ScoreOnScreenHandler score) score.waitTTL = 1;
+	}
+
+	// A passage's wall that the runner runs through, which fades
+	static void Wall(GameObject block, float z)
+	{
+		GameObject wall = Part("FakeWall", block.transform, new Vector3(0, 0, z));
+		Shape(wall, new Vector3(-8, 0, 0), new Vector3(8, 8, 0));
+		Box<BoxCollider>(wall, new Vector3(16, 8, 1), new Vector3(0, 4, 0));
+		wall.AddComponent<ObjectHandler>().objectType = ObjectHandler.FAKE_WALL;
+	}
+
+	// The canyon side's passages: a flashing lamp on each side of the wall (lights that the block switches on as it is laid)
+	static Transform Lamps(Transform block, float z)
+	{
+		for (int side = -1; side <= 1; side += 2)
+		{
+			GameObject lamp = Part("Lamp", block, new Vector3(6 * side, 5, z), 0, StageHandler.LIGHT_FX);
+			lamp.AddComponent<MeshRenderer>();
+			lamp.AddComponent<ObjectHandler>().objectType = ObjectHandler.FLASHING_LIGHT;
+		}
+		return block;
 	}
 }
 
@@ -54,6 +76,16 @@ public static class Effects
 			return string.Join(" ", new[] { two.textMsg01, two.textMsg02 }.Select(t => t.name + " " + Scale(t.transform) + " " + Alpha(t.renderer.material.color)));
 		if (go.GetComponent<ScreenTransition>() is ScreenTransition screen && screen.state != ScreenTransition.NONE)
 			return "x " + F(screen.screenTransform.position.x - Camera.main.transform.position.x);
+		if (go.GetComponent<TorchExplosionHandler>() != null || go.GetComponent<ExplosionFXHandler>() != null)
+			return Scale(go.transform) + " " + Alpha(r.material.GetColor("_TintColor"));
+		if (go.GetComponent<ObjectHandler>() is ObjectHandler o)
+		{
+			if (o.objectType == ObjectHandler.DOOR_ENTER || o.objectType == ObjectHandler.DOOR_EXIT)
+				return Mathf.Abs(o.doorLeftTransform.position.x) < 0.005f ? null : "left " + F(o.doorLeftTransform.position.x) + " right " + F(o.doorRightTransform.position.x);
+			if (o.objectType == ObjectHandler.FLASHING_LIGHT) return go.transform.parent.renderer.isVisible ? (r.enabled ? "on" : "off") : null;
+			if (o.objectType == ObjectHandler.FAKE_WALL)
+				return r.isVisible ? string.Format("colour {0} {1} {2} ", F(r.material.color.r), F(r.material.color.g), F(r.material.color.b)) + Alpha(r.material.color) : null;
+		}
 		return null;
 	}
 }

@@ -48,9 +48,9 @@ public static partial class Scenes
 		stage.blockJungleCrossPrefab = Host.Asset(() => Block("JungleCross", StageHandler.JUNGLE_CROSS, 0, 50).transform);
 		stage.blockCaveUndergroundPrefab = Host.Asset(() => Road("CaveUnderground", StageHandler.CAVE_UNDERGROUND));
 		stage.blockCavePassageEnter01Prefab = Host.Asset(() => PassageEnter("CavePassageEnter01"));
-		stage.blockCavePassageEnter02Prefab = Host.Asset(() => PassageEnter("CavePassageEnter02"));
+		stage.blockCavePassageEnter02Prefab = Host.Asset(() => Lamps(PassageEnter("CavePassageEnter02"), 10));
 		stage.blockCavePassageExit01Prefab = Host.Asset(() => PassageExit("CavePassageExit01"));
-		stage.blockCavePassageExit02Prefab = Host.Asset(() => PassageExit("CavePassageExit02"));
+		stage.blockCavePassageExit02Prefab = Host.Asset(() => Lamps(PassageExit("CavePassageExit02"), 15));
 		stage.blockCanyonRoadPrefab = Host.Asset(() => Road("CanyonRoad", StageHandler.CANYON_ROAD));
 		stage.blockCanyonCrossPrefab = Host.Asset(() => Block("CanyonCross", StageHandler.CANYON_CROSS, 0, 50).transform);
 		stage.dayTimeLightmap = new Texture2D { name = "Lightmaps/day" };
@@ -173,6 +173,7 @@ public static partial class Scenes
 		Mark(block, "StopGen", StageHandler.STOP_GEN, 1);
 		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, 3, StageHandler.DOOR_ENTER);
 		Doors(block, ObjectHandler.DOOR_ENTER, 8);
+		Wall(block, 10);
 		Mark(block, "CaveFootstep", StageHandler.CHANGE_FOOTSTEP, 12, StageHandler.CAVE_FOOTSTEP);
 		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, 20);
 		Mark(block, "StartGen", StageHandler.START_GEN, 24);
@@ -186,6 +187,7 @@ public static partial class Scenes
 		Mark(block, "StopGen", StageHandler.STOP_GEN, 24);
 		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, 22, StageHandler.DOOR_EXIT);
 		Doors(block, ObjectHandler.DOOR_EXIT, 17);
+		Wall(block, 15);
 		Mark(block, "JungleFootstep", StageHandler.CHANGE_FOOTSTEP, 12, StageHandler.JUNGLE_FOOTSTEP);
 		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, 5);
 		Mark(block, "StartGen", StageHandler.START_GEN, 1);

@@ -110,4 +110,72 @@ public class EffectsTests
 		Assert.Contains("textGo=\"Run!\"", go);
 		Assert.DoesNotContain("Get Ready!", go);
 	}
+
+	[Fact]
+	public void ACavePassagesDoorsOpenAsTheRunnerReachesThemItsWallFadesAsItRunsThroughAndItsLampsFlickerAfterDark()
+	{
+		Player game = RunTests.Run("android");
+		game.Run("wait 10");
+		string reached = "";
+		for (int step = 0; step < 600 && Figure(reached, "Doors", "left") == null; step++)
+		{
+			game.Play(0.1f);
+			reached = game.Run("look");
+		}
+		GameObject doors = Host.SceneObjects.First(g => g.name == "Doors" && g.activeInHierarchy && g.GetComponent<ObjectHandler>().doorLeftTransform.position.x > 0);
+		Assert.InRange(PlayerHandler.objectTransform.position.z - doors.transform.position.z, 0, 8);
+		float left = Figure(reached, "Doors", "left").Value;
+		Assert.Equal(-left, Figure(reached, "Doors", "right"));
+		Assert.Equal(0.92f, Figure(reached, "FakeWall", "alpha"));
+		string through = game.Run("wait 0.5", "look");
+		Assert.Equal(left + 0.75f, Figure(through, "Doors", "left").Value, 2);
+		Assert.InRange(Figure(through, "FakeWall", "alpha").Value, 0.3f, 0.9f);
+
+		// the lamps of the canyon side's passage are put out by day; after dark they are mostly on, off now and then
+		string lamps = "";
+		for (int step = 0; step < 600 && !lamps.Contains("Lamp"); step++)
+		{
+			game.Play(0.1f);
+			lamps = Line(game.Run("look"), "effects");
+		}
+		Assert.Contains("Lamp off, Lamp off", game.Run("wait 0.1", "look"));
+		StageHandler.envTime = StageHandler.ENV_NIGHT;
+		game.Play(3);
+		int on = 0, off = 0;
+		for (int step = 0; step < 40; step++)
+		{
+			game.Play(0.1f);
+			string look = Line(game.Run("look"), "effects");
+			on += Regex.Matches(look, "Lamp on").Count;
+			off += Regex.Matches(look, "Lamp off").Count;
+		}
+		Assert.InRange(off, 1, on / 3);
+	}
+
+	[Fact]
+	public void ATorchShotAndAMegabombsMeteorsBlastGrowingToTheirSizeThenShrinkingAway()
+	{
+		Player game = RunTests.Run("android");
+		game.Run("wait 10");
+		// the torch as its pick-up gives it (BonusHandler), then one throw
+		PlayerHandler.axeEnabled = false;
+		PlayerHandler.torchEnabled = true;
+		PlayerHandler.currentTorchShoots = PlayerHandler.maxTorchShoots;
+		game.Run("hold buttonActionShoot 0.1");
+		var torch = Enumerable.Range(0, 12).Select(i => Figure(game.Run("wait 0.1", "look"), "Explosion", "scale")).ToList();
+		Assert.InRange(torch.First(x => x != null).Value, 0.3f, 0.5f);
+		Assert.InRange(torch.Max(x => x ?? 0), 1, 1.5f);
+		Assert.Null(torch.Last());
+
+		// the megabomb button, as a saved girl may offer it (BonusHandler), pressed: meteors fall and blast to size 2
+		LoopHandler.needMegabombButton = true;
+		string offered = game.Run("wait 0.2", "look");
+		Assert.Contains("buttonMegabombInGame", Line(offered, "buttons"));
+		game.Run("press buttonMegabombInGame");
+		var meteors = Enumerable.Range(0, 30).Select(i => game.Run("wait 0.1", "look")).ToList();
+		Assert.Contains(meteors, m => Line(m, "sound") == "Audio/SFX/meteor_whistle");
+		var blast = meteors.Select(m => Figure(m, "Explosion", "scale")).ToList();
+		Assert.Equal(1.9f, blast.Max(x => x ?? 0), 2);
+		Assert.Equal(1, meteors.Select(m => Figure(m, "Explosion", "alpha") ?? 0).Max());
+	}
 }

@@ -183,18 +183,24 @@ namespace UnityEngine
 		{
 			if (pendingLevel is int level) { pendingLevel = null; LoadLevel(level); }
 			float dt = frameTime;
-			foreach (var b in Behaviours()) if (!b.started && b.enabled) { b.started = true; Call(b, "Start"); }
+			StartNew();
 			foreach (var b in Behaviours()) if (b.enabled) Call(b, "FixedUpdate");
 			foreach (var go in objects.ToArray())
 				if (go.InScene && go.activeInHierarchy) { go.GetComponent<Rigidbody>()?.Step(dt); go.GetComponent<Animation>()?.Step(dt); }
 			Triggers();
 			foreach (var b in Behaviours()) if (b.enabled && b.started) Call(b, "Update");
 			RunCoroutines();
+			StartNew(); // as in Unity, scripts switched on during the frame start before it is drawn
 			Visibility();
 			foreach (var d in destroyQueue.ToArray())
 				if (d.when <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.target); }
 			objects.RemoveAll(g => g.destroyed);
 			Time.time += dt;
+		}
+
+		static void StartNew()
+		{
+			foreach (var b in Behaviours()) if (!b.started && b.enabled) { b.started = true; Call(b, "Start"); }
 		}
 
 		public static void Pause(bool paused) => Broadcast("OnApplicationPause", paused);
