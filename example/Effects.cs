@@ -1,20 +1,43 @@
-// The effects' parts that only the scene holds (no script of the game sets them): the kinds of the texts that come
-// and go, the cave passages' walls and lamps; and what `look` tells of sound and effects: the last clip played once,
-// each effect in motion with its figures.
+// The effects' parts that only the scene holds (no script of the game makes or sets them): the kinds of the texts that
+// come and go, the cave passages' walls and lamps, a waving surface, the sprite-atlas tables and the tips' finger and
+// arrow; and what `look` tells of sound and effects: the last clip played once, each effect in motion with its figures.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	// The kinds of the texts that come and go: the loop waits for a title's to be done; the counts show for a second,
-	// as the scores float up for one
+	// The kinds of the texts that come and go (the loop waits for a title's to be done; the counts show for a second,
+	// as the scores float up for one), a waving surface, the sprite-atlas tables, and the hints in the tip panels:
+	// a finger showing the four slides (each with its arrow and text) in the first, an arrow at the shoot button in the second
 	static void SceneEffects(LoopHandler loop, HowToPlayManager howTo)
 	{
 		foreach (GameObject go in made.Values)
 			if (go.GetComponent<SimpleTextHandler>() is SimpleTextHandler text) { text.type = go.name.EndsWith("Count") ? 1 : 0; text.waitTTL = 1; }
 			else if (go.GetComponent<ScoreOnScreenHandler>() is ScoreOnScreenHandler score) score.waitTTL = 1;
+		GameObject surface = Make("Surface", null, 0, -1, 50);
+		SinusCurveModifier wave = surface.AddComponent<SinusCurveModifier>();
+		wave.meshFilter = surface.AddComponent<MeshFilter>();
+		wave.meshFilter.mesh.vertices = new[] { new Vector3(-8, 0, 0), new Vector3(8, 0, 0), new Vector3(-8, 8, 0), new Vector3(8, 8, 0) };
+		surface.AddComponent<MeshRenderer>();
+		Make("SpriteInfo", null).AddComponent<SpriteInfo>();
+
+		Transform panel = howTo.howToTransformList[0];
+		FingerHandler finger = Element("finger", panel, true).gameObject.AddComponent<FingerHandler>();
+		finger.leftArrowRenderer = Element("fingerArrowLeft", panel, true);
+		finger.rightArrowRenderer = Element("fingerArrowRight", panel, true);
+		finger.upArrowRenderer = Element("fingerArrowUp", panel, true);
+		finger.downArrowRenderer = Element("fingerArrowDown", panel, true);
+		finger.leftTextRenderer = Element("fingerTextLeft", panel, true);
+		finger.rightTextRenderer = Element("fingerTextRight", panel, true);
+		finger.upTextRenderer = Element("fingerTextUp", panel, true);
+		finger.downTextRenderer = Element("fingerTextDown", panel, true);
+		ArrowHandler arrow = Element("arrow", howTo.howToTransformList[1], true).gameObject.AddComponent<ArrowHandler>();
+		arrow.pointingTransform = loop.buttonActionShootRenderer.transform;
+		arrow.speed = 0.1f;
+		arrow.delta = 0.02f;
 	}
 
 	// A passage's wall that the runner runs through, which fades
@@ -86,6 +109,11 @@ public static class Effects
 			if (o.objectType == ObjectHandler.FAKE_WALL)
 				return r.isVisible ? string.Format("colour {0} {1} {2} ", F(r.material.color.r), F(r.material.color.g), F(r.material.color.b)) + Alpha(r.material.color) : null;
 		}
+		if (go.GetComponent<SinusCurveModifier>() is SinusCurveModifier wave) return "z " + string.Join(" ", wave.meshFilter.mesh.vertices.Select(v => F(v.z)));
+		if (go.GetComponent<FingerHandler>() != null || go.GetComponent<ArrowHandler>() != null)
+			return "at " + F(go.transform.localPosition.x) + " " + F(go.transform.localPosition.y);
+		if (go.GetComponent<SpriteInfo>() != null)
+			return typeof(SpriteInfo).GetFields(BindingFlags.Public | BindingFlags.Static).Count(f => f.GetValue(null) is Vector2[]) + " frame tables";
 		return null;
 	}
 }

@@ -87,6 +87,8 @@ public static partial class Scenes
 	static void Game()
 	{
 		made.Clear();
+		// made first, so that it wakes first: its start-up sets the screen figures that the tips and the stage read as they wake
+		LoopHandler loop = Make("LoopHandler", null).AddComponent<LoopHandler>();
 		Camera cam = Make("Camera", null, 0, 4, -12).AddComponent<Camera>();
 		cam.tag = "MainCamera";
 		cam.orthographicSize = 0.3f;
@@ -97,7 +99,6 @@ public static partial class Scenes
 		audioManager.ASMusic = Make("Music", audio.transform).AddComponent<AudioSource>();
 		audioManager.ASSounds = Make("Sounds", audio.transform).AddComponent<AudioSource>();
 
-		LoopHandler loop = Make("LoopHandler", null).AddComponent<LoopHandler>();
 		Transform ui = Make("UI", cam.transform, 0, 0, 1).transform;
 		var parents = new Dictionary<string, Transform>();
 		foreach (var screen in screens)

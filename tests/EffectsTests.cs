@@ -178,4 +178,70 @@ public class EffectsTests
 		Assert.Equal(1.9f, blast.Max(x => x ?? 0), 2);
 		Assert.Equal(1, meteors.Select(m => Figure(m, "Explosion", "alpha") ?? 0).Max());
 	}
+
+	[Fact]
+	public void TheFirstTipsFingerShowsTheFourSlidesInTurnAndTheNextTipsArrowGoesToAndFroTowardTheShootButton()
+	{
+		string prefs = Path.GetTempFileName();
+		File.WriteAllLines(prefs, new[] { "first_launch=1", "need_coins=2" });
+		Player game = Fresh.Start("android", prefs);
+		game.Run("wait 9", "press buttonGPlusClose", "wait 2", "press buttonStart", "wait 1", "press buttonRunBeginner", "wait 8");
+		var slides = Enumerable.Range(0, 60).Select(i => game.Run("wait 0.1", "look")).ToList();
+		Assert.All(slides, s => Assert.Contains("howTo0", Line(s, "shown")));
+		string Shown(string arrow) => slides.First(s => Line(s, "shown").Contains(arrow));
+		Assert.Equal(new[] { "Left", "Right", "Up", "Down" }, new[] { "Left", "Right", "Up", "Down" }.OrderBy(a => slides.IndexOf(Shown("fingerArrow" + a))));
+		Assert.True(slides.Min(s => Figure(s, "finger", "at") ?? 0) < -0.1f && slides.Max(s => Figure(s, "finger", "at") ?? 0) > 0.1f, "it slides both ways");
+		Assert.Equal(0, Figure(slides.Last(), "finger", "at").Value, 2);
+
+		game.Run("press buttonResume02", "wait 1");
+		var arrow = Enumerable.Range(0, 25).Select(i => game.Run("wait 0.1", "look")).ToList();
+		Assert.All(arrow, s => Assert.Contains("howTo1 arrow", Line(s, "shown")));
+		var ys = arrow.Select(s => float.Parse(Regex.Match(Line(s, "effects"), "arrow at \\S+ (\\S+)").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToList();
+		Assert.InRange(ys.Min(), -0.03f, -0.01f);
+		Assert.InRange(ys.Max(), 0.005f, 0.03f);
+	}
+
+	[Fact]
+	public void PooledActorsAreLetGoOnceOutOfSightAndTheSurfaceWavesUnlessTheGameIsPaused()
+	{
+		Player game = RunTests.Run("android");
+		game.Run("wait 10");
+		EnemyHandler enemy = null;
+		for (int step = 0; step < 600 && enemy == null; step++)
+		{
+			game.Play(0.1f);
+			enemy = Host.SceneObjects.Select(g => g.GetComponent<EnemyHandler>()).FirstOrDefault(e => e != null && e.isVisible && e.gameObject.activeInHierarchy);
+		}
+		Assert.False(enemy.isFree);
+		for (int step = 0; step < 100 && enemy.transform.position.z < PlayerHandler.objectTransform.position.z + 30; step++) game.Play(0.1f);
+		Assert.True(enemy.isFree);
+		Assert.False(enemy.isVisible);
+		Assert.False(enemy.gameObject.activeSelf);
+
+		Mesh surface = GameObject.Find("Surface").GetComponent<MeshFilter>().mesh;
+		var heights = Enumerable.Range(0, 30).Select(i => { game.Run("wait 0.1"); return surface.vertices.Select(v => v.z).ToArray(); }).ToList();
+		Assert.All(heights, z => Assert.All(z, h => Assert.InRange(h, -2, 2)));
+		Assert.True(heights.Distinct().Count() > 20, "it waves");
+		Assert.Equal(new[] { -8f, 8, -8, 8 }, surface.vertices.Select(v => v.x));
+		game.Run("key escape", "wait 0.5");
+		Assert.True(LoopHandler.gameInPause);
+		float[] paused = surface.vertices.Select(v => v.z).ToArray();
+		game.Run("wait 1");
+		Assert.Equal(paused, surface.vertices.Select(v => v.z));
+	}
+
+	[Fact]
+	public void TheSpriteTablesFilledAtLoadCutEachAtlasIntoItsFrames()
+	{
+		Player game = Fresh.Start("android");
+		Assert.Contains("SpriteInfo 71 frame tables", Line(game.Run("wait 5", "look"), "effects"));
+		foreach (var (count, width, height) in new[] { (1, 1f, 1f), (2, 0.5f, 1f), (4, 0.5f, 0.5f), (8, 0.25f, 0.5f), (16, 0.25f, 0.25f) })
+		{
+			var frames = Enumerable.Range(1, count).Select(i => (Vector2[])typeof(SpriteInfo).GetField("SPRITE_X" + count + "_FRAME_" + i.ToString("00")).GetValue(null)).ToList();
+			Assert.All(frames, f => Assert.Equal(4, f.Length));
+			Assert.All(frames, f => Assert.Equal((width, height), (f.Max(v => v.x) - f.Min(v => v.x), f.Max(v => v.y) - f.Min(v => v.y))));
+			Assert.Equal(count, frames.Select(f => (f.Min(v => v.x), f.Min(v => v.y))).Distinct().Count());
+			Assert.All(frames, f => Assert.All(f, v => Assert.True(v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1)));
+		}
+	}
 }
