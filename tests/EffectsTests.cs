@@ -4,7 +4,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Sound and scene effects (jobs 26-27), driven through the example's player and read from what `look` prints
+// Sound and scene effects (jobs 26-27), driven through the example's player and read from what `look` prints, and
+// GameUtility's angle helpers (job 28), which nothing in the game calls
 public class EffectsTests
 {
 	// A player who has seen the tips, with some more saved values, at the title screen
@@ -243,5 +244,20 @@ public class EffectsTests
 			Assert.Equal(count, frames.Select(f => (f.Min(v => v.x), f.Min(v => v.y))).Distinct().Count());
 			Assert.All(frames, f => Assert.All(f, v => Assert.True(v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1)));
 		}
+	}
+
+	[Fact]
+	public void EachOrientedAngleHelperGivesTheSignedAngleBetweenTwoDirections()
+	{
+		// the first counts counter-clockwise from the first direction to the second, the other two clockwise;
+		// the fast one takes unit directions
+		Vector3 right = Vector3.right, up = Vector3.up, upLeft = new Vector3(-1, 1, 0).normalized;
+		foreach (var (from, to, counterClockwise) in new[] { (right, up, 90f), (up, right, -90f), (upLeft, right, -135f) })
+		{
+			Assert.Equal(counterClockwise, GameUtility.ComputeOrientedAngleSlow1(from, to * 3), 3);
+			Assert.Equal(-counterClockwise, GameUtility.ComputeOrientedAngleSlow2(from * 2, to), 3);
+			Assert.Equal(-counterClockwise, GameUtility.ComputeOrientedAngleFast(from, to), 3);
+		}
+		Assert.Equal(new[] { 0f, 0, 0 }, new[] { GameUtility.ComputeOrientedAngleSlow1(up, up * 2), GameUtility.ComputeOrientedAngleSlow2(up, up * 2), GameUtility.ComputeOrientedAngleFast(up, up) });
 	}
 }
