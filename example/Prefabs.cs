@@ -48,9 +48,9 @@ public static partial class Scenes
 		stage.blockJungleCrossPrefab = Host.Asset(() => Block("JungleCross", StageHandler.JUNGLE_CROSS, 0, 50).transform);
 		stage.blockCaveUndergroundPrefab = Host.Asset(() => Road("CaveUnderground", StageHandler.CAVE_UNDERGROUND));
 		stage.blockCavePassageEnter01Prefab = Host.Asset(() => Passage("CavePassageEnter01", true));
-		stage.blockCavePassageEnter02Prefab = Host.Asset(() => Passage("CavePassageEnter02", true));
+		stage.blockCavePassageEnter02Prefab = Host.Asset(() => Lamps(Passage("CavePassageEnter02", true), 10));
 		stage.blockCavePassageExit01Prefab = Host.Asset(() => Passage("CavePassageExit01", false));
-		stage.blockCavePassageExit02Prefab = Host.Asset(() => Passage("CavePassageExit02", false));
+		stage.blockCavePassageExit02Prefab = Host.Asset(() => Lamps(Passage("CavePassageExit02", false), 15));
 		stage.blockCanyonRoadPrefab = Host.Asset(() => Road("CanyonRoad", StageHandler.CANYON_ROAD));
 		stage.blockCanyonCrossPrefab = Host.Asset(() => Block("CanyonCross", StageHandler.CANYON_CROSS, 0, 50).transform);
 		stage.dayTimeLightmap = new Texture2D { name = "Lightmaps/day" };
@@ -175,6 +175,7 @@ public static partial class Scenes
 		Mark(block, "StopGen", StageHandler.STOP_GEN, Z(1));
 		Mark(block, "OpenDoor", StageHandler.OPEN_DOOR, Z(3), enter ? StageHandler.DOOR_ENTER : StageHandler.DOOR_EXIT);
 		Doors(block, enter ? ObjectHandler.DOOR_ENTER : ObjectHandler.DOOR_EXIT, Z(8));
+		Wall(block, Z(10));
 		Mark(block, "Footstep", StageHandler.CHANGE_FOOTSTEP, Z(12), enter ? StageHandler.CAVE_FOOTSTEP : StageHandler.JUNGLE_FOOTSTEP);
 		Mark(block, "EndOfEnv", StageHandler.END_OF_ENV, Z(20));
 		Mark(block, "StartGen", StageHandler.START_GEN, Z(24));

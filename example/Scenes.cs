@@ -87,6 +87,8 @@ public static partial class Scenes
 	static void Game()
 	{
 		made.Clear();
+		// made first, so that it wakes first: its start-up sets the screen figures that the tips and the stage read as they wake
+		LoopHandler loop = Make("LoopHandler", null).AddComponent<LoopHandler>();
 		Camera cam = Make("Camera", null, 0, 4, -12).AddComponent<Camera>();
 		cam.tag = "MainCamera";
 		cam.orthographicSize = 0.3f;
@@ -97,7 +99,6 @@ public static partial class Scenes
 		audioManager.ASMusic = Make("Music", audio.transform).AddComponent<AudioSource>();
 		audioManager.ASSounds = Make("Sounds", audio.transform).AddComponent<AudioSource>();
 
-		LoopHandler loop = Make("LoopHandler", null).AddComponent<LoopHandler>();
 		Transform ui = Make("UI", cam.transform, 0, 0, 1).transform;
 		var parents = new Dictionary<string, Transform>();
 		foreach (var screen in screens)
@@ -136,7 +137,13 @@ public static partial class Scenes
 					handler.waitTTL = 1;
 					text.renderer.enabled = false;
 				}
-				if (name == "textEnemyScore" || name == "textGirlScore") text.gameObject.AddComponent<ScoreOnScreenHandler>().textTransform = text.transform;
+				// the scores float up for a second
+				if (name == "textEnemyScore" || name == "textGirlScore")
+				{
+					ScoreOnScreenHandler score = text.gameObject.AddComponent<ScoreOnScreenHandler>();
+					score.textTransform = text.transform;
+					score.waitTTL = 1;
+				}
 				text.gameObject.SetActive(false);
 				field.SetValue(loop, text);
 			}
@@ -215,6 +222,7 @@ public static partial class Scenes
 		for (int i = 1; i <= 14; i++)
 			typeof(HowToPlayManager).GetField("element" + i.ToString("00") + "Renderer").SetValue(howTo, Element("howToElement" + i, howTo.transform, false));
 		loop.howToManagerScript = howTo;
+		SceneEffects(loop, howTo);
 	}
 
 	// The element an element sits on and shows with (the others are switched on and off by the game itself):

@@ -239,7 +239,7 @@ public class PowerTests
 		{
 			string card = tip == 0 ? first : game.Run("wait 0.5", "look");
 			Assert.Contains("-- PLAY", card);
-			Assert.Contains("shown: bgBlack howTo" + tip + "\n", card);
+			Assert.Matches("shown: bgBlack howTo" + tip + "[ \n]", card);
 			Assert.Contains("buttons: buttonResume02\n", card);
 			int metres = StageHandler.distTraveled;
 			game.Run("wait 1");
