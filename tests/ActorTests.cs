@@ -4,28 +4,13 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Runner;
 
 // A run, part 2: shooting, enemies, obstacles, pick-ups, death and game over
 public class ActorTests
 {
 	// A run under way on the first level, with the generator stopped so that only what a test places comes
-	static Player Quiet(string platform = "android", params string[] saved)
-	{
-		Player game = RunTests.Run(platform, saved);
-		game.Run("wait 8");
-		ElementsGenerator.generationEnabled = false;
-		game.Run("wait 3");
-		return game;
-	}
-
-	static Vector3 Ahead(float distance, float x = 0) => new Vector3(x, ElementsGenerator.currentYGenPos, PlayerHandler.objectTransform.position.z - distance);
-
-	// A free actor of the generator's pools, by the name of its prefab
-	static T Pooled<T>(string prefab) where T : Component =>
-		Host.SceneObjects.Where(g => g.name == prefab + "(Clone)").SelectMany(g => g.GetComponentsInChildren(typeof(T), true).Cast<T>())
-			.First(c => (bool)c.GetType().GetField("isFree").GetValue(c));
-
-	static string Text(string screen, string name) => Regex.Match(screen, name + "=\"([^\"]*)\"").Groups[1].Value;
+	static Player Quiet(string platform = "android", params string[] saved) => RunTests.Run(platform, saved).Quiet();
 
 	[Fact]
 	public void HoldingShootThrowsAxesThatKillAnEnemyWhichScoresFliesOffAsARagdollAndShowsKillsAndPoints()

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Runner;
 
 // Power-ups, pause, retry, missions and tutorial tips, driven through the example's player
 public class PowerTests
@@ -23,29 +24,12 @@ public class PowerTests
 		return game;
 	}
 
-	// A run under way with the generator stopped, so that only what a test places comes
-	static Player Quiet(string prefs)
-	{
-		Player game = Run(prefs);
-		game.Run("wait 8");
-		ElementsGenerator.generationEnabled = false;
-		game.Run("wait 3");
-		return game;
-	}
-
-	static Vector3 Ahead(float distance, float x = 0) => new Vector3(x, ElementsGenerator.currentYGenPos, PlayerHandler.objectTransform.position.z - distance);
-
-	// A free actor of the generator's pools, by the name of its prefab
-	static T Pooled<T>(string prefab) where T : Component =>
-		Host.SceneObjects.Where(g => g.name == prefab + "(Clone)").SelectMany(g => g.GetComponentsInChildren(typeof(T), true).Cast<T>())
-			.First(c => (bool)c.GetType().GetField("isFree").GetValue(c));
+	static Player Quiet(string prefs) => Run(prefs).Quiet();
 
 	// An enemy that runs into the runner where it is
 	static void Kill() => Pooled<EnemyHandler>("Caveman01").InitElement(Ahead(30, PlayerHandler.objectTransform.position.x));
 
-	static string Text(string screen, string name) => Regex.Match(screen, name + "=\"([^\"]*)\"").Groups[1].Value;
 	static string Runner(string screen) => Regex.Match(screen, "runner: (.*)\n").Groups[1].Value;
-	static int Metres(string screen) => int.Parse(Regex.Match(screen, "textPlayScore=\"(\\d+)m\"").Groups[1].Value);
 	static int Energy(string screen) => int.Parse(Regex.Match(screen, "energyBarForeground\\((\\d+)%\\)").Groups[1].Value);
 	static void AssertSaved(string prefs, params string[] values) => Assert.Subset(File.ReadAllLines(prefs).ToHashSet(), values.ToHashSet());
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Runner;
 
 // A run, driven through the example's player: the stage, the runner, the road, steering and jumping, environments
 public class RunTests
@@ -18,8 +19,7 @@ public class RunTests
 		return game;
 	}
 
-	static int Metres(string screen) => int.Parse(Regex.Match(screen, "textPlayScore=\"(\\d+)m\"").Groups[1].Value);
-	static int Ahead(string block) => int.Parse(Regex.Match(block, "(-?\\d+)m").Groups[1].Value);
+	static int Distance(string block) => int.Parse(Regex.Match(block, "(-?\\d+)m").Groups[1].Value);
 	static string[] Road(string screen) => Regex.Match(screen, "road: (.*)\n").Groups[1].Value.Split(", ");
 
 	[Fact]
@@ -33,7 +33,7 @@ public class RunTests
 		Assert.Contains("buttons: buttonPause buttonLifeUpInGame", ready);
 		Assert.Contains("runner: middle lane, height 0.0, jungle day, level 1, generator off", ready);
 		Assert.Equal(new[] { "JungleRoad01", "JungleRoad01", "JungleRoad02", "JungleRoad01", "JungleRoad02" }, Road(ready).Select(b => b.Split(' ')[0]));
-		Assert.Equal(new[] { 101, 100, 100, 100 }, Road(ready).Select(Ahead).Zip(Road(ready).Select(Ahead).Skip(1), (a, b) => b - a));
+		Assert.Equal(new[] { 101, 100, 100, 100 }, Road(ready).Select(Distance).Zip(Road(ready).Select(Distance).Skip(1), (a, b) => b - a));
 
 		string running = game.Run("wait 7", "look");
 		Assert.DoesNotContain("buttonLifeUpInGame", running);
@@ -44,7 +44,7 @@ public class RunTests
 		game.Play(10);
 		string later = game.Run("look");
 		Assert.InRange(Metres(later) - metres, 100, 160);
-		Assert.True(Road(later).Select(Ahead).Max() > Road(ready).Select(Ahead).Max(), "a block passed by is laid again ahead");
+		Assert.True(Road(later).Select(Distance).Max() > Road(ready).Select(Distance).Max(), "a block passed by is laid again ahead");
 	}
 
 	[Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 // Plays a run as a user would: looks at what stands on the road ahead of the runner and answers with the example's
@@ -10,6 +11,26 @@ using UnityEngine;
 static class Runner
 {
 	static readonly float[] lanes = { 3.5f, 0, -3.5f };
+
+	// The run goes on with the generator stopped (once it has started), so that only what a test places comes
+	public static Player Quiet(this Player game)
+	{
+		game.Run("wait 8");
+		ElementsGenerator.generationEnabled = false;
+		game.Run("wait 3");
+		return game;
+	}
+
+	// A place on the road ahead of the runner
+	public static Vector3 Ahead(float distance, float x = 0) => new Vector3(x, ElementsGenerator.currentYGenPos, PlayerHandler.objectTransform.position.z - distance);
+
+	// A free actor of the generator's pools, by the name of its prefab
+	public static T Pooled<T>(string prefab) where T : Component =>
+		Host.SceneObjects.Where(g => g.name == prefab + "(Clone)").SelectMany(g => g.GetComponentsInChildren(typeof(T), true).Cast<T>())
+			.First(c => (bool)c.GetType().GetField("isFree").GetValue(c));
+
+	public static string Text(string screen, string name) => Regex.Match(screen, name + "=\"([^\"]*)\"").Groups[1].Value;
+	public static int Metres(string screen) => int.Parse(Text(screen, "textPlayScore").TrimEnd('m'));
 
 	// Plays until the time is up or the runner is down, shooting at what can be shot in its lane if asked;
 	// the lines it gave are added to the script
