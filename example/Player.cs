@@ -114,9 +114,10 @@ public class Player
 			Transform actor = go.transform;
 			while (actor.parent != null && !actor.name.EndsWith("(Clone)")) actor = actor.parent;
 			string name = actor.name.Replace("(Clone)", "");
+			bool meteor = go.GetComponent<MeteorHandler>() != null; // a megabomb's meteors fall far ahead
 			if (go.GetComponent<BlockHandler>() != null) road.Add((d, name + " " + d.ToString("0") + "m"));
-			else if ((d < -5 || d > 80) && go.GetComponent<MeteorHandler>() == null) continue; // a megabomb's meteors fall far ahead
-			else if (go.GetComponent<MeteorHandler>() != null || go.GetComponent<EnemyHandler>() is EnemyHandler e && e.state != EnemyHandler.DEAD || go.GetComponent<ElementHandler>() is ElementHandler o && o.state != ElementHandler.DEAD
+			else if ((d < -5 || d > 80) && !meteor) continue;
+			else if (meteor || go.GetComponent<EnemyHandler>() is EnemyHandler e && e.state != EnemyHandler.DEAD || go.GetComponent<ElementHandler>() is ElementHandler o && o.state != ElementHandler.DEAD
 				|| go.GetComponent<BonusHandler>() != null || go.GetComponent<EnemyShootHandler>() is EnemyShootHandler h && h.state != EnemyHandler.DEAD || go.GetComponent<RagdollHandler>() != null || go.layer == StageHandler.ENEMY_03 && go.GetComponent<Collider>().enabled && go.name == "PitEdge" && go.transform.localPosition.z < 0)
 				ahead.Add((d, (go.layer == StageHandler.ENEMY_03 ? "pit" : name) + " " + d.ToString("0") + "m " + Lane(go.transform.position.x)));
 		}
