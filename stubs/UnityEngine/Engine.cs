@@ -188,7 +188,8 @@ namespace UnityEngine
 			foreach (var go in objects.ToArray())
 				if (go.InScene && go.activeInHierarchy) { go.GetComponent<Rigidbody>()?.Step(dt); go.GetComponent<Animation>()?.Step(dt); }
 			Triggers();
-			// as in the Unity player, the scripts made last are updated first
+			// the scripts made last are updated first (Unity sets no order; the game relies on this one: the runner's
+			// update comes before that of the loop that clears it at game over)
 			foreach (var b in Behaviours().Reverse()) if (b.enabled && b.started) Call(b, "Update");
 			RunCoroutines();
 			StartNew(); // as in Unity, scripts switched on during the frame start before it is drawn
