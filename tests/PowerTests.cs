@@ -16,13 +16,7 @@ public class PowerTests
 		return prefs;
 	}
 
-	// A Beginner run on the saved data, started as a user would
-	static Player Run(string prefs)
-	{
-		Player game = Fresh.Start("android", prefs);
-		game.Run("wait 9", "press buttonGPlusClose", "wait 2", "press buttonStart", "wait 1", "press buttonRunBeginner");
-		return game;
-	}
+	static Player Run(string prefs) => RunTests.Begin("android", prefs);
 
 	static Player Quiet(string prefs) => Run(prefs).Quiet();
 

@@ -14,6 +14,12 @@ public class RunTests
 	{
 		string prefs = Path.GetTempFileName();
 		File.WriteAllLines(prefs, new[] { "first_launch=1", "need_coins=2", "howToOn=0" }.Concat(saved));
+		return Begin(platform, prefs);
+	}
+
+	// A Beginner run on the saved data, started as a user would
+	public static Player Begin(string platform, string prefs)
+	{
 		Player game = Fresh.Start(platform, prefs);
 		game.Run("wait 9", platform == "android" ? "press buttonGPlusClose" : "#", "wait 2", "press buttonStart", "wait 1", "press buttonRunBeginner");
 		return game;
