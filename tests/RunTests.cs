@@ -69,7 +69,7 @@ public class RunTests
 	}
 
 	[Fact]
-	public void JungleCaveAndCanyonFollowOneAnotherEachWorth500AndALevelUpThenThePitsOfTheHarderRoadKill()
+	public void JungleCaveAndCanyonFollowOneAnotherEachWorth500ShownAsAPlaytimeBonusAndALevelUpThenThePitsOfTheHarderRoadKill()
 	{
 		Player game = Run("android");
 		game.Run("wait 10");
@@ -84,6 +84,10 @@ public class RunTests
 			env = StageHandler.actualEnv;
 			passed.Add(names[env] + (env == StageHandler.STAGE_02_STATE ? "" : " " + times[StageHandler.envTime]));
 			Assert.InRange(ScoreHandler.currentScore - score, StageHandler.ENV_SCORE, StageHandler.ENV_SCORE + 20);
+			game.Play(0.1f);
+			string bonus = game.Run("look");
+			Assert.Equal("Playtime Bonus", Text(bonus, "textPlaytimeMsg"));
+			Assert.Equal("+500pts", Text(bonus, "textPlaytimeScore"));
 			Assert.Equal(3 * (StageHandler.currentLevel - 1), LevelsConfigurator.PIT_PROB);
 		}
 		Assert.Equal(new[] { "cave", "canyon day", "cave", "jungle sunset" }, passed);

@@ -1331,6 +1331,17 @@ public partial class LoopHandler : MonoBehaviour {
 									textGirlsCountScript.Init(SimpleTextHandler.START_FADE_IN);
 									textGirlScoreScript.Init(ScoreOnScreenHandler.START_FADE_IN);
 								}
+								
+								//Check if we need to show "playtime bonus" text
+								if(needPlaytimeScoreText)
+								{
+									needPlaytimeScoreText = false;
+									
+									textPlaytimeScore.text = "+"+StageHandler.ENV_SCORE+"pts";
+									
+									textPlaytimeMsgScript.Init(SimpleTextHandler.START_FADE_IN);
+									textPlaytimeScoreScript.Init(SimpleTextHandler.START_FADE_IN);
+								}
 
 								//Check if we need to show "current mission" text frame
 								if(needCurrentMissionText)
