@@ -265,7 +265,7 @@ public static partial class Scenes
 	{
 		for (int i = 0; i < 10; i++)
 		{
-			loop.saveGirlTypeMissions[i] = 5 + 5 * i;
+			loop.saveGirlTypeMissions[i] = 2 + 2 * i;
 			loop.walkMilesTypeMissions[i] = 500 + 500 * i;
 			loop.killEnemyTypeMissions[i] = 10 + 10 * i;
 		}

@@ -180,29 +180,26 @@ public class PowerTests
 	{
 		string prefs = Prefs("howToOn=0");
 		Player game = Run(prefs);
-		Assert.Equal("01: Save 5 Girls!", Text(game.Run("wait 3", "look"), "textCurrentMission"));
-		game.Run("wait 5");
-		ElementsGenerator.generationEnabled = false;
-		game.Run("wait 3");
-		foreach (int girls in new[] { 3, 2 })
-		{
-			for (int i = 0; i < girls; i++) Pooled<BonusHandler>("Girl0" + (i + 1)).InitElement(Ahead(20 + 15 * i), Vector3.zero);
-			game.Run("wait 4");
-		}
-		Assert.Equal(5, ScoreHandler.savedGirlsCount);
+		Assert.Equal("01: Save 2 Girls!", Text(game.Run("wait 3", "look"), "textCurrentMission"));
+		// the girls come from the huts the runner breaks with its axes on the way
+		game.Run("wait 7");
+		for (int i = 0; i < 900 && ScoreHandler.savedGirlsCount < 2; i++) game.Play(0.1f, shoot: true);
+		Assert.Equal(2, ScoreHandler.savedGirlsCount);
 		Kill();
 		string done = game.Run("wait 5", "look");
 		Assert.Contains("-- MISSIONS", done);
 		Assert.Equal("Mission Complete!", Text(done, "textMissions"));
-		Assert.Equal("01: Save 5 Girls!", Text(done, "textCurrentMission02"));
+		Assert.Equal("01: Save 2 Girls!", Text(done, "textCurrentMission02"));
 		Assert.Equal("Mission 01", Text(done, "textMissionInfoMsg"));
 		Assert.Equal("+50", Text(done, "textMissionCoinsCount"));
-		Assert.Equal(75, LoopHandler.availableCoins);
-		AssertSaved(prefs, "availableCoins=75", "missionsGlobalStatus-0=1", "missionsGlobalStatus-1=0");
+		int coins = ScoreHandler.coinsCollectedCount;
+		Assert.True(coins >= 50 + 2 * 5);
+		Assert.Equal(coins, LoopHandler.availableCoins);
+		AssertSaved(prefs, "availableCoins=" + coins, "missionsGlobalStatus-0=1", "missionsGlobalStatus-1=0");
 
 		string over = game.Run("press buttonResume03", "wait 3", "look");
 		Assert.Contains("-- GAMEOVER", over);
-		Assert.Equal(": +75 coins", Text(over, "textStatCoinsCollected"));
+		Assert.Equal(": +" + coins + " coins", Text(over, "textStatCoinsCollected"));
 		game.Run("press buttonRetry");
 		Assert.Contains("02: Run for 500m!", Enumerable.Range(0, 20).Select(_ => Text(game.Run("wait 0.5", "look"), "textCurrentMission")));
 	}

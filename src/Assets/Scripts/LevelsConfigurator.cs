@@ -14,16 +14,16 @@ public class LevelsConfigurator : MonoBehaviour
 	public static int TREX_02_MID_PROB = 0;
 	public static int TREX_03_BABY_PROB = 10;
 
-	public static int HUT_PROB = 20;
+	public static int HUT_PROB = 50;
 	public static int CAMPFIRE_PROB = 5;
-	public static int SMALLROCK_PROB = 15;
+	public static int SMALLROCK_PROB = 10;
 	public static int LARGEROCK_PROB = 0;
-	public static int PLANT_PROB = 25;
+	public static int PLANT_PROB = 15;
 	public static int CRYSTALS_01_PROB = 10;
 	public static int CRYSTALS_02_PROB = 5;
 
 	public static int PIT_PROB = 0;
-	public static int SPECIAL_MODE_PROB = 25;
+	public static int SPECIAL_MODE_PROB = 50;
 	public static int BONUS_STAR_PROB = 50;
 	public static int BONUS_MAGNET_PROB = 50;
 	public static int WPN_AXE_PROB = 50;
@@ -31,23 +31,24 @@ public class LevelsConfigurator : MonoBehaviour
 	public static int ENEMY_COUNT = 1;
 	public static int OBSTACLE_COUNT = 1;
 	public static float ENEMIES_GEN_DIST = 60f;
-	public static float OBSTACLES_GEN_DIST = 50f;
+	public static float OBSTACLES_GEN_DIST = 40f;
 
-	public static int RND_NONE_PROB = 40;
-	public static int RND_COIN_PROB = 40;
+	public static int RND_NONE_PROB = 15;
+	public static int RND_COIN_PROB = 10;
 	public static int RND_WPN_AXE_PROB = 10;
 	public static int RND_WPN_BOOMERANG_PROB = 5;
 	public static int RND_WPN_SPEAR_PROB = 0;
 	public static int RND_WPN_TORCH_PROB = 0;
 	public static int RND_WPN_STONE_PROB = 0;
-	public static int RND_GIRL_PROB = 5;
+	// the girls are held in the huts: most huts shot free one, one every RND_GIRL_TTL seconds at most
+	public static int RND_GIRL_PROB = 60;
 
 	public static float RND_WPN_AXE_TTL = 5f;
 	public static float RND_WPN_BOOMERANG_TTL = 10f;
 	public static float RND_WPN_SPEAR_TTL = 10f;
 	public static float RND_WPN_TORCH_TTL = 15f;
 	public static float RND_WPN_STONE_TTL = 15f;
-	public static float RND_GIRL_TTL = 30f;
+	public static float RND_GIRL_TTL = 5f;
 
 	public virtual void Init()
 	{
@@ -69,17 +70,17 @@ public class LevelsConfigurator : MonoBehaviour
 		TRICE_01_BIG_PROB = d;
 		TREX_01_BIG_PROB = d / 3;
 		TREX_02_MID_PROB = d;
-		HUT_PROB = 20 - d;
+		HUT_PROB = 50 - d;
 		CAMPFIRE_PROB = 5 + d;
 		LARGEROCK_PROB = d;
-		PLANT_PROB = 25 - d;
+		PLANT_PROB = 15 - d;
 		CRYSTALS_02_PROB = 5 + d / 2;
 		PIT_PROB = 3 * d;
 		// at most 2 per wave so one of the 3 lanes stays open
 		ENEMY_COUNT = 1 + d / 6;
 		OBSTACLE_COUNT = 1 + d / 6;
 		ENEMIES_GEN_DIST = 60 - 3 * d;
-		OBSTACLES_GEN_DIST = 50 - 2 * d;
+		OBSTACLES_GEN_DIST = 40 - 2 * d;
 		RND_WPN_SPEAR_PROB = d < 1 ? 0 : 5;
 		RND_WPN_TORCH_PROB = d < 2 ? 0 : 5;
 		RND_WPN_STONE_PROB = d < 3 ? 0 : 5;
