@@ -301,40 +301,40 @@ public class SpriteInfo : MonoBehaviour
         SpriteInfo.SPRITE_X16_FRAME_09[3] = new Vector2(0.5f, 1f);
 
         SpriteInfo.SPRITE_X16_FRAME_10 = new Vector2[4];
-        SpriteInfo.SPRITE_X16_FRAME_10[0] = new Vector2(0.75f, 0.75f);
-        SpriteInfo.SPRITE_X16_FRAME_10[1] = new Vector2(1f, 0.75f);
-        SpriteInfo.SPRITE_X16_FRAME_10[2] = new Vector2(1f, 1f);
-        SpriteInfo.SPRITE_X16_FRAME_10[3] = new Vector2(0.75f, 1f);
+        SpriteInfo.SPRITE_X16_FRAME_10[0] = new Vector2(0.5f, 0.5f);
+        SpriteInfo.SPRITE_X16_FRAME_10[1] = new Vector2(0.75f, 0.5f);
+        SpriteInfo.SPRITE_X16_FRAME_10[2] = new Vector2(0.75f, 0.75f);
+        SpriteInfo.SPRITE_X16_FRAME_10[3] = new Vector2(0.5f, 0.75f);
 
         SpriteInfo.SPRITE_X16_FRAME_11 = new Vector2[4];
-        SpriteInfo.SPRITE_X16_FRAME_11[0] = new Vector2(0.5f, 0.5f);
-        SpriteInfo.SPRITE_X16_FRAME_11[1] = new Vector2(0.75f, 0.5f);
-        SpriteInfo.SPRITE_X16_FRAME_11[2] = new Vector2(0.75f, 0.75f);
-        SpriteInfo.SPRITE_X16_FRAME_11[3] = new Vector2(0.5f, 0.75f);
+        SpriteInfo.SPRITE_X16_FRAME_11[0] = new Vector2(0.5f, 0.25f);
+        SpriteInfo.SPRITE_X16_FRAME_11[1] = new Vector2(0.75f, 0.25f);
+        SpriteInfo.SPRITE_X16_FRAME_11[2] = new Vector2(0.75f, 0.5f);
+        SpriteInfo.SPRITE_X16_FRAME_11[3] = new Vector2(0.5f, 0.5f);
 
         SpriteInfo.SPRITE_X16_FRAME_12 = new Vector2[4];
-        SpriteInfo.SPRITE_X16_FRAME_12[0] = new Vector2(0.75f, 0.5f);
-        SpriteInfo.SPRITE_X16_FRAME_12[1] = new Vector2(1f, 0.5f);
-        SpriteInfo.SPRITE_X16_FRAME_12[2] = new Vector2(1f, 0.75f);
-        SpriteInfo.SPRITE_X16_FRAME_12[3] = new Vector2(0.75f, 0.75f);
+        SpriteInfo.SPRITE_X16_FRAME_12[0] = new Vector2(0.5f, 0);
+        SpriteInfo.SPRITE_X16_FRAME_12[1] = new Vector2(0.75f, 0);
+        SpriteInfo.SPRITE_X16_FRAME_12[2] = new Vector2(0.75f, 0.25f);
+        SpriteInfo.SPRITE_X16_FRAME_12[3] = new Vector2(0.5f, 0.25f);
 
         SpriteInfo.SPRITE_X16_FRAME_13 = new Vector2[4];
-        SpriteInfo.SPRITE_X16_FRAME_13[0] = new Vector2(0.5f, 0.25f);
-        SpriteInfo.SPRITE_X16_FRAME_13[1] = new Vector2(0.75f, 0.25f);
-        SpriteInfo.SPRITE_X16_FRAME_13[2] = new Vector2(0.75f, 0.5f);
-        SpriteInfo.SPRITE_X16_FRAME_13[3] = new Vector2(0.5f, 0.5f);
+        SpriteInfo.SPRITE_X16_FRAME_13[0] = new Vector2(0.75f, 0.75f);
+        SpriteInfo.SPRITE_X16_FRAME_13[1] = new Vector2(1f, 0.75f);
+        SpriteInfo.SPRITE_X16_FRAME_13[2] = new Vector2(1f, 1f);
+        SpriteInfo.SPRITE_X16_FRAME_13[3] = new Vector2(0.75f, 1f);
 
         SpriteInfo.SPRITE_X16_FRAME_14 = new Vector2[4];
-        SpriteInfo.SPRITE_X16_FRAME_14[0] = new Vector2(0.75f, 0.25f);
-        SpriteInfo.SPRITE_X16_FRAME_14[1] = new Vector2(1f, 0.25f);
-        SpriteInfo.SPRITE_X16_FRAME_14[2] = new Vector2(1f, 0.5f);
-        SpriteInfo.SPRITE_X16_FRAME_14[3] = new Vector2(0.75f, 0.5f);
+        SpriteInfo.SPRITE_X16_FRAME_14[0] = new Vector2(0.75f, 0.5f);
+        SpriteInfo.SPRITE_X16_FRAME_14[1] = new Vector2(1f, 0.5f);
+        SpriteInfo.SPRITE_X16_FRAME_14[2] = new Vector2(1f, 0.75f);
+        SpriteInfo.SPRITE_X16_FRAME_14[3] = new Vector2(0.75f, 0.75f);
 
         SpriteInfo.SPRITE_X16_FRAME_15 = new Vector2[4];
-        SpriteInfo.SPRITE_X16_FRAME_15[0] = new Vector2(0.5f, 0);
-        SpriteInfo.SPRITE_X16_FRAME_15[1] = new Vector2(0.75f, 0);
-        SpriteInfo.SPRITE_X16_FRAME_15[2] = new Vector2(0.75f, 0.25f);
-        SpriteInfo.SPRITE_X16_FRAME_15[3] = new Vector2(0.5f, 0.25f);
+        SpriteInfo.SPRITE_X16_FRAME_15[0] = new Vector2(0.75f, 0.25f);
+        SpriteInfo.SPRITE_X16_FRAME_15[1] = new Vector2(1f, 0.25f);
+        SpriteInfo.SPRITE_X16_FRAME_15[2] = new Vector2(1f, 0.5f);
+        SpriteInfo.SPRITE_X16_FRAME_15[3] = new Vector2(0.75f, 0.5f);
 
         SpriteInfo.SPRITE_X16_FRAME_16 = new Vector2[4];
         SpriteInfo.SPRITE_X16_FRAME_16[0] = new Vector2(0.75f, 0);

@@ -244,6 +244,8 @@ public class EffectsTests
 			Assert.All(frames, f => Assert.Equal((width, height), (f.Max(v => v.x) - f.Min(v => v.x), f.Max(v => v.y) - f.Min(v => v.y))));
 			Assert.Equal(count, frames.Select(f => (f.Min(v => v.x), f.Min(v => v.y))).Distinct().Count());
 			Assert.All(frames, f => Assert.All(f, v => Assert.True(v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1)));
+			if (count == 16) // played in turn, the sixteen go down one column after the other
+				Assert.Equal(Enumerable.Range(0, 16).Select(i => (i / 4 * 0.25f, 0.75f - i % 4 * 0.25f)), frames.Select(f => (f.Min(v => v.x), f.Min(v => v.y))));
 		}
 	}
 
@@ -252,8 +254,8 @@ public class EffectsTests
 	{
 		// the first counts counter-clockwise from the first direction to the second, the other two clockwise;
 		// the fast one takes unit directions
-		Vector3 right = Vector3.right, up = Vector3.up, upLeft = new Vector3(-1, 1, 0).normalized;
-		foreach (var (from, to, counterClockwise) in new[] { (right, up, 90f), (up, right, -90f), (upLeft, right, -135f) })
+		Vector3 right = Vector3.right, up = Vector3.up, upLeft = new Vector3(-1, 1, 0).normalized, downLeft = new Vector3(-1, -1, 0).normalized;
+		foreach (var (from, to, counterClockwise) in new[] { (right, up, 90f), (up, right, -90f), (upLeft, right, -135f), (upLeft, downLeft, 90f) })
 		{
 			Assert.Equal(counterClockwise, GameUtility.ComputeOrientedAngleSlow1(from, to * 3), 3);
 			Assert.Equal(-counterClockwise, GameUtility.ComputeOrientedAngleSlow2(from * 2, to), 3);
