@@ -51,6 +51,14 @@ public class RunTests
 		string later = game.Run("look");
 		Assert.InRange(Metres(later) - metres, 100, 160);
 		Assert.True(Road(later).Select(Distance).Max() > Road(ready).Select(Distance).Max(), "a block passed by is laid again ahead");
+
+		// a road block made with two pits only opens both
+		BlockHandler twoPits = Host.SceneObjects.Select(g => g.GetComponent<BlockHandler>()).First(b => b != null && b.pitsRendererList.Length == 3);
+		twoPits.pitsRendererList = twoPits.pitsRendererList.Take(2).ToArray();
+		twoPits.Init();
+		LevelsConfigurator.PIT_PROB = 100;
+		twoPits.EnablePits();
+		Assert.All(twoPits.pitsRendererList, pit => Assert.True(!pit.enabled && pit.GetComponentsInChildren(typeof(Collider), true).All(edge => ((Collider)edge).enabled)));
 	}
 
 	[Fact]

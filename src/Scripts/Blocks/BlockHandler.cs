@@ -37,8 +37,8 @@ public class BlockHandler : MonoBehaviour
         objectsRendererList = blockTransform.GetComponentsInChildren( typeof(Renderer), true );
 
         if(pitsRendererList.Length > 0) pitsColliderList01 = pitsRendererList[0].GetComponentsInChildren(typeof(Collider), true);
-        if(pitsRendererList.Length > 0) pitsColliderList02 = pitsRendererList[1].GetComponentsInChildren(typeof(Collider), true);
-        if(pitsRendererList.Length > 0) pitsColliderList03 = pitsRendererList[2].GetComponentsInChildren(typeof(Collider), true);
+        if(pitsRendererList.Length > 1) pitsColliderList02 = pitsRendererList[1].GetComponentsInChildren(typeof(Collider), true);
+        if(pitsRendererList.Length > 2) pitsColliderList03 = pitsRendererList[2].GetComponentsInChildren(typeof(Collider), true);
     }
 
     public virtual void Update()
@@ -92,7 +92,7 @@ public class BlockHandler : MonoBehaviour
     {
         foreach( Renderer renderer in objectsRendererList )
         {
-            if( renderer.enabled )
+            if( renderer.enabled != b )
             {
                 if( !renderer.CompareTag(StageHandler.ENV_BASIC) )
                     renderer.enabled = b;
