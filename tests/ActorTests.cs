@@ -115,7 +115,7 @@ public class ActorTests
 		Assert.Equal(ElementHandler.LIVE, rock.state);
 		game.Run("wait 2");
 		Assert.Equal(PlayerHandler.DEAD, PlayerHandler.state);
-		Assert.Equal(PlayerHandler.MONSTER, PlayerHandler.causeOfDeath);
+		Assert.Equal(PlayerHandler.OTHER, PlayerHandler.causeOfDeath);
 	}
 
 	[Fact]

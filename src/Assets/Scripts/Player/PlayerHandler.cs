@@ -750,7 +750,7 @@ public class PlayerHandler : MonoBehaviour
 				
 				if((executeShootAction || Input.GetMouseButton(0)) && enableTRex == false && enableTriceratops == false && enablePtero == false)
 				{
-					if(isShooting == false && currentAxeShoots == 0)
+					if(isShooting == false && axeEnabled && currentAxeShoots == 0)
 					{
 						AudioManager.PlaySoundFX(AudioManager.WPN_DISARMED);
 					}
@@ -865,7 +865,7 @@ public class PlayerHandler : MonoBehaviour
 				
 				if(executeShootAction && enableTRex == false && enableTriceratops == false && enablePtero == false)
 				{
-					if(isShooting == false && currentAxeShoots == 0)
+					if(isShooting == false && axeEnabled && currentAxeShoots == 0)
 					{
 						AudioManager.PlaySoundFX(AudioManager.WPN_DISARMED);
 					}
@@ -2421,7 +2421,7 @@ public class PlayerHandler : MonoBehaviour
 						
 						causeOfDeath = PIT;
 					}
-					else if(elementHandlerAux != null)
+					else if(other.gameObject.tag == StageHandler.MONSTER)
 					{
 						causeOfDeath = MONSTER;
 					}
