@@ -211,5 +211,7 @@ public class FingerHandler : MonoBehaviour {
 		
 		enabled = false;
 		slideAnimState = SLIDE_LEFT;
+		eTransform.position = defaultPos;
+		OnBecomeActive();
 	}
 }

@@ -185,6 +185,10 @@ public class EnemyHandler : MonoBehaviour {
 			
 			rotVec.y = 0;
 			
+		} else {
+			
+			rotVec.y = 180;
+			
 		} // END IF
 		
 		objectTransform.localEulerAngles = rotVec;

@@ -664,7 +664,7 @@ public class SocialGaming : MonoBehaviour
 	*/
 	public static void  UpdateSocialGaming ()
 	{
-		if (state == DISABLED || state == DISCONNECTED) 
+		if (state != CONNECTED) 
 		{
 			return;
 		}

@@ -93,7 +93,7 @@ public class ExplosionFXHandler : MonoBehaviour
 			else
 			{
 				Vector3 scale = objectTransform.localScale;
-				scale.x = Mathf.Clamp(objectTransform.localScale.x - dt*16, 0, 6);
+				scale.x = Mathf.Clamp(objectTransform.localScale.x - dt*16, 0, 10);
 				scale.z = scale.x;
 				scale.y = scale.x;
 				objectTransform.localScale = scale;

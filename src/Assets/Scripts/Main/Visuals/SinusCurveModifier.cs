@@ -48,7 +48,7 @@ public class SinusCurveModifier : MonoBehaviour
 		{
 			Vector3 v = baseHeight[y];
 			if (timer>=0.06f) {
-				index = y;
+				index = y+1;
 				timer = 0;
 				
 				if (axis==AXIS_X)
