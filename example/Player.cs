@@ -31,7 +31,7 @@ public class Player
 			case "wait": Frames(Seconds(arg)); return "";
 			case "press": return Press(arg);
 			case "tap": Touch(new Vector3(Screen.width * 0.02f, Screen.height * 0.5f, 0), Seconds(words.Length > 2 ? words[2] : "0")); return "";
-			case "hold": { GameObject go = GameObject.Find(arg); if (go == null) return "hold: " + arg + " is not on screen\n"; Touch(ScreenPoint(go), Seconds(words[2])); return ""; }
+			case "hold": { GameObject go = GameObject.Find(arg); if (go == null) return "hold: " + arg + " is not on screen\n"; Touch(ScreenPoint(go), Seconds(words.Length > 2 ? words[2] : "0")); return ""; }
 			case "key": Input.keys.Add(arg); Input.keysDown.Add(arg); Frames(1); Input.keys.Clear(); return "";
 			case "steer":
 				Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0);
