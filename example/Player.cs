@@ -26,12 +26,13 @@ public class Player
 		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0 || words[0].StartsWith("#")) return "";
 		string arg = words.Length > 1 ? words[1] : null;
+		string held = words.Length > 2 ? words[2] : "0"; // how long a tap or hold lasts
 		switch (words[0])
 		{
 			case "wait": Frames(Seconds(arg)); return "";
 			case "press": return Press(arg);
-			case "tap": Touch(new Vector3(Screen.width * 0.02f, Screen.height * 0.5f, 0), Seconds(words.Length > 2 ? words[2] : "0")); return "";
-			case "hold": { GameObject go = GameObject.Find(arg); if (go == null) return "hold: " + arg + " is not on screen\n"; Touch(ScreenPoint(go), Seconds(words.Length > 2 ? words[2] : "0")); return ""; }
+			case "tap": Touch(new Vector3(Screen.width * 0.02f, Screen.height * 0.5f, 0), Seconds(held)); return "";
+			case "hold": { GameObject go = GameObject.Find(arg); if (go == null) return "hold: " + arg + " is not on screen\n"; Touch(ScreenPoint(go), Seconds(held)); return ""; }
 			case "key": Input.keys.Add(arg); Input.keysDown.Add(arg); Frames(1); Input.keys.Clear(); return "";
 			case "steer":
 				Input.acceleration = new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0, 0);
