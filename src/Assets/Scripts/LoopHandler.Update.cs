@@ -9,7 +9,7 @@ public partial class LoopHandler : MonoBehaviour {
 		//Logic Intercomunication---------------------------------------------------------------------------
 		Ray ray;
 		RaycastHit hit;
-		bool pleaseUpdateDanger = false, pleaseUpdateTouch = false, pleaseUpdateButtonGPlusClose = false, pleaseUpdateButtonGPlusSignIn = false;
+		bool pleaseUpdateTouchHeld = false, pleaseUpdateTouch = false, pleaseUpdateButtonGPlusClose = false, pleaseUpdateButtonGPlusSignIn = false;
 		bool pleaseUpdateButtonStart = false, pleaseUpdateButtonMoreGames = false, pleaseUpdateButtonSocialGaming = false, pleaseUpdateButtonCredits = false, pleaseUpdateButtonQuit = false;
 		bool pleaseUpdateButtonClearData = false, pleaseUpdateButtonMusicOn = false, pleaseUpdateButtonSoundOn = false, pleaseUpdateButtonHowToOn = false, pleaseUpdateButtonBack01 = false;
 		bool pleaseUpdateButtonRunBeginner = false, pleaseUpdateButtonRunAdvanced = false, pleaseUpdateButtonShop01 = false, pleaseUpdateButtonFreeCoins = false, pleaseUpdateButtonBack02 = false, pleaseUpdateButtonRemoveAds = false;
@@ -92,7 +92,7 @@ public partial class LoopHandler : MonoBehaviour {
 						if(buttonResume03Script.state == ButtonStandardHandler.RELEASED && buttonResume03Collider.Raycast(ray, out hit, 20)) pleaseUpdateButtonResume03 = true;
 					}
 				} else if(touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved){
-					pleaseUpdateDanger = true;
+					pleaseUpdateTouchHeld = true;
 					
 					if(loopMainState == PLAY_STATE && buttonActionShootCollider.gameObject.activeSelf && buttonActionShootCollider.Raycast(ray, out hit, 20)) pleaseUpdateButtonActionShoot = true;
 				}
@@ -1296,7 +1296,7 @@ public partial class LoopHandler : MonoBehaviour {
 								}  //End if needMegabombButton
 								
 								//In Game Jumping Button
-								if(pleaseUpdateButtonActionJump || (pleaseUpdateTouch || (pleaseUpdateDanger && PlayerHandler.enablePtero)) && (!pleaseUpdateButtonActionShoot || pleaseUpdateDanger) && !pleaseUpdateButtonMegabombInGame && !pleaseUpdateButtonInvincibilityInGame && !pleaseUpdateButtonLifeUpInGame && !pleaseUpdateButtonPause)
+								if(pleaseUpdateButtonActionJump || (pleaseUpdateTouch || (pleaseUpdateTouchHeld && PlayerHandler.enablePtero)) && (!pleaseUpdateButtonActionShoot || pleaseUpdateTouchHeld) && !pleaseUpdateButtonMegabombInGame && !pleaseUpdateButtonInvincibilityInGame && !pleaseUpdateButtonLifeUpInGame && !pleaseUpdateButtonPause)
 								{		
 									PlayerHandler.executeJumpAction = true;
 								//In Game Shooting Button
