@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class LoopHandler : MonoBehaviour {
 	public virtual void Update(){
 		float frameTime = Time.deltaTime;
-		if(frameTime > 62.5f/1000) frameTime = 62.5f/1000;
+		if(frameTime > 0.0625f) frameTime = 0.0625f;
 		if(interstitialTimer >= 0) interstitialTimer += frameTime;
 		
 		//Logic Intercomunication---------------------------------------------------------------------------
