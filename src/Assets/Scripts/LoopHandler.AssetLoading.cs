@@ -10,8 +10,8 @@ public partial class LoopHandler : MonoBehaviour
 	}
 
 	public void OnApplicationQuit() {
-		((Renderer)eCoinsRendererList[0]).sharedMaterial.mainTexture = null;
-		((Renderer)eItem01LevelsRendererList[0]).sharedMaterial.mainTexture = null;
+		eCoinsRendererList[0].sharedMaterial.mainTexture = null;
+		eItem01LevelsRendererList[0].sharedMaterial.mainTexture = null;
 		buttonMusicOffRenderer.sharedMaterial.mainTexture = null;
 	}
 
@@ -87,23 +87,23 @@ public partial class LoopHandler : MonoBehaviour
 		coinsTexList[2] = (Texture2D)Resources.Load("Textures/UserInterface/UIIcons_MoneyGreen");
 		coinsTexList[3] = (Texture2D)Resources.Load("Textures/UserInterface/UIIcons_MoneyBlue");
 		coinsTexList[4] = (Texture2D)Resources.Load("Textures/UserInterface/UIIcons_MoneyPurple");
-		eCoin01Renderer.material.mainTexture = (Texture)coinsTexList[0];
+		eCoin01Renderer.material.mainTexture = coinsTexList[0];
 		eCoin02Renderer.material.mainTexture = eCoin01Renderer.material.mainTexture;
 		eCoin03Renderer.material.mainTexture = eCoin01Renderer.material.mainTexture;
-		((Renderer)eCoinsRendererList[0]).sharedMaterial.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_MoneyYellow_2");
+		eCoinsRendererList[0].sharedMaterial.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_MoneyYellow_2");
 
-		((Renderer)eItemsRendererList[0]).material.mainTexture = (Texture)coinsTexList[0];
-		((Renderer)eItemsRendererList[1]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Star");
-		((Renderer)eItemsRendererList[2]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Magnet");
-		((Renderer)eItemsRendererList[3]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_DinoCrystal");
-		((Renderer)eItemsRendererList[4]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Armor");
-		((Renderer)eItemsRendererList[5]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Meteor");
-		((Renderer)eItemsRendererList[6]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_RockAxe");
-		((Renderer)eItemsRendererList[7]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Boomerang");
-		((Renderer)eItemsRendererList[8]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_RockSpear");
-		((Renderer)eItemsRendererList[9]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_ExpTorch");
-		((Renderer)eItemsRendererList[10]).material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_RollingStone");
-		((Renderer)eItem01LevelsRendererList[0]).sharedMaterial.mainTexture = (Texture)Resources.Load("Textures/InGame_Elements/FxParticleExplode");
+		eItemsRendererList[0].material.mainTexture = coinsTexList[0];
+		eItemsRendererList[1].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Star");
+		eItemsRendererList[2].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Magnet");
+		eItemsRendererList[3].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_DinoCrystal");
+		eItemsRendererList[4].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Armor");
+		eItemsRendererList[5].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Meteor");
+		eItemsRendererList[6].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_RockAxe");
+		eItemsRendererList[7].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_Boomerang");
+		eItemsRendererList[8].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_RockSpear");
+		eItemsRendererList[9].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_ExpTorch");
+		eItemsRendererList[10].material.mainTexture = (Texture)Resources.Load("Textures/UserInterface/UIIcons_RollingStone");
+		eItem01LevelsRendererList[0].sharedMaterial.mainTexture = (Texture)Resources.Load("Textures/InGame_Elements/FxParticleExplode");
 
 		bgStaticRenderer.material.mainTexture = splashTex;
 		buttonMoreGamesRenderer.material.mainTexture = moreGamesTex;
@@ -165,7 +165,7 @@ public partial class LoopHandler : MonoBehaviour
 
 		eCoinInGameRenderer.material.mainTexture = coinInGameTex;
 		eCoin04Renderer.material.mainTexture = coinInGameTex;
-		eCurrentWpnRenderer.material.mainTexture = ((Renderer)eItemsRendererList[6]).material.mainTexture;
+		eCurrentWpnRenderer.material.mainTexture = eItemsRendererList[6].material.mainTexture;
 		eMissionFrameInGameRenderer.material.mainTexture = neutralTex;
 		eMissionFrame02InGameRenderer.material.mainTexture = neutralTex;
 		eMissionFrame03InGameRenderer.material.mainTexture = neutralTex;
