@@ -375,7 +375,6 @@ public partial class LoopHandler : MonoBehaviour
 
 	private void ClearUserData()
 	{
-		LoopHandler loopHandler = this;
 		int firstLaunch = PlayerPrefs.GetInt("first_launch", 1);
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("first_launch", firstLaunch);
@@ -411,7 +410,7 @@ public partial class LoopHandler : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("missionsGlobalStatus-" + i, missionsGlobalStatus[i]);
 		}
-		loopHandler.InitUserData();
+		InitUserData();
 		SocialGaming.ClearSocialGamingData();
 		if (devicePlatform == PLATFORM_ANDROID)
 		{
