@@ -407,8 +407,8 @@ private void BillingSupportedEvent() {
 	GoogleIAB.queryInventory(productList);
 }
 
-private void QueryInventorySucceededEvent(List<GooglePurchase> productList, List<GoogleSkuInfo> skuList) {
-	foreach (GooglePurchase transaction in productList)
+private void QueryInventorySucceededEvent(List<GooglePurchase> purchases, List<GoogleSkuInfo> skuList) {
+	foreach (GooglePurchase transaction in purchases)
 	{
 		if (transaction.purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
 		{

@@ -57,9 +57,9 @@ public partial class LoopHandler : MonoBehaviour
     }
     void SearchForMissions()
     {
-        int missionStatus = 0;
-        for (int n = 0; n < missionsGlobalStatus.Length; n++) missionStatus += PlayerPrefs.GetInt("missionsGlobalStatus-" + n, 0);
-        if (missionStatus < 40) needCurrentMissionText = true; else needCurrentMissionText = false;
+        int completedMissionsCount = 0;
+        for (int n = 0; n < missionsGlobalStatus.Length; n++) completedMissionsCount += PlayerPrefs.GetInt("missionsGlobalStatus-" + n, 0);
+        if (completedMissionsCount < 40) needCurrentMissionText = true; else needCurrentMissionText = false;
     }
     void UpdateCurrentMissionText()
     {
