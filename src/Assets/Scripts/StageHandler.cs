@@ -534,13 +534,13 @@ public class StageHandler : MonoBehaviour
 	{
 		StageHandler self = this;
 		int i = 0;
-		int num = 0;
+		int blockCount = 0;
 		Transform newBlockPrefab = null;
 		Transform newBlockTransform = null;
 		BlockHandler newBlockScript = null;
 		currentBlockZPos = StageHandler.STAGE_Z_POS + StageHandler.DEFAULT_BLOCK_LENGTH * 0.2f;
-		num = 5;
-		for(i = 0; i < num; i += 1)
+		blockCount = 5;
+		for(i = 0; i < blockCount; i += 1)
 		{
 			if (i <= 1 || i == 3)
 			{
@@ -559,7 +559,7 @@ public class StageHandler : MonoBehaviour
 			jungleBlocksList.Push(newBlockScript);
 			newBlockScript.blockTransform.position = new Vector3(0, newBlockPrefab.position.y, currentBlockZPos);
 			newBlockScript.blockTransform.gameObject.SetActive(true);
-			if (i < num - 1)
+			if (i < blockCount - 1)
 			{
 				if (lastPlacedBlock == JUNGLE_ROAD_01 || lastPlacedBlock == JUNGLE_ROAD_02) 
 				{
@@ -573,8 +573,8 @@ public class StageHandler : MonoBehaviour
 			newBlockScript.EnableLightsFx(false);
 			newBlockScript.EnablePits();
 		}
-		num = 5;
-		for(i = 0; i < num; i += 1)
+		blockCount = 5;
+		for(i = 0; i < blockCount; i += 1)
 		{
 			newBlockPrefab = blockCanyonRoadPrefab;
 			newBlockTransform = (Transform) UnityEngine.Object.Instantiate(newBlockPrefab, newBlockPrefab.position, newBlockPrefab.rotation);
@@ -587,8 +587,8 @@ public class StageHandler : MonoBehaviour
 			newBlockScript.EnableLightsFx(false);
 			newBlockScript.EnablePits();
 		}
-		num = 3;
-		for(i = 0; i < num; i += 1)
+		blockCount = 3;
+		for(i = 0; i < blockCount; i += 1)
 		{
 			newBlockPrefab = blockCaveUndergroundPrefab;
 			newBlockTransform = (Transform) UnityEngine.Object.Instantiate(newBlockPrefab, newBlockPrefab.position, newBlockPrefab.rotation);
@@ -601,8 +601,8 @@ public class StageHandler : MonoBehaviour
 			newBlockScript.EnableLightsFx(false);
 			newBlockScript.EnablePits();
 		}
-		num = 4;
-		for(i = 0; i < num; i += 1)
+		blockCount = 4;
+		for(i = 0; i < blockCount; i += 1)
 		{
 			if (i == 0) newBlockPrefab = blockCavePassageEnter01Prefab;
 			else if (i == 1) newBlockPrefab = blockCavePassageExit01Prefab;
@@ -841,35 +841,35 @@ public class StageHandler : MonoBehaviour
 				newBlockScript.recycle = true;
 			}
 		}
-		UnityScript.Lang.Array legacyList;
-		UnityScript.Lang.Array legacyList2;
-		legacyList = null;
-		legacyList2 = null;
+		UnityScript.Lang.Array otherEnvBlocksList;
+		UnityScript.Lang.Array otherEnvBlocksList2;
+		otherEnvBlocksList = null;
+		otherEnvBlocksList2 = null;
 		if (envState == STAGE_01_STATE || envState == STAGE_03_STATE) 
 		{
-			legacyList = caveBlocksList;
+			otherEnvBlocksList = caveBlocksList;
 		}
 		else if (envState == STAGE_02_STATE) 
 		{
-			legacyList = jungleBlocksList;
-			legacyList2 = canyonBlocksList;
+			otherEnvBlocksList = jungleBlocksList;
+			otherEnvBlocksList2 = canyonBlocksList;
 		}
-		if (legacyList != null)
+		if (otherEnvBlocksList != null)
 		{
-			for(i = 0; i < legacyList.length; i += 1)
+			for(i = 0; i < otherEnvBlocksList.length; i += 1)
 			{
-				newBlockScript = (BlockHandler) legacyList[i];
+				newBlockScript = (BlockHandler) otherEnvBlocksList[i];
 				if (!newBlockScript.blockRenderer.isVisible && newBlockScript.gameObject.activeSelf)
 				{
 					newBlockScript.gameObject.SetActive(false);
 				}
 			}
 		}
-		if (legacyList2 != null)
+		if (otherEnvBlocksList2 != null)
 		{
-			for(i = 0; i < legacyList2.length; i += 1)
+			for(i = 0; i < otherEnvBlocksList2.length; i += 1)
 			{
-				newBlockScript = (BlockHandler) legacyList2[i];
+				newBlockScript = (BlockHandler) otherEnvBlocksList2[i];
 				if (!newBlockScript.blockRenderer.isVisible && newBlockScript.gameObject.activeSelf)
 				{
 					newBlockScript.gameObject.SetActive(false);
