@@ -554,7 +554,7 @@ public class StageHandler : MonoBehaviour
 			}
 			newBlockTransform = (Transform) UnityEngine.Object.Instantiate(newBlockPrefab, newBlockPrefab.position, newBlockPrefab.rotation);
 			newBlockTransform.parent = objectTransform;
-			newBlockScript = (BlockHandler) newBlockTransform.GetComponent<BlockHandler>();
+			newBlockScript = newBlockTransform.GetComponent<BlockHandler>();
 			newBlockScript.Init();
 			jungleBlocksList.Push(newBlockScript);
 			newBlockScript.blockTransform.position = new Vector3(0, newBlockPrefab.position.y, currentBlockZPos);
@@ -579,7 +579,7 @@ public class StageHandler : MonoBehaviour
 			newBlockPrefab = blockCanyonRoadPrefab;
 			newBlockTransform = (Transform) UnityEngine.Object.Instantiate(newBlockPrefab, newBlockPrefab.position, newBlockPrefab.rotation);
 			newBlockTransform.parent = objectTransform;
-			newBlockScript = (BlockHandler) newBlockTransform.GetComponent<BlockHandler>();
+			newBlockScript = newBlockTransform.GetComponent<BlockHandler>();
 			newBlockScript.Init();
 			canyonBlocksList.Push(newBlockScript);
 			newBlockScript.blockTransform.position = new Vector3(0, newBlockPrefab.position.y, STAGE_Z_POS + DEFAULT_BLOCK_LENGTH * 0.2f);
@@ -593,7 +593,7 @@ public class StageHandler : MonoBehaviour
 			newBlockPrefab = blockCaveUndergroundPrefab;
 			newBlockTransform = (Transform) UnityEngine.Object.Instantiate(newBlockPrefab, newBlockPrefab.position, newBlockPrefab.rotation);
 			newBlockTransform.parent = objectTransform;
-			newBlockScript = (BlockHandler) newBlockTransform.GetComponent<BlockHandler>();
+			newBlockScript = newBlockTransform.GetComponent<BlockHandler>();
 			newBlockScript.Init();
 			caveBlocksList.Push(newBlockScript);
 			newBlockScript.blockTransform.position = new Vector3(0, newBlockPrefab.position.y, STAGE_Z_POS + DEFAULT_BLOCK_LENGTH * 0.2f);
@@ -610,7 +610,7 @@ public class StageHandler : MonoBehaviour
 			else if (i == 3) newBlockPrefab = blockCavePassageExit02Prefab;
 			newBlockTransform = (Transform) UnityEngine.Object.Instantiate(newBlockPrefab, newBlockPrefab.position, newBlockPrefab.rotation);
 			newBlockTransform.parent = objectTransform;
-			newBlockScript = (BlockHandler) newBlockTransform.GetComponent<BlockHandler>();
+			newBlockScript = newBlockTransform.GetComponent<BlockHandler>();
 			newBlockScript.Init();
 			cavePassageBlocksList.Push(newBlockScript);
 			newBlockScript.blockTransform.position = new Vector3(0, newBlockPrefab.position.y, STAGE_Z_POS + DEFAULT_BLOCK_LENGTH * 0.2f);
