@@ -532,7 +532,6 @@ public class StageHandler : MonoBehaviour
 
 	public virtual void BlocksPreallocation()
 	{
-		StageHandler self = this;
 		int i = 0;
 		int blockCount = 0;
 		Transform newBlockPrefab = null;
@@ -636,17 +635,16 @@ public class StageHandler : MonoBehaviour
 			newBlockScript = (BlockHandler) caveBlocksList[i];
 			newBlockScript.SetLightmapIndex(1);
 		}
-		self.SetupEnvRenderSettings();
+		SetupEnvRenderSettings();
 	}
 
 	public virtual void BlocksPlacement()
 	{
-		StageHandler self = this;
 		int i = 0;
 		BlockHandler newBlockScript = null;
 		if (PlayerHandler.isDirChanged && !dirChangeManaged)
 		{
-			self.ChangeBlocksPosDir();
+			ChangeBlocksPosDir();
 			if (envState == STAGE_01_STATE)
 			{
 				nextNeededBlock = JUNGLE_ROAD_01;
@@ -888,7 +886,6 @@ public class StageHandler : MonoBehaviour
 
 	public virtual void Update()
 	{
-		StageHandler self = this;
 	    if(LoopHandler.gameInPause) return;
 		float myDT = Time.deltaTime;
 		if (myDT > 0.0625f) myDT = 0.0625f;
@@ -991,7 +988,7 @@ public class StageHandler : MonoBehaviour
 							tmpBlock = (BlockHandler) cavePassageBlocksList[2];
 						}
 						tmpBlock.gameObject.SetActive(true);
-						self.SetEndBlockPos(tmpBlock);
+						SetEndBlockPos(tmpBlock);
 						tmpBlock.blockTransform.position = new Vector3(currentBlockXPos, tmpBlock.blockTransform.position.y, currentBlockZPos);
 						lastPlacedBlock = tmpBlock.blockType;
 						tmpBlock.distTimer = 2;
@@ -1036,7 +1033,7 @@ public class StageHandler : MonoBehaviour
 							tmpBlock = (BlockHandler) cavePassageBlocksList[3];
 						}
 						tmpBlock.gameObject.SetActive(true);
-						self.SetEndBlockPos(tmpBlock);
+						SetEndBlockPos(tmpBlock);
 						tmpBlock.blockTransform.position = new Vector3(currentBlockXPos, tmpBlock.blockTransform.position.y, currentBlockZPos);
 						lastPlacedBlock = tmpBlock.blockType;
 						tmpBlock.distTimer = 2;
@@ -1101,7 +1098,7 @@ public class StageHandler : MonoBehaviour
 					LoopHandler.needPlaytimeScoreText = true;
 					ScoreHandler.ComputeScore(ENV_SCORE, false, Vector3.zero);
 					if (actualEnv == STAGE_01_STATE && !PlayerHandler.enableLifeUp) LoopHandler.needLifeUpButton = true;
-					self.SetupEnvRenderSettings();
+					SetupEnvRenderSettings();
 				}
 			}
 			BlocksPlacement();
@@ -1182,10 +1179,8 @@ public class StageHandler : MonoBehaviour
 		cavePassageBlocksList.Clear();
 		if (playerTransform != null) UnityEngine.Object.Destroy(playerTransform.gameObject);
 		Component[] transforms = this.GetComponentsInChildren(typeof(Transform), true);
-		Transform childTransform = null;
-		foreach(Transform childTransform_loopVariable in transforms)
+		foreach(Transform childTransform in transforms)
 		{
-			childTransform = childTransform_loopVariable;
 			if (childTransform != objectTransform) UnityEngine.Object.Destroy(childTransform.gameObject);
 		}
 		cameraTransform.position = StageHandler.CAM_MENU_POS;
@@ -1205,10 +1200,8 @@ public class StageHandler : MonoBehaviour
 	public virtual void CleanUpScene()
 	{
 		Component[] transforms = this.GetComponentsInChildren(typeof(Transform), true);
-		Transform childTransform = null;
-		foreach(Transform childTransform_loopVariable in transforms)
+		foreach(Transform childTransform in transforms)
 		{
-			childTransform = childTransform_loopVariable;
 			if (childTransform != objectTransform && childTransform.CompareTag(StageHandler.NEED_DESTROY)) UnityEngine.Object.Destroy(childTransform.gameObject);
 		}
 	}
