@@ -482,10 +482,10 @@ public class EnemyHandler : MonoBehaviour {
 	
 	public virtual void Update() {
 		
-		float tmp = Time.deltaTime;
-		if(tmp > .0625f) {
+		float deltaTime = Time.deltaTime;
+		if(deltaTime > .0625f) {
 			
-			tmp = .0625f;
+			deltaTime = .0625f;
 			
 		} // END IF
 		
@@ -605,13 +605,13 @@ public class EnemyHandler : MonoBehaviour {
 				
 				if(type == CAVEMAN_01 || type == CAVEMAN_02 || type == CAVEMAN_03) {
 					
-					objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+					objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 					
 					if(subState == WALK) {
 						
 						if(acceleration < .4f) {
 							
-							acceleration += tmp;
+							acceleration += deltaTime;
 							
 							if(acceleration > .4f) {
 								
@@ -631,7 +631,7 @@ public class EnemyHandler : MonoBehaviour {
 						
 						if(type == CAVEMAN_02 || type == CAVEMAN_03) {
 							
-							shootTimer += tmp;
+							shootTimer += deltaTime;
 							
 							float dist = Mathf.Abs(objectTransform.position.z - PlayerHandler.objectTransform.position.z);
 							
@@ -648,7 +648,7 @@ public class EnemyHandler : MonoBehaviour {
 						
 						if(acceleration > 0) {
 							
-							acceleration -= tmp;
+							acceleration -= deltaTime;
 							
 							if(acceleration < 0) { 
 								
@@ -690,7 +690,7 @@ public class EnemyHandler : MonoBehaviour {
 							
 						} // END IF
 						
-						yRotAcc += tmp;
+						yRotAcc += deltaTime;
 						
 						if(type == PTERO_01 || type == PTERO_02) {
 
@@ -706,11 +706,11 @@ public class EnemyHandler : MonoBehaviour {
 						
 						objectTransform.localEulerAngles = new Vector3(0, 0, Mathf.Sin(yRotAcc*7)*10);
 
-						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 						
 						if(type == PTERO_03) {
 							
-							shootTimer += tmp;
+							shootTimer += deltaTime;
 							
 							float dist = Mathf.Abs(objectTransform.position.z - PlayerHandler.objectTransform.position.z);
 							
@@ -750,7 +750,7 @@ public class EnemyHandler : MonoBehaviour {
 							
 						} // END IF
 						
-						acceleration += tmp*2;
+						acceleration += deltaTime*2;
 
 						if(acceleration >= .8f) {
 
@@ -760,7 +760,7 @@ public class EnemyHandler : MonoBehaviour {
 
 						currentSpeed = BASE_SPEED*acceleration;
 
-						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 						
 					} else if(subState == HIT) {
 
@@ -770,7 +770,7 @@ public class EnemyHandler : MonoBehaviour {
 							
 						} // END IF
 						
-						acceleration -= tmp*2;
+						acceleration -= deltaTime*2;
 
 						if(acceleration < 0) {
 
@@ -780,7 +780,7 @@ public class EnemyHandler : MonoBehaviour {
 
 						currentSpeed = BASE_SPEED*acceleration;
 
-						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 						
 						if(animation["Hit"].normalizedTime >= 1) {
 							
@@ -800,7 +800,7 @@ public class EnemyHandler : MonoBehaviour {
 							
 						} // END IF
 
-						yRotAcc += tmp;
+						yRotAcc += deltaTime;
 
 						if(currentDir == DIR_LEFT) {
 
@@ -815,7 +815,7 @@ public class EnemyHandler : MonoBehaviour {
 						tmpVec.x = tmpVec.z = 0;
 						objectTransform.localEulerAngles = tmpVec;
 
-						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 						
 					} // END IF
 					
@@ -825,7 +825,7 @@ public class EnemyHandler : MonoBehaviour {
 						
 						if(type == TREX_01_BIG) {
 
-							tRexTimer += tmp;
+							tRexTimer += deltaTime;
 
 							if(tRexTimer <= 1.5f && !animation.IsPlaying("Run1")) { 
 
@@ -845,23 +845,23 @@ public class EnemyHandler : MonoBehaviour {
 
 						} // END IF
 
-						yRotAcc += tmp;
+						yRotAcc += deltaTime;
 
-						float tmp1,tmp2;
+						float swaySpeed,swayAngle;
 
 						if(type == TREX_02_MID) {
 
-							tmp1 = 2f;
-							tmp2 = 28;
+							swaySpeed = 2f;
+							swayAngle = 28;
 
 						} else {
 
-							tmp1 = 1.5f;
-							tmp2 = 12;
+							swaySpeed = 1.5f;
+							swayAngle = 12;
 
 						} // END IF
 
-						timeToBiteSfx += tmp;
+						timeToBiteSfx += deltaTime;
 						
 						if(type == TREX_02_MID && timeToBiteSfx >= .8f) {
 							
@@ -872,18 +872,18 @@ public class EnemyHandler : MonoBehaviour {
 						
 						if(currentDir == DIR_LEFT) {
 
-							tmpVec.y = -Mathf.Sin(yRotAcc*tmp1)*tmp2;
+							tmpVec.y = -Mathf.Sin(yRotAcc*swaySpeed)*swayAngle;
 
 						} else {
 
-							tmpVec.y = Mathf.Sin(yRotAcc*tmp1)*tmp2;
+							tmpVec.y = Mathf.Sin(yRotAcc*swaySpeed)*swayAngle;
 
 						} // END IF
 
 						tmpVec.x = tmpVec.z = 0;
 						objectTransform.localEulerAngles = tmpVec;
 
-						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 						
 					} // END IF
 					
@@ -902,7 +902,7 @@ public class EnemyHandler : MonoBehaviour {
 
 						} // END IF
 
-						yRotAcc += tmp;
+						yRotAcc += deltaTime;
 
 						if(currentDir == DIR_LEFT) {
 
@@ -917,9 +917,9 @@ public class EnemyHandler : MonoBehaviour {
 						tmpVec.x = tmpVec.z = 0;
 						objectTransform.localEulerAngles = tmpVec;
 
-						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 
-						jumpTimer += tmp;
+						jumpTimer += deltaTime;
 
 						if(jumpTimer >= jumpTTL) {
 
@@ -940,7 +940,7 @@ public class EnemyHandler : MonoBehaviour {
 
 					} else if(subState == JUMP_RISE) {
 
-						objectTransform.position = new Vector3(objectTransform.position.x, objectTransform.position.y+(Y_SPEED*jumpAcc*tmp), objectTransform.position.z);
+						objectTransform.position = new Vector3(objectTransform.position.x, objectTransform.position.y+(Y_SPEED*jumpAcc*deltaTime), objectTransform.position.z);
 
 						if(animation["Attack"].normalizedTime <= .26f) {
 
@@ -955,13 +955,13 @@ public class EnemyHandler : MonoBehaviour {
 
 						} // END IF
 
-						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 
 					} else if(subState == JUMP_FALL) {
 
-						jumpAcc = Mathf.Clamp(jumpAcc-(4*tmp), -2, 1);
+						jumpAcc = Mathf.Clamp(jumpAcc-(4*deltaTime), -2, 1);
 
-						objectTransform.position = new Vector3(objectTransform.position.x, objectTransform.position.y+(Y_SPEED*jumpAcc*tmp), objectTransform.position.z);
+						objectTransform.position = new Vector3(objectTransform.position.x, objectTransform.position.y+(Y_SPEED*jumpAcc*deltaTime), objectTransform.position.z);
 
 						if(objectTransform.position.y >= PlayerHandler.maxY+3) {
 
@@ -988,7 +988,7 @@ public class EnemyHandler : MonoBehaviour {
 
 						} // END IF
 
-						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * tmp;
+						objectTransform.position = objectTransform.position + objectTransform.forward * currentSpeed * deltaTime;
 
 					} // END IF
 					
