@@ -1018,7 +1018,7 @@ public class EnemyHandler : MonoBehaviour {
 			
 			int layer = other.gameObject.layer;
 			
-			Transform tmp = null;
+			Transform killFXTransform = null;
 			
 			if(layer == StageHandler.PLAYER_SHOOT && type != TREX_01_BIG) {
 				
@@ -1215,17 +1215,17 @@ public class EnemyHandler : MonoBehaviour {
 
 				if(type == CAVEMAN_01 || type == CAVEMAN_02 || type == CAVEMAN_03) {
 
-					tmp = (Transform)Instantiate(killCavemanFXPrefab, tmpVec, killCavemanFXPrefab.rotation);
+					killFXTransform = (Transform)Instantiate(killCavemanFXPrefab, tmpVec, killCavemanFXPrefab.rotation);
 
 				} else {
 
-					tmp = (Transform)Instantiate(killDinosaurFXPrefab, tmpVec, killDinosaurFXPrefab.rotation);
+					killFXTransform = (Transform)Instantiate(killDinosaurFXPrefab, tmpVec, killDinosaurFXPrefab.rotation);
 
 				} // END IF
 
-				tmp.parent = objectTransform.parent;
+				killFXTransform.parent = objectTransform.parent;
 
-				Destroy(tmp.gameObject, 3);
+				Destroy(killFXTransform.gameObject, 3);
 				
 				Transform tmp2 = (Transform)Instantiate(splashHitPrefab, tmpVec, splashHitPrefab.rotation);
 				tmp2.parent = objectTransform.parent.parent;
@@ -1399,17 +1399,17 @@ public class EnemyHandler : MonoBehaviour {
 					
 				if(type == CAVEMAN_01 || type == CAVEMAN_02 || type == CAVEMAN_03) {
 						
-					tmp = (Transform)Instantiate(killCavemanFXPrefab, tmpVec, killCavemanFXPrefab.rotation);
+					killFXTransform = (Transform)Instantiate(killCavemanFXPrefab, tmpVec, killCavemanFXPrefab.rotation);
 					
 				} else {
 						
-					tmp = (Transform)Instantiate(killDinosaurFXPrefab, tmpVec, killDinosaurFXPrefab.rotation);
+					killFXTransform = (Transform)Instantiate(killDinosaurFXPrefab, tmpVec, killDinosaurFXPrefab.rotation);
 					
 				} // END IF
 
-				tmp.parent = objectTransform.parent;
+				killFXTransform.parent = objectTransform.parent;
 
-				Destroy(tmp.gameObject, 3);
+				Destroy(killFXTransform.gameObject, 3);
 				
 				AudioManager.PlaySoundFX(AudioManager.ENEMY_SMASH);
 				
@@ -1539,17 +1539,17 @@ public class EnemyHandler : MonoBehaviour {
 					
 					if(type == CAVEMAN_01 || type == CAVEMAN_02 || type == CAVEMAN_03) {
 						
-						tmp = (Transform)Instantiate(killCavemanFXPrefab, tmpVec, killCavemanFXPrefab.rotation);
+						killFXTransform = (Transform)Instantiate(killCavemanFXPrefab, tmpVec, killCavemanFXPrefab.rotation);
 						
 					} else {
 						
-						tmp = (Transform)Instantiate(killDinosaurFXPrefab, tmpVec, killDinosaurFXPrefab.rotation);
+						killFXTransform = (Transform)Instantiate(killDinosaurFXPrefab, tmpVec, killDinosaurFXPrefab.rotation);
 						
 					} // END IF
 
-					tmp.parent = objectTransform.parent;
+					killFXTransform.parent = objectTransform.parent;
 
-					Destroy(tmp.gameObject, 3);
+					Destroy(killFXTransform.gameObject, 3);
 				
 					AudioManager.PlaySoundFX(AudioManager.ENEMY_SMASH);
 					
