@@ -52,9 +52,9 @@ public class PlayerHandler : MonoBehaviour
  	public static float FLY_SPEED			= 10;
  	public static float DIRECTION_CHANGE_SPEED_UP	= 2.5f;
  	public static float DIRECTION_CHANGE_SPEED_DOWN	= 4;
-	public static Vector3 rightPoint			= new Vector3((float)-LANE_HALF_WIDTH, (float)0, (float)0);
+	public static Vector3 rightPoint			= new Vector3(-LANE_HALF_WIDTH, 0, 0);
  	public static Vector3 centerPoint			= Vector3.zero;
- 	public static Vector3 leftPoint			= new Vector3((float)LANE_HALF_WIDTH, (float)0, (float)0);
+ 	public static Vector3 leftPoint			= new Vector3(LANE_HALF_WIDTH, 0, 0);
 	public static float BASE_DPI				= 218.1045f;
 	public static int DIR_DOWN			= 1;
 	public static int DIR_RIGHT			= 2;
@@ -71,9 +71,9 @@ public class PlayerHandler : MonoBehaviour
 	public static int causeOfDeath				= NONE;
 	public static bool descentGallery			= true;
 	
-	private static Vector3 cameraCenterPoint		= new Vector3((float)0, (float)0, CAMERA_DIST_FROM_PLAYER);
-	private static Vector3 cameraRightPoint		= new Vector3((float)-LANE_HALF_WIDTH_CAMERA, (float)0, CAMERA_DIST_FROM_PLAYER);
-	private static Vector3 cameraLeftPoint			= new Vector3((float)LANE_HALF_WIDTH_CAMERA, (float)0, CAMERA_DIST_FROM_PLAYER);
+	private static Vector3 cameraCenterPoint		= new Vector3(0, 0, CAMERA_DIST_FROM_PLAYER);
+	private static Vector3 cameraRightPoint		= new Vector3(-LANE_HALF_WIDTH_CAMERA, 0, CAMERA_DIST_FROM_PLAYER);
+	private static Vector3 cameraLeftPoint			= new Vector3(LANE_HALF_WIDTH_CAMERA, 0, CAMERA_DIST_FROM_PLAYER);
 
 	public static float FX_BONUS_TTL				= 0.5f;
 	public static float DOWN_ACTION_TTL			= 0.8f;
@@ -170,8 +170,8 @@ public class PlayerHandler : MonoBehaviour
 
 	private Color colorInvincibility;
 	private Color colorMagnet;
-	private Vector3 rotVec				= new Vector3((float)0, (float)0, (float)0);
-	private Vector3 tmpVec				= new Vector3((float)0, (float)0, (float)0);
+	private Vector3 rotVec				= new Vector3(0, 0, 0);
+	private Vector3 tmpVec				= new Vector3(0, 0, 0);
 	private float flyDir					= 0;
 	public static Transform objectTransform;
 	private Transform cameraTransform;
