@@ -2580,7 +2580,6 @@ public class PlayerHandler : MonoBehaviour
 	
 	public virtual Vector3 FixAcceleration(Vector3 acceleration)
 	{
-		Vector3 fixedAcceleration		= calibrationQuaternion * acceleration;
-		return fixedAcceleration;
+		return calibrationQuaternion * acceleration;
 	}
 }
