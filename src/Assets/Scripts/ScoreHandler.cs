@@ -165,14 +165,14 @@ public class ScoreHandler : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = Time.deltaTime;
-		if (num > 1f / 16f)
+		float deltaTime = Time.deltaTime;
+		if (deltaTime > 1f / 16f)
 		{
-			num = 1f / 16f;
+			deltaTime = 1f / 16f;
 		}
 		if (currentHitComboCount >= 1)
 		{
-			comboTimer += num;
+			comboTimer += deltaTime;
 			if (currentHitComboCount != lastHitComboCount)
 			{
 				textCombo.text = RuntimeServices.op_Addition("x", currentHitComboCount);
@@ -202,7 +202,7 @@ public class ScoreHandler : MonoBehaviour
 		{
 			if (textComboState == SCALE_DOWN)
 			{
-				textComboTransform.localScale = textComboTransform.localScale - new Vector3(num, num, 0f);
+				textComboTransform.localScale = textComboTransform.localScale - new Vector3(deltaTime, deltaTime, 0f);
 				if (textComboTransform.localScale.x < START_X_SCALE)
 				{
 					textComboState = FADE;
@@ -214,9 +214,9 @@ public class ScoreHandler : MonoBehaviour
 			}
 			else if (textComboState == FADE)
 			{
-				textComboTransform.localScale = textComboTransform.localScale - new Vector3(num, num, 0f);
+				textComboTransform.localScale = textComboTransform.localScale - new Vector3(deltaTime, deltaTime, 0f);
 				Color color = textComboRenderer.material.color;
-				color.a -= num * 1.25f;
+				color.a -= deltaTime * 1.25f;
 				textComboRenderer.material.color = color;
 				if (textComboTransform.localScale.x < 0f)
 				{
@@ -239,7 +239,7 @@ public class ScoreHandler : MonoBehaviour
 		}
 		if (textCoinsState == SCALE_DOWN)
 		{
-			textCoinsTransform.localScale = textCoinsTransform.localScale - new Vector3(num, num, 0f);
+			textCoinsTransform.localScale = textCoinsTransform.localScale - new Vector3(deltaTime, deltaTime, 0f);
 			eCoinTransform.localScale = textCoinsTransform.localScale;
 			if (textCoinsTransform.localScale.x < START_X_SCALE)
 			{
@@ -252,10 +252,10 @@ public class ScoreHandler : MonoBehaviour
 		}
 		else if (textCoinsState == FADE)
 		{
-			textCoinsTransform.localScale = textCoinsTransform.localScale - new Vector3(num, num, 0f);
+			textCoinsTransform.localScale = textCoinsTransform.localScale - new Vector3(deltaTime, deltaTime, 0f);
 			eCoinTransform.localScale = textCoinsTransform.localScale;
 			Color color = textCoinsRenderer.material.color;
-			color.a -= num * 1.25f;
+			color.a -= deltaTime * 1.25f;
 			textCoinsRenderer.material.color = color;
 			if (textCoinsTransform.localScale.x < 0f)
 			{
@@ -304,9 +304,9 @@ public class ScoreHandler : MonoBehaviour
 		if (generateCombo)
 		{
 			currentHitComboCount++;
-			int num = score * currentHitComboCount;
+			int comboScore = score * currentHitComboCount;
 			lastScore = currentScore;
-			currentScore += num;
+			currentScore += comboScore;
 			if (LoopHandler.loopMainState == LoopHandler.PLAY_STATE && LoopHandler.loopSubState == LoopHandler.UPDATE_STATE)
 			{
 				comboTimer = 0f;
