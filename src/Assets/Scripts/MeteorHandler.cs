@@ -149,9 +149,9 @@ public class MeteorHandler : MonoBehaviour
                 smokeParticles.loop = false;
                 torchExplosionGO.SetActive(true);
                 torchExplosionScript.InitElement(objectTransform.position.x, objectTransform.position.y, objectTransform.position.z, 2f);
-                float tmpZ = PlayerHandler.PLAYER_BASE_Y;
+                float tmpY = PlayerHandler.PLAYER_BASE_Y;
                 Vector3 _tmpPos = objectTransform.position;
-                _tmpPos.y = tmpZ;
+                _tmpPos.y = tmpY;
                 objectTransform.position = _tmpPos;
                 AudioManager.PlaySoundFX(AudioManager.BOX_EXPLOSION);
             }
