@@ -53,9 +53,9 @@ public class RagdollHandler : MonoBehaviour {
 			currentRot = 200 * mySign;
 			ragdollRootRigidbody.AddForce(objectTransform.up * 200, ForceMode.Impulse);
 		} else if (PlayerHandler.causeOfDeath == PlayerHandler.PIT) {
-			int mySign2 = Random.Range(0, 2);
+			int myRotDir = Random.Range(0, 2);
 			
-			if(mySign2 == 0) currentRot = 100;
+			if(myRotDir == 0) currentRot = 100;
 			else currentRot = -100;
 		
 			maxSpeed = PlayerHandler.currentSpeed;
