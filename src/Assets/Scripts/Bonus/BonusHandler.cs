@@ -199,8 +199,6 @@ public class BonusHandler : MonoBehaviour
 
     public virtual void OnTriggerEnter( Collider other )
     {
-        BonusHandler thisObj = this;
-
         if( state == LIVE )
         {
             int layer = other.gameObject.layer;
@@ -287,16 +285,16 @@ public class BonusHandler : MonoBehaviour
                     ScoreHandler.savedGirlsCount += 1;
                     LoopHandler.needGirlScoreText = true;
 
-                    int cont = Random.Range( 0, 2 );
-                    if( cont == 0 )
+                    int modeOrder = Random.Range( 0, 2 );
+                    if( modeOrder == 0 )
                     {
-                        thisObj.GenerateSpecialDinoMode();
-                        thisObj.GenerateSpecialMeteorsMode();
+                        GenerateSpecialDinoMode();
+                        GenerateSpecialMeteorsMode();
                     }
                     else
                     {
-                        thisObj.GenerateSpecialMeteorsMode();
-                        thisObj.GenerateSpecialDinoMode();
+                        GenerateSpecialMeteorsMode();
+                        GenerateSpecialDinoMode();
                     }
 
                     AudioManager.PlaySoundFX( AudioManager.BONUS_STAR );
