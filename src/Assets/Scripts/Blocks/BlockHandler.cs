@@ -88,36 +88,36 @@ public class BlockHandler : MonoBehaviour
         }
     }
 
-    public virtual void EnableBlockDetails( bool b )
+    public virtual void EnableBlockDetails( bool enable )
     {
         foreach( Renderer renderer in objectsRendererList )
         {
-            if( renderer.enabled != b )
+            if( renderer.enabled != enable )
             {
                 if( !renderer.CompareTag(StageHandler.ENV_BASIC) )
-                    renderer.enabled = b;
+                    renderer.enabled = enable;
             }
         }
     }
 
-    public virtual void EnableLightsFx( bool b )
+    public virtual void EnableLightsFx( bool enable )
     {
         foreach( Renderer renderer in objectsRendererList )
         {
             if( renderer.CompareTag(StageHandler.LIGHT_FX) )
             {
-                if( b )
+                if( enable )
                 {
                     if( LoopHandler.gameBestQuality == 2 )
-                        renderer.gameObject.SetActive( b );
+                        renderer.gameObject.SetActive( enable );
 
                     else if( LoopHandler.gameBestQuality == 1 )
                     {
-                        if( Random.Range(0,2) == 1 ) renderer.gameObject.SetActive( b );
+                        if( Random.Range(0,2) == 1 ) renderer.gameObject.SetActive( enable );
                     }
                 }
                 else
-                    renderer.gameObject.SetActive( b );
+                    renderer.gameObject.SetActive( enable );
             }
         }
     }
