@@ -43,13 +43,13 @@ public class Simple2TextHandler : MonoBehaviour
 	/*
 	 * Init
 	 */
-	public virtual void Init(int ty)
+	public virtual void Init(int notifyType)
 	{
 		enabled = true;
 		
 		state = MSG01_FADE_IN;
 		
-		type = ty;
+		type = notifyType;
 		
 		fadeWaitTimer = 0.0f;
 		
@@ -81,7 +81,7 @@ public class Simple2TextHandler : MonoBehaviour
 	/*
 	 * InitAdvanced
 	 */
-	public virtual void InitAdvanced(int ty, string msgText01, string msgText02, Color msgColor01, Color msgColor02)
+	public virtual void InitAdvanced(int notifyType, string msgText01, string msgText02, Color msgColor01, Color msgColor02)
 	{
 		textMsg01.text = msgText01;
 		
@@ -91,7 +91,7 @@ public class Simple2TextHandler : MonoBehaviour
 		
 		textMsg02Renderer.material.color = msgColor02;
 		
-		Init(ty);
+		Init(notifyType);
 	}
 
 	/*
