@@ -252,17 +252,17 @@ public class EnemyShootHandler : MonoBehaviour
 					
 					tmpVec.x = childTransform.localScale.x + deltaTime *  BASE_SCALE_SPEED_2;
 					
-					float unw = flameGORenderer.material.mainTextureOffset.x + deltaTime * 1.8f;
-					Vector2 unv = flameGORenderer.material.mainTextureOffset;
-					unv.x = unw;
-					flameGORenderer.material.mainTextureOffset = unv;
+					float offsetX = flameGORenderer.material.mainTextureOffset.x + deltaTime * 1.8f;
+					Vector2 newOffset = flameGORenderer.material.mainTextureOffset;
+					newOffset.x = offsetX;
+					flameGORenderer.material.mainTextureOffset = newOffset;
 					
 					if(flameGORenderer.material.mainTextureOffset.x > 1f)
 					{
-						float uotw = flameGORenderer.material.mainTextureOffset.x - 1f;
-						Vector2 uotv = flameGORenderer.material.mainTextureOffset;
-						uotv.x = uotw;
-						flameGORenderer.material.mainTextureOffset = uotv;
+						float wrappedOffsetX = flameGORenderer.material.mainTextureOffset.x - 1f;
+						Vector2 wrappedOffset = flameGORenderer.material.mainTextureOffset;
+						wrappedOffset.x = wrappedOffsetX;
+						flameGORenderer.material.mainTextureOffset = wrappedOffset;
 					}
 						
 				}
@@ -304,10 +304,10 @@ public class EnemyShootHandler : MonoBehaviour
 			/* Shoot move */	// ************************************* //
 			if(type == TYPE_AXE)
 			{
-				float uotw = objectTransform.position.z - dirVec.z * speed * deltaTime;
-				Vector3 uotv = objectTransform.position;
-				uotv.z = uotw;
-				objectTransform.position = uotv;
+				float forwardZ = objectTransform.position.z - dirVec.z * speed * deltaTime;
+				Vector3 forwardPosition = objectTransform.position;
+				forwardPosition.z = forwardZ;
+				objectTransform.position = forwardPosition;
 				
 				childTransform.Rotate(2 * ROTATE_SPEED * deltaTime , 0, ROTATE_SPEED * deltaTime
 				);
@@ -339,10 +339,10 @@ public class EnemyShootHandler : MonoBehaviour
 					if(objectTransform.position.y <= 0.9f)
 					{
 							
-						float uotw = 0.9f;
-						Vector3 uotv = objectTransform.position;
-						uotv.y = uotw;
-						objectTransform.position = uotv;
+						float floorY = 0.9f;
+						Vector3 floorPosition = objectTransform.position;
+						floorPosition.y = floorY;
+						objectTransform.position = floorPosition;
 						
 					}
 				}
@@ -353,17 +353,17 @@ public class EnemyShootHandler : MonoBehaviour
 			{
 					objectTransform.position += dirVec * speed * deltaTime;
 					
-					float unw = flameGORenderer.material.mainTextureOffset.x + deltaTime * 1.8f;
-					Vector2 unv = flameGORenderer.material.mainTextureOffset;
-					unv.x = unw;
-					flameGORenderer.material.mainTextureOffset = unv;
+					float offsetX = flameGORenderer.material.mainTextureOffset.x + deltaTime * 1.8f;
+					Vector2 newOffset = flameGORenderer.material.mainTextureOffset;
+					newOffset.x = offsetX;
+					flameGORenderer.material.mainTextureOffset = newOffset;
 					
 					if(flameGORenderer.material.mainTextureOffset.x > 1f)
 					{
-						float uotw = flameGORenderer.material.mainTextureOffset.x - 1f;
-						Vector2 uotv = flameGORenderer.material.mainTextureOffset;
-						uotv.x = uotw;
-						flameGORenderer.material.mainTextureOffset = uotv;
+						float wrappedOffsetX = flameGORenderer.material.mainTextureOffset.x - 1f;
+						Vector2 wrappedOffset = flameGORenderer.material.mainTextureOffset;
+						wrappedOffset.x = wrappedOffsetX;
+						flameGORenderer.material.mainTextureOffset = wrappedOffset;
 					}
 			}
 		}	// ********************************************************************** //
