@@ -317,15 +317,13 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                 tmpVec.y = tmpVec.z = tmpVec.x;
                 childTransform.localScale = tmpVec;
                 float offsetX = flameGORenderer.material.mainTextureOffset.x + delta * 1.8f;
-                UnityEngine.Vector2 currentOffset = flameGORenderer.material.mainTextureOffset;
-                UnityEngine.Vector2 newOffset = currentOffset;
+                UnityEngine.Vector2 newOffset = flameGORenderer.material.mainTextureOffset;
                 newOffset.x = offsetX;
                 flameGORenderer.material.mainTextureOffset = newOffset;
                 if (flameGORenderer.material.mainTextureOffset.x > 1f)
                 {
                     float wrappedOffsetX = flameGORenderer.material.mainTextureOffset.x - 1f;
-                    UnityEngine.Vector2 offsetToWrap = flameGORenderer.material.mainTextureOffset;
-                    UnityEngine.Vector2 wrappedOffset = offsetToWrap;
+                    UnityEngine.Vector2 wrappedOffset = flameGORenderer.material.mainTextureOffset;
                     wrappedOffset.x = wrappedOffsetX;
                     flameGORenderer.material.mainTextureOffset = wrappedOffset;
                 }
@@ -346,16 +344,14 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                 if (objectTransform.position.y < axeMaxY)
                 {
                     float raisedY = objectTransform.position.y + 5.5f * delta;
-                    UnityEngine.Vector3 currentPosition = objectTransform.position;
-                    UnityEngine.Vector3 raisedPosition = currentPosition;
+                    UnityEngine.Vector3 raisedPosition = objectTransform.position;
                     raisedPosition.y = raisedY;
                     objectTransform.position = raisedPosition;
                 }
                 else
                 {
                     float topY = axeMaxY;
-                    UnityEngine.Vector3 currentPosition = objectTransform.position;
-                    UnityEngine.Vector3 topPosition = currentPosition;
+                    UnityEngine.Vector3 topPosition = objectTransform.position;
                     topPosition.y = topY;
                     objectTransform.position = topPosition;
                     secondAxe = false;
@@ -388,8 +384,7 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                     if (objectTransform.position.y <= PlayerHandler.PLAYER_BASE_Y)
                     {
                         float floorY = PlayerHandler.PLAYER_BASE_Y;
-                        UnityEngine.Vector3 currentPosition = objectTransform.position;
-                        UnityEngine.Vector3 floorPosition = currentPosition;
+                        UnityEngine.Vector3 floorPosition = objectTransform.position;
                         floorPosition.y = floorY;
                         objectTransform.position = floorPosition;
                         state = DEAD;
@@ -409,8 +404,7 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                             if (objectTransform.position.y <= 0.5f)
                             {
                                 float floorY = 0.5f;
-                                UnityEngine.Vector3 currentPosition = objectTransform.position;
-                                UnityEngine.Vector3 floorPosition = currentPosition;
+                                UnityEngine.Vector3 floorPosition = objectTransform.position;
                                 floorPosition.y = floorY;
                                 objectTransform.position = floorPosition;
                                 subState = ON_FLOOR;
@@ -452,8 +446,7 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                             if (subState == GO_FORWARD)
                             {
                                 float forwardZ = objectTransform.position.z - dirVec.z * speed * delta;
-                                UnityEngine.Vector3 currentPosition = objectTransform.position;
-                                UnityEngine.Vector3 forwardPosition = currentPosition;
+                                UnityEngine.Vector3 forwardPosition = objectTransform.position;
                                 forwardPosition.z = forwardZ;
                                 objectTransform.position = forwardPosition;
                                 if (UnityEngine.Mathf.Abs(objectTransform.position.z - PlayerHandler.objectTransform.position.z) >= maxRange)
@@ -503,8 +496,7 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                                 {
                                     AudioManager.PlaySoundFX(AudioManager.BOX_EXPLOSION);
                                     float floorY = PlayerHandler.PLAYER_BASE_Y + 0.5f;
-                                    UnityEngine.Vector3 currentPosition = objectTransform.position;
-                                    UnityEngine.Vector3 floorPosition = currentPosition;
+                                    UnityEngine.Vector3 floorPosition = objectTransform.position;
                                     floorPosition.y = floorY;
                                     objectTransform.position = floorPosition;
                                     state = DEAD;
@@ -520,8 +512,7 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                                     if (subState == GO_FORWARD)
                                     {
                                         float forwardZ = objectTransform.position.z - dirVec.z * speed * delta;
-                                        UnityEngine.Vector3 currentPosition = objectTransform.position;
-                                        UnityEngine.Vector3 forwardPosition = currentPosition;
+                                        UnityEngine.Vector3 forwardPosition = objectTransform.position;
                                         forwardPosition.z = forwardZ;
                                         objectTransform.position = forwardPosition;
                                         childTransform.Rotate(0, ROTATE_SPEED_3 * delta, 0);
@@ -541,8 +532,7 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                                             if (objectTransform.position.y <= 0)
                                             {
                                                 float floorY = 0;
-                                                UnityEngine.Vector3 currentPosition = objectTransform.position;
-                                                UnityEngine.Vector3 floorPosition = currentPosition;
+                                                UnityEngine.Vector3 floorPosition = objectTransform.position;
                                                 floorPosition.y = floorY;
                                                 objectTransform.position = floorPosition;
                                                 subState = ON_FLOOR;
@@ -580,21 +570,18 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                                         if (objectTransform.position.y <= PlayerHandler.PLAYER_BASE_Y)
                                         {
                                             float floorY = PlayerHandler.PLAYER_BASE_Y;
-                                            UnityEngine.Vector3 currentPosition = objectTransform.position;
-                                            UnityEngine.Vector3 floorPosition = currentPosition;
+                                            UnityEngine.Vector3 floorPosition = objectTransform.position;
                                             floorPosition.y = floorY;
                                             objectTransform.position = floorPosition;
                                         }
                                         float offsetX = flameGORenderer.material.mainTextureOffset.x + delta * 1.8f;
-                                        UnityEngine.Vector2 currentOffset = flameGORenderer.material.mainTextureOffset;
-                                        UnityEngine.Vector2 newOffset = currentOffset;
+                                        UnityEngine.Vector2 newOffset = flameGORenderer.material.mainTextureOffset;
                                         newOffset.x = offsetX;
                                         flameGORenderer.material.mainTextureOffset = newOffset;
                                         if (flameGORenderer.material.mainTextureOffset.x > 1f)
                                         {
                                             float wrappedOffsetX = flameGORenderer.material.mainTextureOffset.x - 1f;
-                                            UnityEngine.Vector2 offsetToWrap = flameGORenderer.material.mainTextureOffset;
-                                            UnityEngine.Vector2 wrappedOffset = offsetToWrap;
+                                            UnityEngine.Vector2 wrappedOffset = flameGORenderer.material.mainTextureOffset;
                                             wrappedOffset.x = wrappedOffsetX;
                                             flameGORenderer.material.mainTextureOffset = wrappedOffset;
                                         }
@@ -622,8 +609,7 @@ public class ShootHandler : UnityEngine.MonoBehaviour
                         if (speed < 0)
                             speed = 0;
                         float slowedZ = objectTransform.position.z - dirVec.z * speed * delta;
-                        UnityEngine.Vector3 currentPosition = objectTransform.position;
-                        UnityEngine.Vector3 slowedPosition = currentPosition;
+                        UnityEngine.Vector3 slowedPosition = objectTransform.position;
                         slowedPosition.z = slowedZ;
                         objectTransform.position = slowedPosition;
                         if (type != TYPE_ROLLING_STONE)
