@@ -5,7 +5,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static string op_Addition(string a, int b) => a + b;
 		public static bool EqualityOperator(object a, object b) => a == null ? b == null : a.Equals(b);
 		// Boo compares arrays by their elements
 		public static bool op_Equality(System.Array a, System.Array b)

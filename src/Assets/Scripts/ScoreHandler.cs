@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -54,7 +53,7 @@ public class ScoreHandler : MonoBehaviour
 	public static float lastScore;
 
 	[NonSerialized]
-	public static int maxComboCount;
+	public static int combosCount;
 
 	[NonSerialized]
 	public static int maxHitComboCount;
@@ -175,14 +174,14 @@ public class ScoreHandler : MonoBehaviour
 			comboTimer += deltaTime;
 			if (currentHitComboCount != lastHitComboCount)
 			{
-				textCombo.text = RuntimeServices.op_Addition("x", currentHitComboCount);
+				textCombo.text = "x" + currentHitComboCount;
 				lastHitComboCount = currentHitComboCount;
 			}
 			if (comboTimer >= HIT_MIN_TIME && currentHitComboCount > 0)
 			{
 				if (currentHitComboCount > 1)
 				{
-					maxComboCount++;
+					combosCount++;
 				}
 				if (currentHitComboCount > maxHitComboCount)
 				{
@@ -194,7 +193,7 @@ public class ScoreHandler : MonoBehaviour
 		}
 		if (coinsCollectedCount != lastCoinsCollectedCount)
 		{
-			textCoins.text = RuntimeServices.op_Addition(string.Empty, coinsCollectedCount);
+			textCoins.text = string.Empty + coinsCollectedCount;
 			lastCoinsCollectedCount = coinsCollectedCount;
 			eCoinRenderer.gameObject.SetActive(true);
 		}
@@ -293,7 +292,7 @@ public class ScoreHandler : MonoBehaviour
 			}
 		}
 		currentScore = (lastScore = 0f);
-		maxComboCount = (maxHitComboCount = 0);
+		combosCount = (maxHitComboCount = 0);
 		enemiesKilledCount = (starsPickedCount = (coinsCollectedCount = 0));
 		savedGirlsCount = (enemiesEatenCount = (enemiesBlastedCount = 0));
 		lastCoinsCollectedCount = 0;
@@ -357,7 +356,7 @@ public class ScoreHandler : MonoBehaviour
 		{
 			if (currentHitComboCount > 1)
 			{
-				maxComboCount++;
+				combosCount++;
 			}
 			if (currentHitComboCount > maxHitComboCount)
 			{
