@@ -253,14 +253,14 @@ public class ElementsGenerator : MonoBehaviour
 			newTransform = ((Transform)(UnityEngine.Object.Instantiate(futureTransform, futureTransform.position, futureTransform.rotation)));
 			newTransform.parent = objectTransform;
 			Component[] components = ((Component[])newTransform.GetComponentsInChildren(typeof(Transform), true));
-			int ptero03Index = 0;
+			int componentIndex = 0;
 			Component[] components_ = components;
-			int ptero03Count = ((Component[])components_).Length;
-			for (; ptero03Index < ptero03Count; ptero03Index++)
+			int componentCount = ((Component[])components_).Length;
+			for (; componentIndex < componentCount; componentIndex++)
 			{
-				if(!(((Component)components_[(System.Int32) ptero03Index]).gameObject.name == "PlayerDinoPose2"))
+				if(!(((Component)components_[(System.Int32) componentIndex]).gameObject.name == "PlayerDinoPose2"))
 				{
-					((Component)components_[(System.Int32) ptero03Index]).gameObject.SetActive(true);
+					((Component)components_[(System.Int32) componentIndex]).gameObject.SetActive(true);
 				}
 			}
 			
