@@ -465,25 +465,25 @@ public class ElementsGenerator : MonoBehaviour
 			return;
 		}
 
-		float n = Time.deltaTime;
-		if(n > 0.0625f)
+		float deltaTime = Time.deltaTime;
+		if(deltaTime > 0.0625f)
 		{
-			n = 0.0625f;
+			deltaTime = 0.0625f;
 		}
 
-		int x = 0;
-		int y = 0;
-		int z = 0;
-		int t = 0;
-		int u = 0;
-		int v = 0;
-		int w = 0;
+		int prob1 = 0;
+		int prob2 = 0;
+		int prob3 = 0;
+		int prob4 = 0;
+		int prob5 = 0;
+		int prob6 = 0;
+		int prob7 = 0;
 		int elementIndex = 0;
-		int m = 0;
-		int l = 0;
-		int k = 0;
-		int behaviourProb = 0;
-		int j = 0;
+		int prob8 = 0;
+		int prob9 = 0;
+		int prob10 = 0;
+		int prob11 = 0;
+		int typeProb = 0;
 		int randomProb = 0;
 		Vector3 newPos = new Vector3(0f, 0f, 0f);
 		Vector3 elementRWO = new Vector3(0f, 0f, 0f);
@@ -501,13 +501,13 @@ public class ElementsGenerator : MonoBehaviour
 		float aux1 = 0f;
 		float aux2 = 0f;
 		bool auxBool = true;
-		coinTimer += n;
-		girlTimer += n;
-		wpnAxeTimer += n;
-		wpnBoomerangTimer += n;
-		wpnSpearTimer += n;
-		wpnTorchTimer += n;
-		wpnStoneTimer += n;
+		coinTimer += deltaTime;
+		girlTimer += deltaTime;
+		wpnAxeTimer += deltaTime;
+		wpnBoomerangTimer += deltaTime;
+		wpnSpearTimer += deltaTime;
+		wpnTorchTimer += deltaTime;
+		wpnStoneTimer += deltaTime;
 		float lastEnemyDist = (float)0;
 		if(PlayerHandler.currentDir == PlayerHandler.DIR_UP || PlayerHandler.currentDir == PlayerHandler.DIR_DOWN)
 		{            
@@ -532,59 +532,59 @@ public class ElementsGenerator : MonoBehaviour
 		{
 			for(elementIndex = 0; elementIndex < LevelsConfigurator.ENEMY_COUNT; elementIndex++)
 			{
-				j = UnityEngine.Random.Range(1, 100 + 1);
-				x = LevelsConfigurator.CAVEMAN_01_PROB;
-				y = x + LevelsConfigurator.CAVEMAN_02_PROB;
-				z = y + LevelsConfigurator.CAVEMAN_03_PROB;
-				t = z + LevelsConfigurator.PTERO_01_PROB;
-				u = t + LevelsConfigurator.PTERO_02_PROB;
-				v = u + LevelsConfigurator.PTERO_03_PROB;
-				w = v + LevelsConfigurator.TRICE_01_BIG_PROB;
-				m = w + LevelsConfigurator.TRICE_02_BABY_PROB;
-				l = m + LevelsConfigurator.TREX_01_BIG_PROB;
-				k = l + LevelsConfigurator.TREX_02_MID_PROB;
-				behaviourProb = k + LevelsConfigurator.TREX_03_BABY_PROB;
-				if(j > 0 && j <= x)
+				typeProb = UnityEngine.Random.Range(1, 100 + 1);
+				prob1 = LevelsConfigurator.CAVEMAN_01_PROB;
+				prob2 = prob1 + LevelsConfigurator.CAVEMAN_02_PROB;
+				prob3 = prob2 + LevelsConfigurator.CAVEMAN_03_PROB;
+				prob4 = prob3 + LevelsConfigurator.PTERO_01_PROB;
+				prob5 = prob4 + LevelsConfigurator.PTERO_02_PROB;
+				prob6 = prob5 + LevelsConfigurator.PTERO_03_PROB;
+				prob7 = prob6 + LevelsConfigurator.TRICE_01_BIG_PROB;
+				prob8 = prob7 + LevelsConfigurator.TRICE_02_BABY_PROB;
+				prob9 = prob8 + LevelsConfigurator.TREX_01_BIG_PROB;
+				prob10 = prob9 + LevelsConfigurator.TREX_02_MID_PROB;
+				prob11 = prob10 + LevelsConfigurator.TREX_03_BABY_PROB;
+				if(typeProb > 0 && typeProb <= prob1)
 				{   
 					enemyList = caveman01List;
 					auxPrefab = caveman01Prefab;
-				} else if(j > x && j <= y)
+				} else if(typeProb > prob1 && typeProb <= prob2)
 				{
 					enemyList = caveman02List;
 					auxPrefab = caveman02Prefab;
-				} else if(j > y && j <= z)
+				} else if(typeProb > prob2 && typeProb <= prob3)
 				{
 					enemyList = caveman03List;
 					auxPrefab = caveman03Prefab;
-				} else if(j > z && j <= t)
+				} else if(typeProb > prob3 && typeProb <= prob4)
 				{
 					enemyList = ptero01List;
 					auxPrefab = ptero01Prefab;
-				} else if(j > t && j <= u)
+				} else if(typeProb > prob4 && typeProb <= prob5)
 				{
 					enemyList = ptero02List;
 					auxPrefab = ptero02Prefab;
-				} else if(j > u && j <= v)
+				} else if(typeProb > prob5 && typeProb <= prob6)
 				{
 					enemyList = ptero03List;
 					auxPrefab = ptero03Prefab;
-				} else if(j > v && j <= w)
+				} else if(typeProb > prob6 && typeProb <= prob7)
 				{
 					enemyList = trice01List;
 					auxPrefab = trice01Prefab;
-				} else if(j > w && j <= m)
+				} else if(typeProb > prob7 && typeProb <= prob8)
 				{
 					enemyList = trice02List;
 					auxPrefab = trice02Prefab;
-				} else if(j > m && j <= l)
+				} else if(typeProb > prob8 && typeProb <= prob9)
 				{
 					enemyList = trex01List;
 					auxPrefab = trex01Prefab;
-				} else if(j > l && j <= k)
+				} else if(typeProb > prob9 && typeProb <= prob10)
 				{
 					enemyList = trex02List;
 					auxPrefab = trex02Prefab;
-				} else if(j > k && j <= behaviourProb)
+				} else if(typeProb > prob10 && typeProb <= prob11)
 				{
 					enemyList = trex03List;
 					auxPrefab = trex03Prefab;
@@ -811,39 +811,39 @@ public class ElementsGenerator : MonoBehaviour
 		{
 			for(elementIndex = 0; elementIndex < LevelsConfigurator.OBSTACLE_COUNT; elementIndex++)
 			{
-				j = UnityEngine.Random.Range(0, 100 + 1);
-				x = LevelsConfigurator.HUT_PROB;
-				y = x + LevelsConfigurator.CAMPFIRE_PROB;
-				z = y + LevelsConfigurator.SMALLROCK_PROB;
-				t = z + LevelsConfigurator.LARGEROCK_PROB;
-				u = t + LevelsConfigurator.PLANT_PROB;
-				v = u + LevelsConfigurator.CRYSTALS_01_PROB;
-				w = v + LevelsConfigurator.CRYSTALS_02_PROB;
-				if(j > 0 && j <= x)
+				typeProb = UnityEngine.Random.Range(0, 100 + 1);
+				prob1 = LevelsConfigurator.HUT_PROB;
+				prob2 = prob1 + LevelsConfigurator.CAMPFIRE_PROB;
+				prob3 = prob2 + LevelsConfigurator.SMALLROCK_PROB;
+				prob4 = prob3 + LevelsConfigurator.LARGEROCK_PROB;
+				prob5 = prob4 + LevelsConfigurator.PLANT_PROB;
+				prob6 = prob5 + LevelsConfigurator.CRYSTALS_01_PROB;
+				prob7 = prob6 + LevelsConfigurator.CRYSTALS_02_PROB;
+				if(typeProb > 0 && typeProb <= prob1)
 				{
 					elementList = hutList;
 					auxPrefab = hutPrefab;
-				} else if(j > x && j <= y)
+				} else if(typeProb > prob1 && typeProb <= prob2)
 				{
 					elementList = campFireList;
 					auxPrefab = campFirePrefab;
-				} else if(j > y && j <= z)
+				} else if(typeProb > prob2 && typeProb <= prob3)
 				{
 					elementList = smallRockList;
 					auxPrefab = smallRockPrefab;
-				} else if(j > z && j <= t)
+				} else if(typeProb > prob3 && typeProb <= prob4)
 				{
 					elementList = largeRockList;
 					auxPrefab = largeRockPrefab;
-				} else if(j > t && j <= u)
+				} else if(typeProb > prob4 && typeProb <= prob5)
 				{
 					elementList = plantList;
 					auxPrefab = plantPrefab;
-				} else if(j > u && j <= v)
+				} else if(typeProb > prob5 && typeProb <= prob6)
 				{
 					elementList = crystals01List;
 					auxPrefab = crystals01Prefab;
-				} else if(j > v && j <= w)
+				} else if(typeProb > prob6 && typeProb <= prob7)
 				{
 					elementList = crystals02List;
 					auxPrefab = crystals02Prefab;
@@ -1019,25 +1019,25 @@ public class ElementsGenerator : MonoBehaviour
 			}
 		}
 
+		float lastCoinsGenDist = (float)0;
+		float coinsGenLength = (float)0;
 		float lastCoinDist = (float)0;
-		float lastCoinDist1 = (float)0;
-		float lastCoinDist2 = (float)0;
 		float lastStarDist = (float)0;
 		float lastMagnetDist = (float)0;
 		float lastAxeDist = (float)0;
 		if(PlayerHandler.currentDir == PlayerHandler.DIR_UP || PlayerHandler.currentDir == PlayerHandler.DIR_DOWN)
 		{        
-			lastCoinDist = Vector3.Distance(new Vector3(lastCoinsGenerationPos.x, lastCoinsGenerationPos.y, genPointTransform.position.z), lastCoinsGenerationPos);
-			lastCoinDist1 = Vector3.Distance(lastCoinPos, firstCoinPos);
-			lastCoinDist2 = Vector3.Distance(new Vector3(lastCoinPos.x, lastCoinPos.y, genPointTransform.position.z), lastCoinPos);
+			lastCoinsGenDist = Vector3.Distance(new Vector3(lastCoinsGenerationPos.x, lastCoinsGenerationPos.y, genPointTransform.position.z), lastCoinsGenerationPos);
+			coinsGenLength = Vector3.Distance(lastCoinPos, firstCoinPos);
+			lastCoinDist = Vector3.Distance(new Vector3(lastCoinPos.x, lastCoinPos.y, genPointTransform.position.z), lastCoinPos);
 			lastStarDist = Vector3.Distance(new Vector3(lastStarPos.x, lastStarPos.y, genPointTransform.position.z), lastStarPos);
 			lastMagnetDist = Vector3.Distance(new Vector3(lastMagnetPos.x, lastMagnetPos.y, genPointTransform.position.z), lastMagnetPos);
 			lastAxeDist = Vector3.Distance(new Vector3(lastAxePos.x, lastAxePos.y, genPointTransform.position.z), lastAxePos);
 		} else if(PlayerHandler.currentDir == PlayerHandler.DIR_LEFT || PlayerHandler.currentDir == PlayerHandler.DIR_RIGHT)
 		{        
-			lastCoinDist = Vector3.Distance(new Vector3(genPointTransform.position.x, lastCoinsGenerationPos.y, lastCoinsGenerationPos.z), lastCoinsGenerationPos);
-			lastCoinDist1 = Vector3.Distance(lastCoinPos, firstCoinPos);
-			lastCoinDist2 = Vector3.Distance(new Vector3(genPointTransform.position.x, lastCoinPos.y, lastCoinPos.z), lastCoinPos);
+			lastCoinsGenDist = Vector3.Distance(new Vector3(genPointTransform.position.x, lastCoinsGenerationPos.y, lastCoinsGenerationPos.z), lastCoinsGenerationPos);
+			coinsGenLength = Vector3.Distance(lastCoinPos, firstCoinPos);
+			lastCoinDist = Vector3.Distance(new Vector3(genPointTransform.position.x, lastCoinPos.y, lastCoinPos.z), lastCoinPos);
 			lastStarDist = Vector3.Distance(new Vector3(genPointTransform.position.x, lastStarPos.y, lastStarPos.z), lastStarPos);
 			lastMagnetDist = Vector3.Distance(new Vector3(genPointTransform.position.x, lastMagnetPos.y, lastMagnetPos.z), lastMagnetPos);
 			lastAxeDist = Vector3.Distance(new Vector3(genPointTransform.position.x, lastAxePos.y, lastAxePos.z), lastAxePos);
@@ -1317,9 +1317,9 @@ public class ElementsGenerator : MonoBehaviour
 				aux1 = Vector3.Distance(new Vector3(genPointTransform.position.x, lastGeneratedElementPos.y, lastGeneratedElementPos.z), lastGeneratedElementPos);
 			}
 		}
-		if(lastCoinDist >= DEFAULT_COINS_GEN_DIST)
+		if(lastCoinsGenDist >= DEFAULT_COINS_GEN_DIST)
 		{     
-			if(lastCoinDist1 <= DEFAULT_COINS_GEN_LENGHT)
+			if(coinsGenLength <= DEFAULT_COINS_GEN_LENGHT)
 			{
 				if(lastGeneratedElementType == COIN_TYPE || lastGeneratedElementType == ENEMY_TYPE || aux1 >= DEFAULT_DIST_BTW_ELEMENTS)
 				{
