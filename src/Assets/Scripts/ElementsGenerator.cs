@@ -1843,7 +1843,7 @@ public class ElementsGenerator : MonoBehaviour
 		int prob8 = 0;
 		int prob9 = 0;
 		int auxCalc = 0;
-		int auxCalc_ = 0;
+		int bonusKindCount = 0;
 		if(objectType == ElementHandler.TYPE_HUT)
 		{
 			prob2 = LevelsConfigurator.RND_NONE_PROB;
@@ -1863,32 +1863,32 @@ public class ElementsGenerator : MonoBehaviour
 		} else
 		{
 			auxCalc = LevelsConfigurator.RND_GIRL_PROB;
-			auxCalc_ = 1;
+			bonusKindCount = 1;
 			if(LevelsConfigurator.RND_COIN_PROB > 0)
 			{
-				auxCalc_++;
+				bonusKindCount++;
 			}
 			if(LevelsConfigurator.RND_WPN_AXE_PROB > 0)
 			{
-				auxCalc_++;
+				bonusKindCount++;
 			}
 			if(LevelsConfigurator.RND_WPN_BOOMERANG_PROB > 0)
 			{
-				auxCalc_++;
+				bonusKindCount++;
 			}
 			if(LevelsConfigurator.RND_WPN_SPEAR_PROB > 0)
 			{
-				auxCalc_++;
+				bonusKindCount++;
 			}
 			if(LevelsConfigurator.RND_WPN_TORCH_PROB > 0)
 			{
-				auxCalc_++;
+				bonusKindCount++;
 			}
 			if(LevelsConfigurator.RND_WPN_STONE_PROB > 0)
 			{
-				auxCalc_++;
+				bonusKindCount++;
 			}
-			auxCalc /= auxCalc_;
+			auxCalc /= bonusKindCount;
 			prob2 = LevelsConfigurator.RND_NONE_PROB + auxCalc;
 			if(LevelsConfigurator.RND_COIN_PROB > 0)
 			{
