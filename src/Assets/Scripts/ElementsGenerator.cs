@@ -252,15 +252,14 @@ public class ElementsGenerator : MonoBehaviour
 			futureTransform = ptero03Prefab;
 			newTransform = ((Transform)(UnityEngine.Object.Instantiate(futureTransform, futureTransform.position, futureTransform.rotation)));
 			newTransform.parent = objectTransform;
-			Component[] components = ((Component[])newTransform.GetComponentsInChildren(typeof(Transform), true));
+			Component[] components = newTransform.GetComponentsInChildren(typeof(Transform), true);
 			int componentIndex = 0;
-			Component[] components_ = components;
-			int componentCount = ((Component[])components_).Length;
+			int componentCount = components.Length;
 			for (; componentIndex < componentCount; componentIndex++)
 			{
-				if(!(((Component)components_[(System.Int32) componentIndex]).gameObject.name == "PlayerDinoPose2"))
+				if(!(components[componentIndex].gameObject.name == "PlayerDinoPose2"))
 				{
-					((Component)components_[(System.Int32) componentIndex]).gameObject.SetActive(true);
+					components[componentIndex].gameObject.SetActive(true);
 				}
 			}
 			
@@ -447,7 +446,7 @@ public class ElementsGenerator : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if(LoopHandler.gameInPause || !generationEnabled || PlayerHandler.subState != PlayerHandler.NONE || ((UnityEngine.Object) genPointTransform) == ((UnityEngine.Object) null))
+		if(LoopHandler.gameInPause || !generationEnabled || PlayerHandler.subState != PlayerHandler.NONE || genPointTransform == null)
 		{
 			if(PlayerHandler.subState != PlayerHandler.NONE || !generationEnabled)
 			{
@@ -508,7 +507,7 @@ public class ElementsGenerator : MonoBehaviour
 		wpnSpearTimer += deltaTime;
 		wpnTorchTimer += deltaTime;
 		wpnStoneTimer += deltaTime;
-		float lastEnemyDist = (float)0;
+		float lastEnemyDist = 0f;
 		if(PlayerHandler.currentDir == PlayerHandler.DIR_UP || PlayerHandler.currentDir == PlayerHandler.DIR_DOWN)
 		{            
 			lastEnemyDist = Vector3.Distance(new Vector3(lastEnemyPos.x, lastEnemyPos.y, genPointTransform.position.z), lastEnemyPos);
@@ -788,7 +787,7 @@ public class ElementsGenerator : MonoBehaviour
 			}
 		}
 
-		float lastObstDist = (float)0;
+		float lastObstDist = 0f;
 		if(PlayerHandler.currentDir == PlayerHandler.DIR_UP || PlayerHandler.currentDir == PlayerHandler.DIR_DOWN)
 		{            
 			lastObstDist = Vector3.Distance(new Vector3(lastObstaclePos.x, lastObstaclePos.y, genPointTransform.position.z), lastObstaclePos);
@@ -1019,12 +1018,12 @@ public class ElementsGenerator : MonoBehaviour
 			}
 		}
 
-		float lastCoinsGenDist = (float)0;
-		float coinsGenLength = (float)0;
-		float lastCoinDist = (float)0;
-		float lastStarDist = (float)0;
-		float lastMagnetDist = (float)0;
-		float lastAxeDist = (float)0;
+		float lastCoinsGenDist = 0f;
+		float coinsGenLength = 0f;
+		float lastCoinDist = 0f;
+		float lastStarDist = 0f;
+		float lastMagnetDist = 0f;
+		float lastAxeDist = 0f;
 		if(PlayerHandler.currentDir == PlayerHandler.DIR_UP || PlayerHandler.currentDir == PlayerHandler.DIR_DOWN)
 		{        
 			lastCoinsGenDist = Vector3.Distance(new Vector3(lastCoinsGenerationPos.x, lastCoinsGenerationPos.y, genPointTransform.position.z), lastCoinsGenerationPos);
