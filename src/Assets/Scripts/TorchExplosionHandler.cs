@@ -60,10 +60,10 @@ public class TorchExplosionHandler : MonoBehaviour
 		{
 			return;
 		}
-		float num = Time.deltaTime;
-		if (num > 1f / 16f)
+		float dt = Time.deltaTime;
+		if (dt > 0.0625f)
 		{
-			num = 1f / 16f;
+			dt = 0.0625f;
 		}
 		if (state == LIVE)
 		{
@@ -78,14 +78,14 @@ public class TorchExplosionHandler : MonoBehaviour
 			else
 			{
 				Vector3 localScale = objectTransform.localScale;
-				localScale.x = objectTransform.localScale.x + num * scaleSpeed;
+				localScale.x = objectTransform.localScale.x + dt * scaleSpeed;
 				localScale.z = localScale.x;
 				localScale.y = localScale.x;
 				objectTransform.localScale = localScale;
-				colorExplosion.a = Mathf.Clamp(colorExplosion.a + 2.5f * num, 0f, 1f);
+				colorExplosion.a = Mathf.Clamp(colorExplosion.a + 2.5f * dt, 0f, 1f);
 				objectRenderer.material.SetColor("_TintColor", colorExplosion);
 				Vector2 offset = objectRenderer.material.mainTextureOffset;
-				offset.y = objectRenderer.material.mainTextureOffset.y + num * 3f;
+				offset.y = objectRenderer.material.mainTextureOffset.y + dt * 3f;
 				objectRenderer.material.mainTextureOffset = offset;
 				if (objectRenderer.material.mainTextureOffset.y > 1f)
 				{
@@ -103,13 +103,13 @@ public class TorchExplosionHandler : MonoBehaviour
 			}
 			else
 			{
-				tmpVec.x = objectTransform.localScale.x - num * scaleSpeed;
+				tmpVec.x = objectTransform.localScale.x - dt * scaleSpeed;
 				tmpVec.y = (tmpVec.z = tmpVec.x);
 				objectTransform.localScale = tmpVec;
-				colorExplosion.a -= num * 2.5f;
+				colorExplosion.a -= dt * 2.5f;
 				objectRenderer.material.SetColor("_TintColor", colorExplosion);
 				Vector2 offset = objectRenderer.material.mainTextureOffset;
-				offset.y = objectRenderer.material.mainTextureOffset.y + num * 3f;
+				offset.y = objectRenderer.material.mainTextureOffset.y + dt * 3f;
 				objectRenderer.material.mainTextureOffset = offset;
 				if (objectRenderer.material.mainTextureOffset.y > 1f)
 				{
