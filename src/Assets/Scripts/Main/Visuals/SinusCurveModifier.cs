@@ -14,7 +14,7 @@ public class SinusCurveModifier : MonoBehaviour
 	private float timer = 0;
 	private int index = 0;
 	
-	private Vector3[] baseHeight;
+	private Vector3[] baseVertices;
 	private Vector3[] currentVertices;
 	
 	public MeshFilter meshFilter;
@@ -24,11 +24,11 @@ public class SinusCurveModifier : MonoBehaviour
 	public virtual void Start()
 	{
 		mesh = meshFilter.mesh;
-		if (baseHeight==null)
+		if (baseVertices==null)
 		{
-			baseHeight = mesh.vertices;
+			baseVertices = mesh.vertices;
 		}
-		currentVertices = new Vector3[baseHeight.Length];
+		currentVertices = new Vector3[baseVertices.Length];
 	}
 	
 	public virtual void Update()
@@ -44,40 +44,40 @@ public class SinusCurveModifier : MonoBehaviour
 		}
 		
 		timer += dt;
-		for (int y=index; y<currentVertices.Length; y++)
+		for (int i=index; i<currentVertices.Length; i++)
 		{
-			Vector3 v = baseHeight[y];
+			Vector3 v = baseVertices[i];
 			if (timer>=0.06f) {
-				index = y+1;
+				index = i+1;
 				timer = 0;
 				
 				if (axis==AXIS_X)
 				{
-					v.x += Mathf.Sin(Time.time*speed + baseHeight[y].x + baseHeight[y].y + baseHeight[y].z) * (scale*2);
+					v.x += Mathf.Sin(Time.time*speed + baseVertices[i].x + baseVertices[i].y + baseVertices[i].z) * (scale*2);
 				}
 				else if (axis==AXIS_Y)
 				{
-					v.y += Mathf.Sin(Time.time*speed + baseHeight[y].x + baseHeight[y].y + baseHeight[y].z) * (scale*2);
+					v.y += Mathf.Sin(Time.time*speed + baseVertices[i].x + baseVertices[i].y + baseVertices[i].z) * (scale*2);
 				}
 				else if (axis==AXIS_Z)
 				{
-					v.z += Mathf.Sin(Time.time*speed + baseHeight[y].x + baseHeight[y].y + baseHeight[y].z) * (scale*2);
+					v.z += Mathf.Sin(Time.time*speed + baseVertices[i].x + baseVertices[i].y + baseVertices[i].z) * (scale*2);
 				}
 			}
 			else if (axis==AXIS_X)
 			{
-				v.x += Mathf.Sin(Time.time*speed + baseHeight[y].x + baseHeight[y].y + baseHeight[y].z) * scale;
+				v.x += Mathf.Sin(Time.time*speed + baseVertices[i].x + baseVertices[i].y + baseVertices[i].z) * scale;
 			}
 			else if (axis==AXIS_Y)
 			{
-				v.y += Mathf.Sin(Time.time*speed + baseHeight[y].x + baseHeight[y].y + baseHeight[y].z) * scale;
+				v.y += Mathf.Sin(Time.time*speed + baseVertices[i].x + baseVertices[i].y + baseVertices[i].z) * scale;
 			}
 			else if (axis==AXIS_Z)
 			{
-				v.z += Mathf.Sin(Time.time*speed + baseHeight[y].x + baseHeight[y].y + baseHeight[y].z) * scale;
+				v.z += Mathf.Sin(Time.time*speed + baseVertices[i].x + baseVertices[i].y + baseVertices[i].z) * scale;
 			}
 			
-			currentVertices[y] = v;
+			currentVertices[i] = v;
 		}
 		
 		if (index>=currentVertices.Length)
