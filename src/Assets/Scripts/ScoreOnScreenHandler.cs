@@ -16,7 +16,7 @@ public class ScoreOnScreenHandler : MonoBehaviour {
     public Transform textTransform;
 	private MeshRenderer textRenderer;
 
-	private float acceleration;
+	private float currentScale;
 
 	private float timer;
 	
@@ -31,7 +31,7 @@ public class ScoreOnScreenHandler : MonoBehaviour {
 			
 		if( fadeState == START_FADE_IN ){
 			
-			acceleration = 5f;
+			currentScale = 5f;
 			
 			textTransform.localScale = new Vector3(4,4,4);
 			
@@ -68,14 +68,14 @@ public class ScoreOnScreenHandler : MonoBehaviour {
 		if( state == START_FADE_IN ){
             if (LoopHandler.gameBestQuality > 0)
             {
-    			acceleration -= dt * 10;
+    			currentScale -= dt * 10;
     			
     			float auxF = textRenderer.material.color.a + (dt * 4);
     			Color auxC = textRenderer.material.color;
     			auxC.a = auxF;
     			textRenderer.material.color = auxC;
     			
-    			textTransform.localScale = new Vector3(acceleration,acceleration,acceleration);
+    			textTransform.localScale = new Vector3(currentScale,currentScale,currentScale);
     			
     			if( textTransform.localScale.x <= 1f ){
     				

@@ -15,8 +15,8 @@ public class ScreenTransition : MonoBehaviour {
 	public int state = NONE;
 	private float startXPos;
 	
-	private float acceleration;
-	private float accelFactor;
+	private float currentXPos;
+	private float slideSpeed;
 	
     public Transform screenTransform;
 	private Transform camTransform;
@@ -39,12 +39,12 @@ public class ScreenTransition : MonoBehaviour {
 			auxV.x = auxF;
 			screenTransform.position = auxV;
 			
-			acceleration = camTransform.position.x + startXPos;
+			currentXPos = camTransform.position.x + startXPos;
 		}
 		else
-			acceleration = camTransform.position.x;
+			currentXPos = camTransform.position.x;
 		
-		accelFactor = accFact;
+		slideSpeed = accFact;
 	}
 	
 	public void Update(){
@@ -55,9 +55,9 @@ public class ScreenTransition : MonoBehaviour {
 		
 		if( state == START_FADE_IN ){
 			
-			acceleration -= dt * accelFactor;
+			currentXPos -= dt * slideSpeed;
 			
-			float auxF = acceleration;
+			float auxF = currentXPos;
 			Vector3 auxV = screenTransform.position;
 			auxV.x = auxF;
 			screenTransform.position = auxV;
@@ -73,9 +73,9 @@ public class ScreenTransition : MonoBehaviour {
 		}
 		else if( state == START_FADE_OUT ){
 			
-			acceleration += dt * accelFactor;
+			currentXPos += dt * slideSpeed;
 			
-			float auxF = acceleration;
+			float auxF = currentXPos;
 			Vector3 auxV = screenTransform.position;
 			auxV.x = auxF;
 			screenTransform.position = auxV;
