@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using static Runner;
 
-// A run, part 2: shooting, enemies, obstacles, pick-ups, death and game over
+// A run under way: shooting, enemies, obstacles, pick-ups, death and game over
 public class ActorTests
 {
 	// A run under way on the first level, with the generator stopped so that only what a test places comes

@@ -4,8 +4,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Sound and scene effects (jobs 26-27), driven through the example's player and read from what `look` prints, and
-// GameUtility's angle helpers (job 28), which nothing in the game calls
+// Sound and scene effects, driven through the example's player and read from what `look` prints, and
+// GameUtility's angle helpers, which nothing in the game calls
 public class EffectsTests
 {
 	// A player who has seen the tips, with some more saved values, at the title screen

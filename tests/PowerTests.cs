@@ -232,7 +232,7 @@ public class PowerTests
 		Assert.DoesNotContain("howTo", game.Run("wait 12", "look"));
 	}
 
-	// The rules the jobs rest on
+	// The rules these plays rest on
 
 	[Fact]
 	public void DinoModeLastsLongerByTheShopLevelAndTheOffersNeedLifeUpsOrMegabombsLeft()

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The phone services through their stand-ins (DESIGN §6 jobs 8-11): coin packs, coin balance, ads and offers, social
+// The phone services through their stand-ins: coin packs, coin balance, ads and offers, social
 public class ServiceTests
 {
 	// What the stand-ins print meanwhile; with a script, also what the player printed
