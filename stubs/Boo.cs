@@ -5,7 +5,7 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static bool EqualityOperator(object a, object b) => a == null ? b == null : a.Equals(b);
+		static bool EqualityOperator(object a, object b) => a == null ? b == null : a.Equals(b);
 		// Boo compares arrays by their elements
 		public static bool op_Equality(System.Array a, System.Array b)
 		{

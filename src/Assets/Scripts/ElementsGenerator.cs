@@ -591,7 +591,7 @@ public class ElementsGenerator : MonoBehaviour
 				{
 					enemyList = null;
 				}
-				if(!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) enemyList, (object) null))
+				if(enemyList != null)
 				{
 					randomProb = UnityEngine.Random.Range(1, 100 + 1);
 					if(PlayerHandler.currentDir == PlayerHandler.DIR_UP)
@@ -850,7 +850,7 @@ public class ElementsGenerator : MonoBehaviour
 				{
 					elementList = null;
 				}
-				if(!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) elementList, (object) null))
+				if(elementList != null)
 				{
 					randomProb = UnityEngine.Random.Range(1, 100 + 1);
 					if(Boo.Lang.Runtime.RuntimeServices.op_Equality((System.Array) elementList, (System.Array) campFireList) || Boo.Lang.Runtime.RuntimeServices.op_Equality((System.Array) elementList, (System.Array) smallRockList) || Boo.Lang.Runtime.RuntimeServices.op_Equality((System.Array) elementList, (System.Array) plantList) || Boo.Lang.Runtime.RuntimeServices.op_Equality((System.Array) elementList, (System.Array) crystals01List) || Boo.Lang.Runtime.RuntimeServices.op_Equality((System.Array) elementList, (System.Array) crystals02List))

@@ -9,7 +9,7 @@ public class MeteorHandler : MonoBehaviour
     private int state = BORN;
 
     [System.NonSerialized]
-    static private int NONE = (0 - 1);
+    static private int NONE = -1;
 
     [System.NonSerialized]
     static private int LIVE = 1;
@@ -83,7 +83,7 @@ public class MeteorHandler : MonoBehaviour
         dirVec = objectTransform.up;
         scaleToReach = 1f;
         speed = METEOR_SPEED;
-        tmpVec.x = UnityEngine.Random.Range(0 - PlayerHandler.PLAYER_LATERAL_LIMIT, PlayerHandler.PLAYER_LATERAL_LIMIT);
+        tmpVec.x = UnityEngine.Random.Range(-PlayerHandler.PLAYER_LATERAL_LIMIT, PlayerHandler.PLAYER_LATERAL_LIMIT);
         tmpVec.y = 30f;
         tmpVec.z = z - 150f;
         objectTransform.position = tmpVec;
@@ -171,7 +171,7 @@ public class MeteorHandler : MonoBehaviour
         else if (state == DEAD) {
             if (collider.enabled)
                 collider.enabled = false;
-            if (!(!(smokeParticles)) && smokeParticles.emissionRate > 0)
+            if (smokeParticles && smokeParticles.emissionRate > 0)
                 smokeParticles.emissionRate = 0;
             speed -= 2f * deltaTime;
             if (!(speed >= 0))
