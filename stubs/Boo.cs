@@ -1,4 +1,4 @@
-// Stand-in for the Boo and UnityScript runtime members that the decompiled UnityScript code calls.
+// Stand-in for the Boo and UnityScript runtime members that the game's scripts call.
 using System.Collections.Generic;
 
 namespace Boo.Lang.Runtime
